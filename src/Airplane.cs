@@ -1,0 +1,397 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Audio;
+
+namespace PaperSky
+{
+    /// <summary>
+    /// Enemy plane whose colour picks its sprite row and hit points: red 1, black 2, blue 3.
+    /// </summary>
+    class Airplane : Enemy
+    {
+        public static Texture2D Texture;
+        public BehaviorAvoid AvoidMembers;
+        public Color PlaneColor;
+
+        public float ShootInterval;
+        public bool CanShoot;
+        private byte PlayerNumber;
+        public GameObject Target;
+
+        /// <summary>
+        /// Sprite Animation
+        /// </summary>
+        public float FrameInterval;
+        public int FrameX;
+        public int FrameY;
+        public int SheetX;
+        public int SheetY;
+
+        public float FrameRate = 0.025f; // 40 frames per second
+        public byte FrameCount = 3; // number of frames in spritesheet
+        public int FrameWidth = 121;
+        public int FrameHeight = 73;
+
+        public Rectangle GetFrameFromSheet()
+        {
+            // Each colour is one row of the sheet; any other colour keeps the previous SheetY,
+            // starting at 0.
+            if (PlaneColor == Color.Red)
+            {
+                SheetY = 0;
+            }
+            if (PlaneColor == Color.Black)
+            {
+                SheetY = 72;
+            }
+            if (PlaneColor == Color.Blue)
+            {
+                SheetY = 144;
+            }
+
+            SheetX = 0;
+            // Frames sit in one row; for example frame 2 starts at x = 2 * 121 = 242.
+            SheetX += FrameX * FrameWidth;
+
+            return new Rectangle(SheetX, SheetY, FrameWidth, FrameHeight);
+        }
+
+
+        public Airplane(Color planeColor)
+        {
+            Origin = new Vector2(FrameWidth / 2, FrameHeight / 2);
+
+            // Avoids other enemies more weakly and at a shorter range than the helicopter does
+            // (2.5 and 50 against 3.5 and 150).
+            AvoidMembers = new BehaviorAvoid(null, 2.5f, 50f);
+            PlaneColor = planeColor;
+            CanShoot = true;
+        }
+
+        /// <summary>
+        /// Resets all default values of object
+        /// </summary>
+        public override void Initialize()
+        {
+            // Only a dead plane is reset, so a live one is left untouched.
+            if (IsAlive != true)
+            {
+                Behaviors.Clear();
+
+                Speed = 2.0f;
+                Direction = GetRandomDirection();
+
+                // Spawns 800 units right of the camera at a random height from -360 to 359.
+                Position = new Vector2((Camera.Position.X + 800), Global.GlobalRandom.Next(720) - 360);
+                CollideDamage = 1;
+                Behaviors.Add(AvoidMembers);
+
+                projectiles.Clear();
+
+                // A colour other than red, black or blue leaves HitPoints as it was.
+                if (PlaneColor == Color.Red)
+                {
+                    HitPoints = 1;
+                }
+                if (PlaneColor == Color.Black)
+                {
+                    HitPoints = 2;
+                }
+                if (PlaneColor == Color.Blue)
+                {
+                    HitPoints = 3;
+                }
+
+                // If players are i the game add a behavior to follow them
+                if (Global.IsTwoPlayers == true)
+                {
+                    // With two players both alive the target is random; if only one is alive that
+                    // one is chased, else player two.
+                    if (Global.Players[0].PaperAirPlane.IsAlive == true && Global.Players[1].PaperAirPlane.IsAlive == true)
+                    {
+                        PlayerNumber = (byte)Global.GlobalRandom.Next(2);
+
+                        if (PlayerNumber == 0 && Global.Players[0].PaperAirPlane.IsAlive == true)
+                        {
+                            Behaviors.Add(new BehaviorSeek(0.05f, Global.Players[0].PaperAirPlane));
+                            Behaviors.Add(new BehaviorAvoid(Global.Players[0].PaperAirPlane, 3.5f, 100f));
+                            Target = Global.Players[0].PaperAirPlane;
+
+                        }
+                        else
+                        {
+                            Behaviors.Add(new BehaviorSeek(0.05f, Global.Players[1].PaperAirPlane));
+                            Behaviors.Add(new BehaviorAvoid(Global.Players[1].PaperAirPlane, 3.5f, 100f));
+                            Target = Global.Players[1].PaperAirPlane;
+                        }
+                    }
+                    else if (Global.Players[0].PaperAirPlane.IsAlive == true)
+                    {
+                        Behaviors.Add(new BehaviorSeek(0.05f, Global.Players[0].PaperAirPlane));
+                        Behaviors.Add(new BehaviorAvoid(Global.Players[0].PaperAirPlane, 3.5f, 100f));
+                        Target = Global.Players[0].PaperAirPlane;
+                    }
+                    else
+                    {
+                        Behaviors.Add(new BehaviorSeek(0.05f, Global.Players[1].PaperAirPlane));
+                        Behaviors.Add(new BehaviorAvoid(Global.Players[1].PaperAirPlane, 3.5f, 100f));
+                        Target = Global.Players[1].PaperAirPlane;
+                    }
+                }
+                else
+                {
+                    Behaviors.Add(new BehaviorSeek(0.05f, Global.Players[0].PaperAirPlane));
+                    Behaviors.Add(new BehaviorAvoid(Global.Players[0].PaperAirPlane, 3.5f, 100f));
+                    Target = Global.Players[0].PaperAirPlane;
+                }
+
+                base.Initialize();
+            }
+        }
+
+        /// <summary>
+        /// Updates every Game Tick
+        /// </summary>
+        public override void Update(GameTime gameTime)
+        {
+            base.Update(gameTime);
+
+            /// <summary>
+            /// Sets current frame for sprite animation
+            /// </summary>
+            FrameInterval += (float)gameTime.ElapsedGameTime.TotalSeconds; // time that has passed since last call of update method
+
+
+            // Advances at most 40 frames a second and wraps after the third frame.
+            if (FrameInterval > FrameRate)
+            {
+                FrameInterval = 0.0f;
+
+                if ((FrameX = FrameX + 1) > FrameCount - 1)
+                    FrameX = 0;
+            }
+
+            // Makes enemies seperate
+            for (int child = 0; child < GameObjects.Count; ++child)
+            {
+
+                // Only the last other enemy found is kept as the avoid target.
+                if (GameObjects[child].TypeOfObject == ObjectType.Enemy && GameObjects[child] != this)
+                    AvoidMembers.Target = GameObjects[child];
+            }
+
+            // Shooting                 
+            ShootInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+
+            // Every 3 seconds fires an aimed shot plus two with Y shifted by -0.2 and +0.2.
+            if (ShootInterval > 3.0f && CanShoot == true)
+            {
+                ShootInterval = 0.0f;
+
+                if (Global.IsTwoPlayers == true)
+                {
+                    Vector2 direction;
+
+                    direction = Target.Position - this.Position;
+
+                    direction.Normalize();
+
+                    EnemyProjectile tempProj = new EnemyProjectile
+                        (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
+                    tempProj.Initialize();
+
+                    projectiles.Add(tempProj);
+
+                    direction.Y -= 0.2f;
+
+                    EnemyProjectile tempProj1 = new EnemyProjectile
+                        (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
+                    tempProj1.Initialize();
+
+                    projectiles.Add(tempProj1);
+
+                    // Adds 0.4 because Y was already lowered by 0.2.
+                    direction.Y += 0.4f;
+
+                    EnemyProjectile tempProj2 = new EnemyProjectile
+                        (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
+                    tempProj2.Initialize();
+
+                    projectiles.Add(tempProj2);
+                }
+                else
+                {
+                    Vector2 direction;
+
+                    direction = Global.Players[0].PaperAirPlane.Position - this.Position;
+
+                    direction.Normalize();
+
+                    EnemyProjectile tempProj = new EnemyProjectile
+                        (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
+                    tempProj.Initialize();
+
+                    projectiles.Add(tempProj);
+
+                    direction.Y -= 0.2f;
+
+                    EnemyProjectile tempProj1 = new EnemyProjectile
+                        (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
+                    tempProj1.Initialize();
+
+                    projectiles.Add(tempProj1);
+
+                    direction.Y += 0.4f;
+
+                    EnemyProjectile tempProj2 = new EnemyProjectile
+                        (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
+                    tempProj2.Initialize();
+
+                    projectiles.Add(tempProj2);
+                }
+            }
+
+            // All projectiles
+            for (int child = 0; child < projectiles.Count; ++child)
+            {
+                if (projectiles[child].IsAlive == false)
+                {
+                    // Dead shots are queued and removed after the loop so the list is not changed
+                    // during it.
+                    projectiles.QueuePendingRemoval(projectiles[child]);
+
+                }
+            }
+            projectiles.ApplyPendingRemovals();
+
+            // Removed silently once fully 645 units left of the camera or more than 500 above or
+            // below it.
+            if( Position.X + FrameWidth / 2 < Camera.Position.X - 645)
+                Die(this, true);
+
+            if (Position.Y < Camera.Position.Y - 500)
+                Die(this, true);
+
+            if (Position.Y > Camera.Position.Y + 500)
+                Die(this, true);
+
+            // With its target dead the plane stops chasing and shooting and flies straight left
+            // off screen.
+            if (Target.IsAlive == false)
+            {
+                Behaviors.Clear();
+                this.Orientation = Orientation.Left;
+                CanShoot = false;
+                this.Direction = new Vector2(-1.0f, 0.0f);
+            }
+        }
+
+
+        /// <summary>
+        /// Render X and Y Relative to the players Postion
+        /// </summary>
+        public override void Draw(SpriteBatch spriteBatch)
+        {
+            
+            
+            // The 25 by 60 collision box sits on the side of Position that matches the facing.
+            if (this.Orientation == Orientation.Right)
+            {
+                spriteEffects = SpriteEffects.None;
+            CollisionBox = new Rectangle(
+                (int)Position.X - 28, (int)Position.Y - 31, 25, 60);
+            }
+            else
+            {
+                spriteEffects = SpriteEffects.FlipHorizontally;
+                CollisionBox = new Rectangle(
+                (int)Position.X + 4, (int)Position.Y - 31, 25, 60);
+            }
+            
+
+
+            spriteBatch.Draw(
+                Texture,
+                Position,
+                GetFrameFromSheet(),// get from frame sheet
+                Color.White,
+                Rotation,
+                Origin /*origin*/,
+                Scale,
+                spriteEffects,
+                0.4f);               
+        }
+
+        /// <summary>
+        /// When enemy's lifes are 0 removes them
+        /// </summary>
+        public override void Die(GameObject source, bool cleanupOnly)
+        {
+            // Only a real death makes an explosion; cleanup removals do not.
+            if (!cleanupOnly)
+            {
+                // if hit points are 0, create the particle effect (not a cleanup operation)
+                ParticleEffect temp =
+                    new EnemyExplosion(Position);
+                ParticleEngine.Collection.Add(temp);
+            }
+            base.Die(source, cleanupOnly);
+        }
+
+        public override bool Touch(GameObject target)
+        {
+            // Check if projectile hit
+            if (target.TypeOfObject == ObjectType.Projectile)
+            {
+                Projectile tempProj = target as Projectile;
+
+                if (tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
+                {
+                    HitPoints -= tempProj.DamageAmount;
+
+                    // Only the killing shot gives 150 score and 2 experience, and only when a
+                    // player plane owns it.
+                    if (HitPoints <= 0)
+                    {
+                        PaperAirplane basePlayer = tempProj.Owner as PaperAirplane;
+                        if (basePlayer != null)
+                        {
+                            basePlayer.PlayerScore += 150;
+                            XpPoint temp = new XpPoint(tempProj.Owner, 2, this.Position);
+                            temp.Initialize();
+                        }
+                            
+                        // A killing shot is removed silently; a shot that does not kill dies with
+                        // its normal effect.
+                        tempProj.Die(target, true);
+                        Die(this, false);
+                    }
+                    else
+                    {
+                        tempProj.Die(tempProj, false);
+                    }
+
+                }
+            }
+            return base.Touch(target);
+        }
+
+        /// <summary>
+        /// Loads images which are used
+        /// </summary>
+        public static void LoadContent(ContentManager content)
+        {
+            Texture = content.Load<Texture2D>("Enemies\\Airplane");
+        }
+
+        /// <summary>
+        /// Unloads images
+        /// </summary>
+        public static void UnloadContent()
+        {
+            Texture = null;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace PaperSky
+{
+    /// <summary>
+    /// Passed to the base constructor. Boss projectiles use Projectile.
+    /// </summary>
+    public enum ObjectType
+    {
+        Player,
+        Enemy,
+        Projectile,
+        Obstacle
+    }
+}

@@ -193,7 +193,7 @@ namespace PaperSky
             {
                 Projectile projectile = target as Projectile;
 
-                if (projectile.TypeOfProjectile == Projectile.ProjectileType.DualBeam ||
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile ||
                     projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     HitPoints -= projectile.DamageAmount;

@@ -48,7 +48,7 @@ namespace PaperSky
         /// </summary>
         public override bool Touch(GameObject target)
         {
-            if (target.TypeOfObject == GameObjectType.TypePaperAirplane)
+            if (target.TypeOfObject == ObjectType.Player)
             {
                 // The type tag is checked first, so this cast is expected to yield a
                 // PaperAirplane.

@@ -43,7 +43,7 @@ namespace PaperSky
 
                 // A player whose weapon type is DefaultShot gets 300 more ammo; any other weapon
                 // is replaced by a fresh DoubleShotWeapon that keeps the old projectile speed.
-                if (player.weapon.weaponType == PowerUpType.DefaultShot)
+                if (player.weapon.weaponType == Weapon.WeaponType.D_Shot)
                 {
                     player.weapon.AmmoCapacity += 300;
                 }

@@ -649,7 +649,7 @@ namespace PaperSky
                         {
                             // The kill bonus goes only to the plane that owns the shot; other
                             // owners get nothing.
-                            PaperAirplane pa = target.Owner as PaperAirplane;
+                            PaperAirplane pa = p.Owner as PaperAirplane;
                             if (pa != null)
                             {
                                 pa.PlayerScore += 2000;

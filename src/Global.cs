@@ -13,6 +13,9 @@ namespace PaperSky
         /// </summary>
         public static List<Player> Players = new List<Player>(2);
 
+        // Back buffer size (PaperSky sets 1280x720)
+        public const int ScreenWidth = 1280, ScreenHeight = 720;
+
         // Global Random Number Object
         public static System.Random GlobalRandom = new System.Random();
 

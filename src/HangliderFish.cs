@@ -150,7 +150,7 @@ namespace PaperSky
             {
                 Projectile projectile = target as Projectile;
 
-                if (projectile.TypeOfProjectile == Projectile.ProjectileType.Bullet || projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     HitPoints -= projectile.DamageAmount;
 

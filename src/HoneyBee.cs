@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
 namespace PaperSky
 {
@@ -230,7 +228,7 @@ namespace PaperSky
 
                 // Only player shots hurt the bee; other projectile types pass on to the base touch
                 // handling.
-                if (proj.TypeOfProjectile == Projectile.ProjectileType.Standard || proj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
+                if (proj.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || proj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     HitPoints -= proj.DamageAmount;
 

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
@@ -22,8 +23,17 @@ namespace PaperSky
 
         public readonly bool[] GamePadWasConnected;
 
+        /// <summary>
+        /// The keys that stand for player one's pad buttons, each beside the button it presses.
+        /// </summary>
+        static readonly Keys[] PadKeys = { Keys.Space, Keys.Enter, Keys.Escape, Keys.Escape, Keys.X, Keys.Y, Keys.Up, Keys.Down, Keys.Left, Keys.Right };
+        static readonly Buttons[] PadButtons = { Buttons.A, Buttons.Start, Buttons.B, Buttons.Back, Buttons.X, Buttons.Y, Buttons.DPadUp, Buttons.DPadDown, Buttons.DPadLeft, Buttons.DPadRight };
+
         public InputState()
         {
+            CurrentKeyboardStates = new KeyboardState[MaxInputs];
+            LastKeyboardStates = new KeyboardState[MaxInputs];
+
             CurrentGamePadStates = new GamePadState[MaxInputs];
             LastGamePadStates = new GamePadState[MaxInputs];
 
@@ -38,8 +48,10 @@ namespace PaperSky
                 // Last must be copied before Current is overwritten; otherwise both hold the same
                 // frame and no press or release can ever be detected.
                 LastGamePadStates[i] = CurrentGamePadStates[i];
+                LastKeyboardStates[i] = CurrentKeyboardStates[i];
 
                 CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
+                CurrentKeyboardStates[i] = Keyboard.GetState();
 
                 // Keep track of whether a gamepad has ever been
                 // connected, so we can detect if it is unplugged.
@@ -49,6 +61,34 @@ namespace PaperSky
                     GamePadWasConnected[i] = true;
                 }
             }
+
+            // The keyboard counts as player one's pad. Set after the connection check, so keys
+            // alone never mark a pad as connected.
+            CurrentGamePadStates[0] = WithKeyboard(CurrentGamePadStates[0], CurrentKeyboardStates[0]);
+        }
+
+        /// <summary>
+        /// The pad's state with the buttons of the pressed keys added; the pad's own when none is.
+        /// </summary>
+        static GamePadState WithKeyboard(GamePadState pad, KeyboardState keyboard)
+        {
+            Buttons buttons = 0;
+            for (int k = 0; k < PadKeys.Length; k++)
+            {
+                if (keyboard.IsKeyDown(PadKeys[k]))
+                    buttons |= PadButtons[k];
+            }
+
+            if (buttons == 0)
+                return pad;
+
+            foreach (Buttons button in Enum.GetValues(typeof(Buttons)))
+            {
+                if (pad.IsButtonDown(button))
+                    buttons |= button;
+            }
+
+            return new GamePadState(pad.ThumbSticks.Left, pad.ThumbSticks.Right, pad.Triggers.Left, pad.Triggers.Right, buttons);
         }
 
         #region Member Methods

@@ -178,7 +178,7 @@ namespace PaperSky
 
                 // Any standard or beam hit kills it, since it has 1 hit point; the shooter gets
                 // 150 points and 4 XP.
-                if (projectile.TypeOfProjectile == Projectile.ProjectileType.Standard ||
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile ||
                     projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     HitPoints -= projectile.DamageAmount;

@@ -1409,7 +1409,7 @@ namespace PaperSky {
             // FrontToBack sorting means the layer depth passed to each Draw call decides the
             // order. Large waves sit at 0.07–0.09 and medium at 0.12–0.17, behind most objects,
             // while small waves at 0.95–0.99 are drawn over nearly everything.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None, Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, null, null, null, null, Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
 
             for (int i = 0; i < Screens.Count; i++) {
                 Screens[i].Draw(spriteBatch);

@@ -9,8 +9,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using System.Threading;
 #endregion
 namespace PaperSky
@@ -1434,7 +1432,7 @@ namespace PaperSky
             // FrontToBack sorting draws higher layer depths later, so they appear on top. Screens
             // sit lowest, then water 0.03/0.04, foreground 0.1, the arrow 0.11, and the front
             // water layer at 1 above everything.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None, Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, null, null, null, null, Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
 
                 #region Draw Screens
                 for (int i = 0; i < Screens.Count; i++)

@@ -1344,7 +1344,7 @@ namespace PaperSky
 
             // FrontToBack draws higher layer depths on top. Ropes at 0.1 sit under stars and
             // planets at 0.11, and the window sill at 0.6 covers both.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None,Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, null, null, null, null, Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
                 for (int i = 0; i < Screens.Count; i++)
                     Screens[i].Draw(spriteBatch);
 

@@ -1,6 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System;
 using System.Collections.Generic;
@@ -850,9 +851,9 @@ namespace PaperSky
                                     BRF.Initialize();
                                     BRF.Position = new Vector2(Camera.Position.X + 700, -100);
 
-                                    DragonFly BGF = new DragonFly(Color.Black);
-                                    BGF.Initialize();
-                                    BGF.Position = new Vector2(Camera.Position.X + 700, 100);
+                                    DragonFly BGF2 = new DragonFly(Color.Black);
+                                    BGF2.Initialize();
+                                    BGF2.Position = new Vector2(Camera.Position.X + 700, 100);
                                 }
                                 break;
 
@@ -875,9 +876,9 @@ namespace PaperSky
                                     BRF.Initialize();
                                     BRF.Position = new Vector2(Camera.Position.X + 700, -100);
 
-                                    DragonFly BGF = new DragonFly(Color.Black);
-                                    BGF.Initialize();
-                                    BGF.Position = new Vector2(Camera.Position.X + 700, 100);
+                                    DragonFly BGF2 = new DragonFly(Color.Black);
+                                    BGF2.Initialize();
+                                    BGF2.Position = new Vector2(Camera.Position.X + 700, 100);
                                 }
 
                                 HoneyBee HRF = new HoneyBee(Color.Red);
@@ -1050,10 +1051,10 @@ namespace PaperSky
                                 }
                                 else
                                 {
-                                    HoneyBee h0 = new HoneyBee(Color.Red);
-                                    h0.Initialize();
-                                    HoneyBee h1 = new HoneyBee(Color.Green);
-                                    h1.Initialize();
+                                    HoneyBee h4 = new HoneyBee(Color.Red);
+                                    h4.Initialize();
+                                    HoneyBee h5 = new HoneyBee(Color.Green);
+                                    h5.Initialize();
                                 }
                                 break;
 
@@ -1396,8 +1397,8 @@ namespace PaperSky
         {
             ScreenManager.GraphicsDevice.Clear(ClearOptions.Target, Color.CornflowerBlue, 0, 0);
 
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack,
-            SaveStateMode.None, Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, null, null, null,
+            null, Camera.GetCameraTransformation(ScreenManager.GraphicsDevice));
 
             for (int i = 0; i < Screens.Count; i++)
             {

@@ -39,7 +39,7 @@ namespace PaperSky
 
         public override bool Touch(GameObject target)
         {
-            if (target.TypeOfObject == GameObject.Object.Player)
+            if (target.TypeOfObject == ObjectType.Player)
             {
                 PaperAirplane player = target as PaperAirplane;
 

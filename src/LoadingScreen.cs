@@ -188,7 +188,7 @@ namespace PaperSky
                 textPosition.Y = 600;
 
                 // TransitionAlpha fades the text with the screen transition.
-                Color color = new Color(255, 255, 255, TransitionAlpha);
+                Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
                 // Animate the loading text by appending some dots.
                 loadAnimationTimer += gameTime.ElapsedGameTime;
@@ -250,10 +250,7 @@ namespace PaperSky
             // ticks become 333,333 TimeSpan ticks, about 33 ms.
             TimeSpan elapsedTime = TimeSpan.FromTicks(elapsedTicks * TimeSpan.TicksPerSecond / Stopwatch.Frequency);
 
-            return new GameTime(loadStartTime.TotalRealTime + elapsedTime,
-                                elapsedTime,
-                                loadStartTime.TotalGameTime + elapsedTime,
-                                elapsedTime);
+            return new GameTime(loadStartTime.TotalGameTime + elapsedTime, elapsedTime);
         }
 
         void DrawLoadAnimation(GameTime gameTime)

@@ -160,7 +160,7 @@ namespace PaperSky
                                                           (int)textSize.Y + vPad * 2);
 
             // Fade the popup alpha during transitions.
-            Color color = new Color(255, 255, 255, TransitionAlpha);
+            Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
             // Uses its own Begin and End pair, separate from the screens drawn beneath it.
             spriteBatch.Begin();

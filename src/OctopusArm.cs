@@ -288,7 +288,7 @@ namespace PaperSky
 
                 // Only standard and player-beam projectiles hurt the arm; others pass on to
                 // base.Touch.
-                if (projectile.TypeOfProjectile == Projectile.ProjectileType.Standard ||
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile ||
                     projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     HitPoints -= projectile.DamageAmount;

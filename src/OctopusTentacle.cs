@@ -82,8 +82,8 @@ namespace PaperSky
                     // always sit at Y 350, 30 pixels either side of X.
                     if (this.SplashedOnIntro == false)
                     {
-                        PaperSky.ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X - 30, 350)));
-                        PaperSky.ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X + 30, 350)));
+                        ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X - 30, 350)));
+                        ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X + 30, 350)));
                         this.SplashedOnIntro = true;
                     }
                 }
@@ -95,8 +95,8 @@ namespace PaperSky
                         // A second splash, also fired once, marks the start of the fast rise.
                         if (this.Splashed == false)
                         {
-                            PaperSky.ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X-30, 350)));
-                            PaperSky.ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X + 30, 350)));
+                            ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X-30, 350)));
+                            ParticleEngine.Collection.Add(new OceanExplosion(new Vector2(this.Position.X + 30, 350)));
                             this.Splashed = true;
                         }
                         if (this.Position.Y > 25)
@@ -144,10 +144,10 @@ namespace PaperSky
             if (!cleanupOnly)
             {
                 // Four bursts are offset along the tentacle's length.
-                PaperSky.ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 9, this.Position.Y - 236)));
-                PaperSky.ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 22, this.Position.Y - 91)));
-                PaperSky.ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 30, this.Position.Y + 50)));
-                PaperSky.ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 17, this.Position.Y + 324)));
+                ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 9, this.Position.Y - 236)));
+                ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 22, this.Position.Y - 91)));
+                ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 30, this.Position.Y + 50)));
+                ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(this.Position.X - 17, this.Position.Y + 324)));
             }
             base.Die(source, cleanupOnly);
         }
@@ -159,7 +159,7 @@ namespace PaperSky
                 Projectile p = target as Projectile;
                 // Only SpriteMissile and PlayerBeam projectiles do damage. Any other object goes
                 // straight to the base Touch.
-                if (p.TypeOfProjectile == Projectile.ProjectileType.SpriteMissile || p.TypeOfProjectile == PaperSky.Projectile.ProjectileType.PlayerBeam)
+                if (p.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || p.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     this.HitPoints -= p.DamageAmount;
                     this.GotHit = true;

@@ -185,7 +185,7 @@ namespace PaperSky
             if (target.TypeOfObject == ObjectType.Projectile)
             {
                 Projectile proj = target as Projectile;
-                if (proj.TypeOfProjectile == Projectile.ProjectileType.Normal || proj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
+                if (proj.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || proj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     HitPoints -= proj.DamageAmount;
                     // Any player hit restarts the timer and cuts an active beam, so steady fire

@@ -114,7 +114,7 @@ namespace PaperSky
 
                 // Only player beams do damage. Any other projectile just falls through to
                 // base.Touch.
-                if (projectile.TypeOfProjectile == Projectile.ProjectileType.DualBeam ||
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile ||
                     projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
                     HitPoints -= projectile.DamageAmount;

@@ -53,7 +53,7 @@ namespace PaperSky
 
             // This screen position is only an initial value, because Draw replaces it from
             // Camera.Position before drawing.
-            if (Owner.AirPlaneColor == PaperAirplane.AirPlaneType.Red)
+            if (Owner.AirPlaneColor == PaperAirplane.ShipColor.Red)
                 Position = Camera.GetScreenPostion(new Vector2(100, 60));
             else
                 Position = Camera.GetScreenPostion(new Vector2(350, 60));
@@ -88,7 +88,7 @@ namespace PaperSky
             // HudColor and Alpha are static, so every PlayerHUD shares them. Whichever instance
             // draws last decides the colour, and each constructor resets HudColor to white.
             HudColor.A = Alpha;
-            if (Owner.AirPlaneColor == PaperAirplane.AirPlaneType.Red)
+            if (Owner.AirPlaneColor == PaperAirplane.ShipColor.Red)
             {
                 // The panel is re-anchored to the camera every frame, so the Position set in the
                 // constructor is overwritten before it is ever used for drawing. The red panel

@@ -222,7 +222,7 @@ namespace PaperSky
                     else
                     {
                         // gamer is non-null here only when it came from a signed-in pad.
-                        MessageBoxScreen confirmQuitMessageBox = new CoOpNotAvailableMessageBox(MessageBoxTexture, gamer.PlayerIndex);
+                        GameScreen confirmQuitMessageBox = new CoOpNotAvailableMessageBox(MessageBoxTexture, gamer.PlayerIndex);
                         ScreenManager.AddScreen(confirmQuitMessageBox, null);
                     }
                 }

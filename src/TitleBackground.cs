@@ -50,7 +50,7 @@ namespace PaperSky
             byte fade = TransitionAlpha;
             // Drawn with no blending, so the fade darkens the image toward black rather than
             // making it transparent.
-            spriteBatch.Begin(SpriteBlendMode.None);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque);
 
             spriteBatch.Draw(background, rect, new Color(fade, fade, fade));
 

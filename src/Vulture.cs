@@ -153,7 +153,7 @@ namespace PaperSky
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            if (Orientation == EnemyOrientations.Right_to_Left)
+            if (Orientation == Orientation.Left)
             {
                 spriteEffects = SpriteEffects.FlipHorizontally;
 

@@ -180,7 +180,7 @@ namespace PaperSky
                     if (ShowHitInterval > 0.1)
                     {
                         ShowHitInterval = 0;
-                        Color = Microsoft.Xna.Framework.Graphics.Color.White;
+                        Color = Microsoft.Xna.Framework.Color.White;
                         GotHit = false;
                     }
                 }
@@ -315,7 +315,7 @@ namespace PaperSky
                             // does not fight the positions this class sets each frame.
                             honeyBee.Behaviors.Clear();
                             honeyBee.Target = null;
-                            honeyBee.Orientation = PaperSky.Orientation.Left;
+                            honeyBee.Orientation = Orientation.Left;
                             honeyBee.Direction = Vector2.Zero;
                             honeyBee.HitPoints = 30;
                             honeyBee.CollideDamage = 100;

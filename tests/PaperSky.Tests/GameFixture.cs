@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -15,10 +16,20 @@ namespace PaperSky.Tests
         public readonly PaperSky Game = new PaperSky();
         public readonly ScreenManager Screens;
 
+        /// <summary>The screens that came on, in order, from the start up to the title.</summary>
+        public readonly List<Type> StartSequence = new List<Type>();
+
+        /// <summary>Starts the game and runs it until the title screen is on, as a player waits.</summary>
         public GameFixture()
         {
             Screens = Game.Components.OfType<ScreenManager>().Single();
-            Game.RunOneFrame();
+            for (int i = 0; i < 1200 && StartSequence.LastOrDefault() != typeof(TitleScreen); i++)
+            {
+                Game.RunOneFrame();
+                foreach (GameScreen screen in Screens.GetScreens())
+                    if (screen.ScreenState == ScreenState.Active && StartSequence.LastOrDefault() != screen.GetType())
+                        StartSequence.Add(screen.GetType());
+            }
         }
 
         public void Frames(int count)
@@ -34,7 +45,7 @@ namespace PaperSky.Tests
         {
             for (int i = 0; i < maxFrames; i++)
             {
-                T screen = Screens.GetScreens().OfType<T>().FirstOrDefault(s => s.ScreenState == ScreenState.Active);
+                T screen = Screens.GetScreens().OfType<T>().FirstOrDefault(s => s.ScreenState == ScreenState.Active && !s.IsExiting);
                 if (screen != null)
                     return screen;
                 Game.RunOneFrame();
@@ -56,7 +67,10 @@ namespace PaperSky.Tests
         public T Open<T>(T screen) where T : GameScreen
         {
             LoadingScreen.Load(Screens, false, null, screen);
-            return WaitFor<T>();
+            for (int i = 0; i < 600 && !(screen.ScreenState == ScreenState.Active && Screens.GetScreens().Contains(screen)); i++)
+                Game.RunOneFrame();
+            Assert.Equal(ScreenState.Active, screen.ScreenState);
+            return screen;
         }
 
         public void Dispose()

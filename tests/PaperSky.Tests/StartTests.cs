@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace PaperSky.Tests
@@ -12,9 +13,7 @@ namespace PaperSky.Tests
         [Fact]
         public void StartShowsLogoThenDeveloperThenTitle()
         {
-            game.WaitFor<LogoScreen>();
-            game.WaitFor<DeveloperScreen>();
-            game.WaitFor<TitleScreen>();
+            Assert.Equal(new[] { typeof(LogoScreen), typeof(DeveloperScreen), typeof(TitleScreen) }, game.StartSequence.Where(t => t != typeof(LoadingScreen)));
         }
     }
 }

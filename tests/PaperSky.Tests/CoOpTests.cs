@@ -1,6 +1,4 @@
-using System.Linq;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -16,19 +14,15 @@ namespace PaperSky.Tests
         [Fact]
         public void TwoPlayersFlyLevelOneEachWithOwnAirplaneHudAndLives()
         {
-            Guide.IsTrialMode = false;
+            // Two players as player select leaves them when the game is bought.
+            Global.Players.Clear();
+            PaperAirplane.Red_PaperAirplane_InUse = false;
+            Global.Players.Add(new Player("Player 1", PlayerIndex.One));
+            Global.Players.Add(new Player("Player 2", PlayerIndex.Two));
+            Global.IsTwoPlayers = true;
             try
             {
-                Guide.ShowSignIn(2, false);
-                game.Open(new TitleScreen());
-                game.Press(Buttons.A);
-                game.WaitFor<PlayerSelectScreen>();
-                game.Press(Buttons.Start, PlayerIndex.Two);
-                game.Press(Buttons.A);
-                game.WaitFor<HowToPlayScreen>();
-                Assert.True(Global.IsTwoPlayers);
-                game.Press(Buttons.A);
-                LevelOne level = game.WaitFor<LevelOne>();
+                LevelOne level = game.Open(new LevelOne());
 
                 PaperAirplane one = Global.Players[0].PaperAirPlane, two = Global.Players[1].PaperAirPlane;
                 Assert.Equal(PaperAirplane.ShipColor.Red, one.AirPlaneColor);
@@ -43,13 +37,19 @@ namespace PaperSky.Tests
                 Assert.True(two.MoveDown);
                 Assert.False(one.MoveDown);
 
+                // An enemy that rams player two costs player two a life, not player one.
+                while (two.IsInvincible)
+                    game.Frames(1);
                 int lives = one.PlayerLives;
-                two.PlayerLives--;
+                PaperUFO ufo = new PaperUFO();
+                ufo.Initialize();
+                ufo.CollideDamage = two.HitPoints;
+                two.Touch(ufo);
+                Assert.Equal(lives - 1, two.PlayerLives);
                 Assert.Equal(lives, one.PlayerLives);
             }
             finally
             {
-                Guide.IsTrialMode = true;
                 game.Open(new TitleScreen());
             }
         }

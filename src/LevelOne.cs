@@ -1448,7 +1448,7 @@ namespace PaperSky
                       Color.White, Rotation00, new Vector2(Star_3.Width / 2, Star_3.Height / 2), 1, SpriteEffects.None, 0.11f);
 
                     spriteBatch.Draw(Planet_1, Camera.GetScreenPostion(new Vector2(5330, 250)), null,
-                           Color.White, 0, MarsOrigin, 1,
+                           Color.White, 0, JupiterOrigin, 1,
                            SpriteEffects.None, 0.11f);
                 }
                 #endregion

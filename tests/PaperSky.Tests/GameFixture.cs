@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -71,6 +72,59 @@ namespace PaperSky.Tests
                 Game.RunOneFrame();
             Assert.Equal(ScreenState.Active, screen.ScreenState);
             return screen;
+        }
+
+        /// <summary>One player, whose plane is set up as an earlier level leaves it, in this level.</summary>
+        public T StartLevel<T>(T level) where T : GameScreen
+        {
+            Global.Players.Clear();
+            Global.IsTwoPlayers = false;
+            PaperAirplane.Red_PaperAirplane_InUse = false;
+            Global.Players.Add(new Player("Player 1", PlayerIndex.One));
+            PaperAirplane plane = Global.Players[0].PaperAirPlane;
+            plane.Initialize();
+            plane.Die(plane, true);
+            return Open(level);
+        }
+
+        /// <summary>
+        /// Plays a level faster than real time, in 1/60 s steps of its own HandleInput, Update and
+        /// Draw, until the condition holds. The player is kept alive, and twice a second every
+        /// enemy in view (all, while a stop waits for them) is shot with the player's paper balls
+        /// through its own Touch. Once the
+        /// level is over the plane flies right.
+        /// </summary>
+        public void Play(GameScreen level, Func<bool> until)
+        {
+            PaperAirplane plane = Global.Players[0].PaperAirPlane;
+            for (int i = 0; !until(); i++)
+            {
+                Assert.True(i < 40000, "stuck at camera X " + Camera.Position.X);
+                plane.PlayerLives = 2;
+                if (plane.IsAlive)
+                    plane.HitPoints = 1000;
+                if (i % 30 == 0)
+                    foreach (Enemy enemy in GameObject.GameObjects.OfType<Enemy>().Where(e => Camera.IsInView(e.Position) || Camera.IsLocked && !Camera.EventReady).ToList())
+                        for (int shot = 0; shot < 10 && enemy.IsAlive; shot++)
+                            enemy.Touch(new PaperBallProjectile(Projectile.ProjectileType.PlayerProjectile, plane, enemy.Position, Vector2.UnitX, 5));
+
+                InputState input = new InputState();
+                input.CurrentGamePadStates[0] = input.LastGamePadStates[0] =
+                    new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, Camera.LevelOver ? Buttons.DPadRight : Buttons.A);
+                level.HandleInput(input);
+                GameTime step = new GameTime(TimeSpan.FromTicks(i * 166667L), TimeSpan.FromTicks(166667));
+                level.Update(step, false, false);
+
+                // Draw places the collision boxes; a tiny viewport keeps the software renderer quick.
+                if (i % 2 == 0)
+                {
+                    Viewport viewport = Game.GraphicsDevice.Viewport;
+                    Game.GraphicsDevice.Viewport = new Viewport(0, 0, 8, 8);
+                    level.Draw(step);
+                    Game.GraphicsDevice.Viewport = viewport;
+                }
+                FrameworkDispatcher.Update(); // frees finished sounds, as a game frame does
+            }
         }
 
         public void Dispose()

@@ -41,7 +41,7 @@ namespace PaperSky
             {
                 var player = target as PaperAirplane;
 
-                // A player whose weapon type is DefaultShot gets 300 more ammo; any other weapon
+                // A player whose weapon type is D_Shot gets 300 more ammo; any other weapon
                 // is replaced by a fresh DoubleShotWeapon that keeps the old projectile speed.
                 if (player.weapon.weaponType == Weapon.WeaponType.D_Shot)
                 {

@@ -157,7 +157,7 @@ namespace PaperSky
             if (target.TypeOfObject == ObjectType.Projectile)
             {
                 Projectile p = target as Projectile;
-                // Only SpriteMissile and PlayerBeam projectiles do damage. Any other object goes
+                // Only PlayerProjectile and PlayerBeam projectiles do damage. Any other object goes
                 // straight to the base Touch.
                 if (p.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || p.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {

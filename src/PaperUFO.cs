@@ -112,7 +112,7 @@ namespace PaperSky
             {
                 Projectile projectile = target as Projectile;
 
-                // Only player beams do damage. Any other projectile just falls through to
+                // Only PlayerProjectile and PlayerBeam shots do damage. Any other projectile just falls through to
                 // base.Touch.
                 if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile ||
                     projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)

@@ -591,17 +591,26 @@ namespace PaperSky
 
                         // Smoke and beam emitters are switched off and released, so the dead boss
                         // holds none of them.
-                        Smoke0.IsActive = false;
-                        Smoke0.IsConstant = false;
-                        Smoke0 = null;
+                        if (Smoke0 != null)
+                        {
+                            Smoke0.IsActive = false;
+                            Smoke0.IsConstant = false;
+                            Smoke0 = null;
+                        }
 
-                        Smoke1.IsActive = false;
-                        Smoke1.IsConstant = false;
-                        Smoke1 = null;
+                        if (Smoke1 != null)
+                        {
+                            Smoke1.IsActive = false;
+                            Smoke1.IsConstant = false;
+                            Smoke1 = null;
+                        }
 
-                        Smoke2.IsActive = false;
-                        Smoke2.IsConstant = false;
-                        Smoke2 = null;
+                        if (Smoke2 != null)
+                        {
+                            Smoke2.IsActive = false;
+                            Smoke2.IsConstant = false;
+                            Smoke2 = null;
+                        }
 
                         W_Beam1.IsActive = false;
                         W_Beam1.IsConstant = false;

@@ -116,8 +116,8 @@ namespace PaperSky
                 if (this.Position.X < Camera.Position.X - 638f
           || this.Position.X + this.CollisionBox.Width > Camera.Position.X + 638f)
                 {
-                    // Multiplying by -1.5 reverses and speeds up on every wall hit, so speed grows
-                    // with each bounce until a direction reset replaces it.
+                    // Multiplying by -1.5 reverses the heading and tilts it toward this axis. Enemy.Update
+                    // normalises Direction before each move, so the speed stays at Speed.
                     this.Direction.X *= -1.5f;
                 }
                 if (this.Position.Y < Camera.Position.Y - 358f
@@ -147,8 +147,8 @@ namespace PaperSky
                         byte playerToTrack = (byte)Global.GlobalRandom.Next(2);
                         if(playerToTrack == 0 && Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            // The vector is not normalized, so a far player gives a much faster
-                            // charge than a near one.
+                            // Enemy.Update normalises this heading before the move, so a far player
+                            // is charged at the same speed as a near one.
                             this.Direction = Global.Players[0].PaperAirPlane.Position - this.Bat4.Position;
                         }
                         else

@@ -21,9 +21,9 @@ namespace PaperSky
                 // This vector points away from the target, so adding it pushes the object off.
                 Vector2 direction = gameObject.Position - Target.Position;
 
-                // Only objects inside Radius are pushed. A zero distance would normalise a zero
-                // vector.
-                if (direction.Length() < Radius)
+                // Only objects inside Radius are pushed. At zero distance there is no way to push,
+                // and normalising a zero vector would give NaN.
+                if (direction.Length() < Radius && direction.Length() > 0)
                 {
                     direction.Normalize();
                     gameObject.Direction += direction * Weight;

@@ -48,10 +48,11 @@ namespace PaperSky
             if (Shake)
             {
                 Vector2 shakeVector = Vector2.Zero;
-                // This offset is added to Position and never undone, so a shake can leave the
-                // camera displaced. The Y part is cleared by the clamp below.
-                shakeVector.X += (float)(Global.GlobalRandom.NextDouble() - 2.5 * ShakeStrength);
-                shakeVector.Y += (float)(Global.GlobalRandom.NextDouble() - 2.5 * ShakeStrength);
+                // Each axis jitters up to 1.25 * ShakeStrength either way. The offset is added to
+                // Position and never undone, so a shake can leave the camera a little displaced.
+                // The Y part is cleared by the clamp below.
+                shakeVector.X += (float)((Global.GlobalRandom.NextDouble() - 0.5) * 2.5 * ShakeStrength);
+                shakeVector.Y += (float)((Global.GlobalRandom.NextDouble() - 0.5) * 2.5 * ShakeStrength);
 
                 Position += shakeVector;
 

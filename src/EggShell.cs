@@ -153,11 +153,12 @@ namespace PaperSky {
                     Speed += 2;
                 }
             }
-            // The egg explodes when its target has died or the level is over.
-            if (Target != null && Target.IsAlive == false) {
+            // The egg explodes when its target has died or the level is over, unless it is
+            // already gone.
+            if (IsAlive && Target != null && Target.IsAlive == false) {
                 this.Die(this, false);
             }
-            if (Camera.LevelOver == true) {
+            if (IsAlive && Camera.LevelOver == true) {
                 this.Die(this, false);
             }
         }

@@ -54,9 +54,9 @@ namespace PaperSky
             // The timer is never reset. It is also still counting during the transition-on time.
             ShowTimer += (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-            // Once the timer passes 3.5 s, this line runs on every later update until the loading
-            // screen removes this screen.
-            if (ShowTimer > 3.5f)
+            // Once the timer passes 3.5 s the title is loaded once: the load sets IsExiting, so the
+            // updates while this screen transitions off start no second load.
+            if (ShowTimer > 3.5f && !IsExiting)
             {
                 LoadingScreen.Load(ScreenManager, false, null, new TitleScreen());
             }

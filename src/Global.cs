@@ -48,9 +48,9 @@ namespace PaperSky
         /// <returns>Vector2 of a random position</returns>
         public static Vector2 GetRandomScreenPosition(int padding)
         {
-            // Camera.Position serves as the screen extent. For example, an X of 1280 with padding
-            // 50 gives 50 to 1229. Random.Next throws if padding exceeds the extent minus padding.
-            return new Vector2(GlobalRandom.Next(padding, (int)Camera.Position.X - padding), GlobalRandom.Next(padding, (int)Camera.Position.Y - padding));
+            // The screen size is the extent. For example, a width of 1280 with padding 50 gives X
+            // from 50 to 1229.
+            return new Vector2(GlobalRandom.Next(padding, ScreenWidth - padding), GlobalRandom.Next(padding, ScreenHeight - padding));
         }
 
         public static bool CanBuyGame(PlayerIndex player)

@@ -75,6 +75,7 @@ namespace PaperSky
 
                 SplashOnIntro = false;
                 SplashOnExit = false;
+                ApplyGravityInterval = 0f;
 
                 if (Global.IsTwoPlayers)
                 {

@@ -1140,7 +1140,8 @@ namespace PaperSky {
                 if (Camera.EventActive && !Camera.StopEnemyCounter) {
                     EnemyCount = enemyCount;
                     Camera.StopEnemyCounter = true;
-                    for (int i = 0; i < GameObject.GameObjects.Count; i++) {
+                    // Backwards, since Die takes the enemy out of the list.
+                    for (int i = GameObject.GameObjects.Count - 1; i >= 0; i--) {
                         if (GameObject.GameObjects[i].TypeOfObject == ObjectType.Enemy) {
                             if (GameObject.GameObjects[i].CollisionBox.Location.X > Camera.Position.X + (640 - 5)) {
                                 GameObject.GameObjects[i].Die(GameObject.GameObjects[i], true);

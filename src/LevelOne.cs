@@ -1365,10 +1365,10 @@ namespace PaperSky
                     else
                         Star0_OppositeDirection = false;
                 }
-                // Rotation01 keeps growing at 0.01 per frame and wraps only after 260 radians,
-                // about 26000 frames.
+                // Rotation01 keeps growing at 0.01 per frame; past 260 radians, about 26000
+                // frames, it drops one whole turn, so the stars and meteors don't jump.
                 if (Rotation01 > 260f)
-                    Rotation01 = 0;
+                    Rotation01 -= MathHelper.TwoPi;
                 else
                     Rotation01 += 0.01f;
 

@@ -1127,7 +1127,8 @@ namespace PaperSky
                 {
                     EnemyCount = EnemyGlobalCount;
                     Camera.StopEnemyCounter = true;
-                    for (int i = 0; i < GameObject.GameObjects.Count; i++)
+                    // Backwards, since Die takes the enemy out of the list.
+                    for (int i = GameObject.GameObjects.Count - 1; i >= 0; i--)
                     {
                         if (GameObject.GameObjects[i].TypeOfObject == ObjectType.Enemy)
                         {

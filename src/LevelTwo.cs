@@ -982,8 +982,8 @@ namespace PaperSky
 
                 }
 
-                // The boss is created on every frame the camera rests at 5900, not once; its
-                // position is set to 6800 each time.
+                // Initialize only brings the boss in once (a live boss is left alone); on later
+                // frames at 5900 it is only placed again at 6800, off screen, where it waits.
                 if (Camera.Position.X == 5900)
                 {
 

@@ -51,6 +51,8 @@ namespace PaperSky
                 this.SplashedOnIntro = false;
                 this.Ascend = true;
                 this.Descend = false;
+                this.StallInterval = 0f;
+                this.DescendInterval = 0f;
                 base.Initialize();
             }
         }

@@ -154,12 +154,12 @@ namespace PaperSky
 
             // Sun
             if(SunRotation > 260)
-                SunRotation = 0.0f;
+                SunRotation -= MathHelper.TwoPi;
             else
                 SunRotation += 0.01f;
 
-            // The sun rotates about its own centre; the angle wraps at 260 radians, advancing 0.01
-            // per frame.
+            // The sun rotates about its own centre, advancing 0.01 per frame; past 260 radians the
+            // angle drops one whole turn, so the sun does not jump.
             Vector2 sunOrigin = new Vector2(SunTexure.Width / 2, SunTexure.Height / 2);
 
             spriteBatch.Draw(SunTexure, new Vector2(1100, 150), null, Color.White, SunRotation, sunOrigin, 1.0f, SpriteEffects.None, 0);
@@ -190,6 +190,7 @@ namespace PaperSky
             {
                 SoundManager.MenuClickInstance.Play();
                 LoadingScreen.Load(ScreenManager, false, null, new TitleScreen());
+                return;
             }
 
             // Co-Op (press start)
@@ -210,7 +211,7 @@ namespace PaperSky
                     {
                     }
                 }
-                else
+                else if (gamer != null)
                 {
                     // In trial mode a second player is refused and a popup is shown instead.
                     if (Global.Players.Count < 2 && !Guide.IsTrialMode)
@@ -244,6 +245,7 @@ namespace PaperSky
                     }
                     SoundManager.PlayerLevelUpInstance.Play();
                     LoadingScreen.Load(ScreenManager, false, null, new HowToPlayScreen());
+                    return;
                 }
             }
         }

@@ -392,7 +392,7 @@ namespace PaperSky
 
                                 if (Global.Players[0].PaperAirPlane.IsAlive)
                                 {
-                                    Vector2 position = Vector2.Zero;
+                                    Vector2 position = new Vector2(Camera.Position.X + 550, Camera.Position.Y - 420);
                                     Vector2 velocity = Global.Players[0].PaperAirPlane.Position - position;
                                     if (sendLeafInterval00 > 0.8f)
                                     {
@@ -425,7 +425,7 @@ namespace PaperSky
 
                                 if (Global.Players[1].PaperAirPlane.IsAlive)
                                 {
-                                    Vector2 position = Vector2.Zero;
+                                    Vector2 position = new Vector2(Camera.Position.X - 550, Camera.Position.Y - 420);
                                     Vector2 velocity = Global.Players[1].PaperAirPlane.Position - position;
                                     if (sendLeafInterval02 > 1.2f)
                                     {
@@ -831,15 +831,24 @@ namespace PaperSky
                         
                             // The smoke emitters are switched off and released so they stop
                             // emitting once the boss is gone.
-                            smoke0.IsActive = false;
-                            smoke0.IsConstant = false;
-                            smoke0 = null;
-                            smoke1.IsActive = false;
-                            smoke1.IsConstant = false;
-                            smoke1 = null;
-                            smoke2.IsActive = false;
-                            smoke2.IsConstant = false;
-                            smoke2 = null;
+                            if (smoke0 != null)
+                            {
+                                smoke0.IsActive = false;
+                                smoke0.IsConstant = false;
+                                smoke0 = null;
+                            }
+                            if (smoke1 != null)
+                            {
+                                smoke1.IsActive = false;
+                                smoke1.IsConstant = false;
+                                smoke1 = null;
+                            }
+                            if (smoke2 != null)
+                            {
+                                smoke2.IsActive = false;
+                                smoke2.IsConstant = false;
+                                smoke2 = null;
+                            }
 
                             // Releasing the camera hands control back to the level. LevelOver
                             // marks the stage as finished, and the 1-unit nudge sets the camera

@@ -43,7 +43,8 @@ namespace PaperSky
 
             // The timer counts every update, including the 0.3 s fade-in.
             ShowTimer += (float)gameTime.ElapsedGameTime.TotalSeconds;
-            if (this.ShowTimer > 4.5f)
+            // The load sets IsExiting, so it runs once while this screen transitions off.
+            if (this.ShowTimer > 4.5f && !IsExiting)
             {
                 ScreenManager screenManager1 = base.ScreenManager;
                 bool active = false;

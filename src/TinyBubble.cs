@@ -27,6 +27,7 @@ namespace PaperSky
 				HitPoints = 1;
 				Scale = 1.5f;
 				LifeTime = 15.0f;
+				Bounce = false;
 				projectiles.Clear();
 				base.Initialize();
 			}
@@ -58,8 +59,8 @@ namespace PaperSky
 			{
 				if (Position.X - Texture.Width / 2 < Camera.Position.X - 638 || Position.X + Texture.Width / 2 > Camera.Position.X + 638)
 				{
-					// Each bounce reverses the direction and multiplies it by 1.5, so the bubble
-					// speeds up with every hit on a wall.
+					// Each bounce reverses the direction and multiplies it by 1.5, tilting it toward
+					// this axis; Enemy.Update normalises Direction, so the speed stays at Speed.
 					Direction.X *= -1.5F;
 				}
 				if (Position.Y - Texture.Height / 2 < Camera.Position.Y - 358 || Position.Y + Texture.Height / 2 > Camera.Position.Y + 358)

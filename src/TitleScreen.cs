@@ -247,7 +247,7 @@ namespace PaperSky {
 
                 }
             }
-            else {
+            else if (signedInWP7Gamer != null) {
                 SoundManager.PlayerLevelUpInstance.Play();
                 // LoadContent cleared the player list, so this player is the first one.
                 Global.Players.Add(new Player(signedInWP7Gamer.Gamertag, signedInWP7Gamer.PlayerIndex));

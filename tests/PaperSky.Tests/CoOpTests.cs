@@ -1,3 +1,4 @@
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -11,15 +12,20 @@ namespace PaperSky.Tests
 
         public CoOpTests(GameFixture game) { this.game = game; }
 
-        [Fact]
-        public void TwoPlayersFlyLevelOneEachWithOwnAirplaneHudAndLives()
+        /// <summary>Two players as player select leaves them when the game is bought.</summary>
+        static void TwoPlayers()
         {
-            // Two players as player select leaves them when the game is bought.
             Global.Players.Clear();
             PaperAirplane.Red_PaperAirplane_InUse = false;
             Global.Players.Add(new Player("Player 1", PlayerIndex.One));
             Global.Players.Add(new Player("Player 2", PlayerIndex.Two));
             Global.IsTwoPlayers = true;
+        }
+
+        [Fact]
+        public void TwoPlayersFlyLevelOneEachWithOwnAirplaneHudAndLives()
+        {
+            TwoPlayers();
             try
             {
                 LevelOne level = game.Open(new LevelOne());
@@ -47,6 +53,41 @@ namespace PaperSky.Tests
                 two.Touch(ufo);
                 Assert.Equal(lives - 1, two.PlayerLives);
                 Assert.Equal(lives, one.PlayerLives);
+            }
+            finally
+            {
+                game.Open(new TitleScreen());
+            }
+        }
+
+        [Fact]
+        public void InCoOpEveryLeafStreamOfTheSparrowStartsAtAScreenCorner()
+        {
+            TwoPlayers();
+            foreach (Player player in Global.Players)
+            {
+                // As Level One leaves the planes.
+                player.PaperAirPlane.Initialize();
+                player.PaperAirPlane.Die(player.PaperAirPlane, true);
+            }
+            try
+            {
+                game.Open(new LevelTwo());
+                Camera.Position = new Vector2(6400, 0);
+                SparrowBoss boss = new SparrowBoss(5);
+                boss.Initialize();
+                boss.Position = new Vector2(6800, 0);
+                boss.IsHarmful = true;
+                boss.ShootEvent = false;
+                boss.SendLeafEvent = true;
+                boss.SendLeafDuration = 11;
+                boss.SendLeafInterval00 = boss.SendLeafInterval01 = boss.SendLeafInterval02 = boss.SendLeafInterval03 = 2;
+
+                boss.Update(new GameTime(System.TimeSpan.Zero, System.TimeSpan.FromTicks(166667)));
+
+                var leaves = GameObject.GameObjects.OfType<DeadlyLeafProjectile>().ToList();
+                Assert.Equal(4, leaves.Count);
+                Assert.All(leaves, leaf => Assert.InRange(leaf.Position.X, Camera.Position.X - 560, Camera.Position.X + 560));
             }
             finally
             {

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Xunit;
 
 namespace PaperSky.Tests
@@ -27,6 +29,42 @@ namespace PaperSky.Tests
 
             game.Play(level, () => level.IsExiting);
             game.WaitFor<LevelFive>();
+        }
+
+        /// <summary>A fish or a tentacle brought in again after its first run starts that run afresh.</summary>
+        [Fact]
+        public void FishAndTentacleUsedAgainStartAfresh()
+        {
+            game.StartLevel(new LevelFive());
+            GameTime step = new GameTime(TimeSpan.Zero, TimeSpan.FromTicks(166667));
+
+            JumpingFish fish = new JumpingFish();
+            for (int jump = 0; jump < 2; jump++)
+            {
+                fish.Position = new Vector2(Camera.Position.X + 600, Camera.Position.Y + 330);
+                fish.Initialize();
+                float aim = fish.Rotation;
+                fish.Update(step);
+                Assert.Equal(aim, fish.Rotation, 4); // no gravity yet
+                for (int i = 0; i < 60; i++)
+                    fish.Update(step);
+                fish.Die(fish, true);
+            }
+
+            OctopusTentacle tentacle = new OctopusTentacle();
+            for (int appearance = 0; appearance < 2; appearance++)
+            {
+                tentacle.Initialize();
+                tentacle.Position.X = Camera.Position.X;
+                for (int i = 0; i < 600 && tentacle.Ascend; i++)
+                    tentacle.Update(step);
+                for (int i = 0; i < 60; i++)
+                    tentacle.Update(step);
+                Assert.True(tentacle.Position.Y <= 25, "the tentacle sank without holding at the top");
+                for (int i = 0; i < 600 && tentacle.IsAlive; i++)
+                    tentacle.Update(step);
+                Assert.False(tentacle.IsAlive);
+            }
         }
 
         [Fact]

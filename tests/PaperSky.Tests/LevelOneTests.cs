@@ -49,6 +49,19 @@ namespace PaperSky.Tests
         }
 
         [Fact]
+        public void AHelicopterRightOnThePlayerStillFlies()
+        {
+            game.StartLevel(new LevelOne());
+            PaperHelicopter enemy = new PaperHelicopter();
+            enemy.Initialize();
+            enemy.Position = Global.Players[0].PaperAirPlane.Position;
+
+            enemy.Update(new GameTime(System.TimeSpan.Zero, System.TimeSpan.FromTicks(166667)));
+
+            Assert.False(float.IsNaN(enemy.Position.X) || float.IsNaN(enemy.Direction.X));
+        }
+
+        [Fact]
         public void ShotPlusOneUfoSendsTwoXpToItsKiller()
         {
             game.StartLevel(new LevelOne());

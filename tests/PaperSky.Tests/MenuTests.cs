@@ -228,7 +228,16 @@ namespace PaperSky.Tests
             level.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(3.1)), false, false);
             GameOverScreen over = game.WaitFor<GameOverScreen>();
             over.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(3.6)), false, false);
+
+            // One load takes it to the title, though the screen is still updated while it fades.
+            var loads = new System.Collections.Generic.HashSet<GameScreen>();
+            for (int i = 0; i < 600 && !game.Screens.GetScreens().OfType<TitleScreen>().Any(); i++)
+            {
+                loads.UnionWith(game.Screens.GetScreens().OfType<LoadingScreen>());
+                game.Frames(1);
+            }
             game.WaitFor<TitleScreen>();
+            Assert.Single(loads);
         }
 
         [Fact]

@@ -46,7 +46,7 @@ namespace PaperSky
                 Direction = Vector2.Zero;
                 // Fixed height of 200, placed 800 pixels ahead of the camera. It never moves after
                 // that.
-                Position = new Vector2((float)Camera.Position.X + 800, 200);
+                Position = new Vector2(Camera.Position.X + 800, 200);
                 CollideDamage = 1;
                 HitPoints = 5;
 

@@ -42,7 +42,7 @@ namespace PaperSky {
             BuddyWeapon = new PaperBallWeapon(this, 0.15f, 5f);
 
             // Computes the origin point for drawing
-            Origin = new Vector2((float)(RedSheetBox.Width / 2), (float)(RedSheetBox.Height / 2));
+            Origin = new Vector2(RedSheetBox.Width / 2, RedSheetBox.Height / 2);
 
             IsAlive = true;
 

@@ -30,7 +30,7 @@ namespace PaperSky
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            CollisionBox = new Rectangle((int)Position.X - (int)SheetBox.Width / 2, (int)Position.Y - (int)SheetBox.Height / 2, SheetBox.Width, SheetBox.Height);
+            CollisionBox = new Rectangle((int)Position.X - SheetBox.Width / 2, (int)Position.Y - SheetBox.Height / 2, SheetBox.Width, SheetBox.Height);
             spriteBatch.Draw(PowerUp.Texture, Position, SheetBox, Color, Rotation, Origin, Scale, SpriteEffects.None, 0.45f);
         }
 

@@ -131,14 +131,14 @@ namespace PaperSky
             {
                 this.Beam.Draw(this.spriteBatch);
             }
-            this.spriteBatch.Draw(this.Words, new Vector2(890, 500), new Rectangle?(this.ExitTrialRect), Color.White, 0, new Vector2(this.ExitTrialRect.Width / 2, this.ExitTrialRect.Height/2), 1f,
+            this.spriteBatch.Draw(this.Words, new Vector2(890, 500), this.ExitTrialRect, Color.White, 0, new Vector2(this.ExitTrialRect.Width / 2, this.ExitTrialRect.Height/2), 1f,
                SpriteEffects.None, 0f);
-            this.spriteBatch.Draw(this.Words, new Vector2(890, 550), new Rectangle?(this.PurchaseRect), Color.White, 0, new Vector2(this.PurchaseRect.Width/2, this.PurchaseRect.Height/2), 1f,
+            this.spriteBatch.Draw(this.Words, new Vector2(890, 550), this.PurchaseRect, Color.White, 0, new Vector2(this.PurchaseRect.Width/2, this.PurchaseRect.Height/2), 1f,
                SpriteEffects.None, 0f);
 
             if (this.PlayerHuds != null)
             {
-                this.spriteBatch.Draw(this.PlayerHuds, this.MiniAirplanePosition, new Rectangle?(this.MiniAirPlaneRect), Color.White, 0, new Vector2(this.MiniAirPlaneRect.Width / 2, this.MiniAirPlaneRect.Height / 2), 1.0f,
+                this.spriteBatch.Draw(this.PlayerHuds, this.MiniAirplanePosition, this.MiniAirPlaneRect, Color.White, 0, new Vector2(this.MiniAirPlaneRect.Width / 2, this.MiniAirPlaneRect.Height / 2), 1.0f,
                 SpriteEffects.None, 0);
             }
             this.spriteBatch.End();

@@ -123,8 +123,8 @@ namespace PaperSky {
         /// </summary>
         public static Vector2 GetRandomPosition(int rangeX, int rangeY) {
             return new Vector2(
-                (float)Global.GlobalRandom.Next(rangeX),
-                (float)Global.GlobalRandom.Next(rangeY));
+                Global.GlobalRandom.Next(rangeX),
+                Global.GlobalRandom.Next(rangeY));
         }
 
         /// <summary>

@@ -316,7 +316,7 @@ namespace PaperSky
                     (int)this.Position.X - 170,
                     (int)this.Position.Y - 168, 153, 125);
 
-                spriteBatch.Draw(GardenBoss.Texture, this.Position, new Rectangle?(this.Pose_0), this.Color,
+                spriteBatch.Draw(GardenBoss.Texture, this.Position, this.Pose_0, this.Color,
                     this.Rotation, this.Origin, 1f, this.spriteEffects, 0.09f);
             }
             else if (this.CurrentPose == 1)
@@ -336,7 +336,7 @@ namespace PaperSky
                     (int)this.Position.X - 170,
                     (int)this.Position.Y - 134, 166, 128);
 
-                spriteBatch.Draw(GardenBoss.Texture, this.Position, new Rectangle?(this.Pose_1), this.Color,
+                spriteBatch.Draw(GardenBoss.Texture, this.Position, this.Pose_1, this.Color,
                     this.Rotation, this.Origin, 1f, this.spriteEffects, 0.09f);
             }
             else
@@ -356,7 +356,7 @@ namespace PaperSky
                     (int)this.Position.X - 222,
                     (int)this.Position.Y - 26, 169, 124);
 
-                spriteBatch.Draw(GardenBoss.Texture, this.Position, new Rectangle?(this.Pose_2), this.Color,
+                spriteBatch.Draw(GardenBoss.Texture, this.Position, this.Pose_2, this.Color,
                     this.Rotation, this.Origin, 1f, this.spriteEffects, 0.09f);
             }
         }

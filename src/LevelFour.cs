@@ -1322,8 +1322,8 @@ namespace PaperSky
                         SoundManager.PlayEnemyExplosion();
                         // Random.Next takes its upper bound as exclusive, so X runs from the left
                         // edge up to one short of the right edge of Pose1.
-                        float RandomX = (float)Global.GlobalRandom.Next((int)(Boss.Position.X - (AlligatorBoss.Pose1.Width / 2)), (int)(Boss.Position.X + (AlligatorBoss.Pose1.Width / 2)));
-                        float RandomY = (float)Global.GlobalRandom.Next((int)(Boss.Position.Y - (AlligatorBoss.Pose1.Height / 2)), (int)(Boss.Position.Y + (AlligatorBoss.Pose1.Height / 2)));
+                        float RandomX = Global.GlobalRandom.Next((int)(Boss.Position.X - (AlligatorBoss.Pose1.Width / 2)), (int)(Boss.Position.X + (AlligatorBoss.Pose1.Width / 2)));
+                        float RandomY = Global.GlobalRandom.Next((int)(Boss.Position.Y - (AlligatorBoss.Pose1.Height / 2)), (int)(Boss.Position.Y + (AlligatorBoss.Pose1.Height / 2)));
                         ParticleEngine.Collection.Add(new AlligatorExplosion(new Vector2(RandomX, RandomY)));
                     }
 

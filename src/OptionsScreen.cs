@@ -161,7 +161,7 @@ namespace PaperSky
 
                 // This is recomputed every frame while the entry is selected, even with no input.
                 // For example, X = 635 gives (635 - 480) / 310 = 0.5.
-                float vol = (float)(Global.SliderMusicPos.X - 480) / (790 - 480);
+                float vol = (Global.SliderMusicPos.X - 480) / (790 - 480);
 
                 Global.MusicVolume = vol;
             }
@@ -184,7 +184,7 @@ namespace PaperSky
                         Global.SliderSoundPos.X = 790;
                 }
 
-                float vol = (float)(Global.SliderSoundPos.X - 480) / (790 - 480);
+                float vol = (Global.SliderSoundPos.X - 480) / (790 - 480);
 
                 Global.SoundEffectVolume = vol;
 

@@ -54,7 +54,7 @@ namespace PaperSky
                 Speed = 2f;
                 Direction = new Vector2(-1, 0);
                 // Spawns 800 pixels right of the camera, at a random height from -260 to 259.
-                Position = new Vector2((float)Camera.Position.X + 800, Global.GlobalRandom.Next(520) - 260);
+                Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(520) - 260);
                 HitPoints = 1;
                 CollideDamage = 1;
 

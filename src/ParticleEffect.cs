@@ -173,7 +173,7 @@ namespace PaperSky
 
             // Next(3) yields 0, 1 or 2. A value of 2 matches no branch and keeps Gray, so each
             // colour has a one-in-three chance.
-            var color_id = (byte)Global.GlobalRandom.Next(3);
+            var color_id = Global.GlobalRandom.Next(3);
             var color = Color.Gray;
 
             if (color_id == 0)
@@ -217,7 +217,7 @@ namespace PaperSky
 
             // Next(4) yields 0 to 3. The initial colour is kept only for 3, giving each of the
             // four colours a one-in-four chance.
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(223, 207, 177);
 
             if (color_id == 0)
@@ -263,7 +263,7 @@ namespace PaperSky
             float scaleDecrease = 50f;
 
             // Value 3 matches no branch and keeps the colour set on the next line.
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(89, 216, 3);
 
             if (color_id == 0)
@@ -308,7 +308,7 @@ namespace PaperSky
 
             
             // Four pale blue-green shades. Value 3 keeps the default.
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(199, 235, 231);
 
             if (color_id == 0)
@@ -320,9 +320,9 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(192, 224, 221);
 
-            // The Color(Color, byte) constructor keeps RGB and sets alpha to 125, about half of
+            // The Color(Color, int) constructor keeps RGB and sets alpha to 125, about half of
             // 255. This is the only burst here with reduced alpha.
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, (new Color(color, (byte)125)), 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, (new Color(color, 125)), 0.8f, scaleDecrease);
         }
     }
 
@@ -354,7 +354,7 @@ namespace PaperSky
             float scaleDecrease = 50f;
 
             // Value 3 keeps the default colour.
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(221, 176, 0);
 
             if (color_id == 0)
@@ -398,7 +398,7 @@ namespace PaperSky
             float scaleDecrease = 50f;
 
             // Value 3 keeps the default colour.
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(172, 64, 0);
 
             if (color_id == 0)
@@ -441,7 +441,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(118, 188, 183);
 
             if (color_id == 0)
@@ -484,7 +484,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(69, 126, 137);
 
             if (color_id == 0)
@@ -527,7 +527,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(237, 229, 214);
 
             if (color_id == 0)
@@ -570,7 +570,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(51, 35, 24);
 
             if (color_id == 0)
@@ -613,7 +613,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(159, 180, 118);
 
             if (color_id == 0)
@@ -656,7 +656,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(171, 52, 0);
 
             if (color_id == 0)
@@ -699,7 +699,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(83, 94, 40);
 
             if (color_id == 0)
@@ -742,7 +742,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(250, 214, 193);
 
             if (color_id == 0)
@@ -785,7 +785,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(165, 135, 71);
 
             if (color_id == 0)
@@ -828,7 +828,7 @@ namespace PaperSky
 
             float scaleDecrease = 50f;
 
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(132, 137, 110);
 
             if (color_id == 0)
@@ -872,7 +872,7 @@ namespace PaperSky
             float scaleDecrease = 50f;
 
             // Value 3 keeps the default colour on the next line.
-            var color_id = (byte)Global.GlobalRandom.Next(4);
+            var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(167, 83, 34);
 
             if (color_id == 0)

@@ -745,7 +745,7 @@ namespace PaperSky
 
             // The chosen palette colour keeps its RGB, and alpha is forced to 150 so the water is
             // translucent.
-            return new Particle(texture, position, velocity, angle, angularVelocity, new Color(color, (byte)150), .8f, scale);
+            return new Particle(texture, position, velocity, angle, angularVelocity, new Color(color, 150), .8f, scale);
         }
     }
 

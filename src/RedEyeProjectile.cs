@@ -54,7 +54,7 @@ namespace PaperSky
             // The hit box is a fixed 10 by 10 square around the centre, whatever the Scale.
             this.CollisionBox = new Rectangle((int)Position.X - 5, (int)Position.Y - 5, 10, 10);
 
-            spriteBatch.Draw(Texture, Position, null, Color, (float)Rotation, Origin, Scale, SpriteEffects.None, 0.41f);
+            spriteBatch.Draw(Texture, Position, null, Color, Rotation, Origin, Scale, SpriteEffects.None, 0.41f);
         }
 
         public override void Die(GameObject source, bool cleanupOnly)

@@ -166,7 +166,7 @@ namespace PaperSky
         {
             // The hit box is small and placed low on the sprite, not the full frame.
             this.CollisionBox = new Rectangle((int)this.Position.X - 12, (int)this.Position.Y + 125, 25, 55);
-            spriteBatch.Draw(Texture, this.Position, new Rectangle?(this.SpiderRect),
+            spriteBatch.Draw(Texture, this.Position, this.SpiderRect,
             this.Color, this.Rotation, this.Origin, this.Scale, this.spriteEffects, 0.4f);
         }
 

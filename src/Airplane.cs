@@ -333,9 +333,7 @@ namespace PaperSky
             if (!cleanupOnly)
             {
                 // if hit points are 0, create the particle effect (not a cleanup operation)
-                ParticleEffect temp =
-                    new EnemyExplosion(Position);
-                ParticleEngine.Collection.Add(temp);
+                ParticleEngine.Collection.Add(new EnemyExplosion(Position));
             }
             base.Die(source, cleanupOnly);
         }

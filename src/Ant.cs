@@ -180,8 +180,7 @@ namespace PaperSky
         {
             if (!cleanupOnly)
             {
-                AntExplosion e = new AntExplosion(Position);
-                ParticleEngine.Collection.Add(e);
+                ParticleEngine.Collection.Add(new AntExplosion(Position));
             }
 
             base.Die(source, cleanupOnly);

@@ -65,8 +65,7 @@ namespace PaperSky
             {
                 // Sound and gold burst play only when collected, not on off-screen cleanup.
                 SoundManager.PowerUpInstance.Play();
-                ParticleEffect newEffect = new GoldExplosion(Position);
-                ParticleEngine.Collection.Add(newEffect);
+                ParticleEngine.Collection.Add(new GoldExplosion(Position));
             }
 
             base.Die(source, cleanupOnly);

@@ -419,73 +419,62 @@ namespace PaperSky
                         BurstInterval = 0.0f;
 
                         // Shoot multiple bullet from fan
-                        Vector2 direction11 = new Vector2(-1f, 0.4f);
-                        FanProjectile ep11 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction11);
-                        ep11.Initialize();
+                        FanProjectile shot0 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, 0.4f));
+                        shot0.Initialize();
                         // The 1.1 scale is applied after Initialize, so it multiplies whatever
                         // velocity the projectile has by then.
-                        ep11.Velocity *= 1.1f;
-                        projectiles.Add(ep11);
+                        shot0.Velocity *= 1.1f;
+                        projectiles.Add(shot0);
 
-                        Vector2 direction12 = new Vector2(-1f, 0.2f);
-                        FanProjectile ep12 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction12);
-                        ep12.Initialize();
-                        ep12.Velocity *= 1.1f;
-                        projectiles.Add(ep12);
+                        FanProjectile shot1 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, 0.2f));
+                        shot1.Initialize();
+                        shot1.Velocity *= 1.1f;
+                        projectiles.Add(shot1);
 
-                        Vector2 direction13 = new Vector2(-1f, 1f);
-                        FanProjectile ep13 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction13);
-                        ep13.Initialize();
-                        ep13.Velocity *= 1.1f;
-                        projectiles.Add(ep13);
+                        FanProjectile shot2 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, 1f));
+                        shot2.Initialize();
+                        shot2.Velocity *= 1.1f;
+                        projectiles.Add(shot2);
 
-                        Vector2 direction14 = new Vector2(-1f, -0.2f);
-                        FanProjectile ep14 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction14);
-                        ep14.Initialize();
-                        ep14.Velocity *= 1.1f;
-                        projectiles.Add(ep14);
+                        FanProjectile shot3 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -0.2f));
+                        shot3.Initialize();
+                        shot3.Velocity *= 1.1f;
+                        projectiles.Add(shot3);
 
-                        Vector2 direction15 = new Vector2(-1f, -0.4f);
-                        FanProjectile ep15 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction15);
-                        ep15.Initialize();
-                        ep15.Velocity *= 1.1f;
-                        projectiles.Add(ep15);
+                        FanProjectile shot4 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -0.4f));
+                        shot4.Initialize();
+                        shot4.Velocity *= 1.1f;
+                        projectiles.Add(shot4);
 
-                        Vector2 direction16 = new Vector2(-1f, -0.6f);
-                        FanProjectile ep16 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction16);
-                        ep16.Initialize();
-                        ep16.Velocity *= 1.1f;
-                        projectiles.Add(ep16);
+                        FanProjectile shot5 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -0.6f));
+                        shot5.Initialize();
+                        shot5.Velocity *= 1.1f;
+                        projectiles.Add(shot5);
 
-                        Vector2 direction17 = new Vector2(-1f, -0.8f);
-                        FanProjectile ep17 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction17);
-                        ep17.Initialize();
-                        ep17.Velocity *= 1.1f;
-                        projectiles.Add(ep17);
+                        FanProjectile shot6 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -0.8f));
+                        shot6.Initialize();
+                        shot6.Velocity *= 1.1f;
+                        projectiles.Add(shot6);
 
-                        Vector2 direction18 = new Vector2(-1f, -1f);
-                        FanProjectile ep18 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction18);
-                        ep18.Initialize();
-                        ep18.Velocity *= 1.1f;
-                        projectiles.Add(ep18);
+                        FanProjectile shot7 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -1f));
+                        shot7.Initialize();
+                        shot7.Velocity *= 1.1f;
+                        projectiles.Add(shot7);
 
-                        Vector2 direction19 = new Vector2(-1f, -1.2f);
-                        FanProjectile ep19 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction19);
-                        ep19.Initialize();
-                        ep19.Velocity *= 1.1f;
-                        projectiles.Add(ep19);
+                        FanProjectile shot8 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -1.2f));
+                        shot8.Initialize();
+                        shot8.Velocity *= 1.1f;
+                        projectiles.Add(shot8);
 
-                        Vector2 direction20 = new Vector2(-1f, -1.4f);
-                        FanProjectile ep20 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction20);
-                        ep20.Initialize();
-                        ep20.Velocity *= 1.1f;
-                        projectiles.Add(ep20);
+                        FanProjectile shot9 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -1.4f));
+                        shot9.Initialize();
+                        shot9.Velocity *= 1.1f;
+                        projectiles.Add(shot9);
 
-                        Vector2 direction21 = new Vector2(-1f, -1.6f);
-                        FanProjectile ep21 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, direction21);
-                        ep21.Initialize();
-                        ep21.Velocity *= 1.1f;
-                        projectiles.Add(ep21);
+                        FanProjectile shot10 = new FanProjectile(Projectile.ProjectileType.BossProjectile, Position, new Vector2(-1f, -1.6f));
+                        shot10.Initialize();
+                        shot10.Velocity *= 1.1f;
+                        projectiles.Add(shot10);
                     }
                 }
 

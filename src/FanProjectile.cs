@@ -77,8 +77,7 @@ namespace PaperSky
         {
             if (!cleanupOnly)
             {
-                ParticleEffect newEffect = new EnemyBulletExplosion(Position);
-                ParticleEngine.Collection.Add(newEffect);
+                ParticleEngine.Collection.Add(new EnemyBulletExplosion(Position));
             }
 
             base.Die(source, cleanupOnly);

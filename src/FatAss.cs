@@ -196,9 +196,7 @@ namespace PaperSky
         {
             //Check to see what type of object this enemy is colliding with.
             //If a player projectile, take damage and die when out of hit points.
-            var targetType = target.TypeOfObject;
-
-            if(targetType == ObjectType.Projectile)
+            if(target.TypeOfObject == ObjectType.Projectile)
             {
                 var projectile = target as Projectile;
 

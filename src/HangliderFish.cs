@@ -137,8 +137,7 @@ namespace PaperSky
         {
             if (!cleanupOnly)
             {
-                ParticleEffect newEffect = new JumpingFishExplosion(Position);
-                ParticleEngine.Collection.Add(newEffect);
+                ParticleEngine.Collection.Add(new JumpingFishExplosion(Position));
             }
 
             base.Die(source, cleanupOnly);

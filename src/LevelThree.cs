@@ -173,9 +173,8 @@ namespace PaperSky
 
             int x = viewPort.X + viewPort.Width;
             int y = viewPort.Y + viewPort.Height;
-            Rectangle tvViewPort = new Rectangle(viewPort.X, viewPort.Y,
+            Camera.TvViewPort = new Rectangle(viewPort.X, viewPort.Y,
             viewPort.Width, viewPort.Height);
-            Camera.TvViewPort = tvViewPort;
 
             Camera.LeftSafeArea = titleSafeArea.X - viewPort.X;
             Camera.RightSafeArea = x - titleSafeArea.Right;

@@ -93,8 +93,6 @@ namespace PaperSky
             // Draw the selected entry in yellow, otherwise white.
             Color color = isSelected ? Color.Yellow : Color.White;
 
-            double time = gameTime.TotalGameTime.TotalSeconds;
-
             // The selected entry is drawn 25% larger. Because scaling is around the origin, the
             // text grows to the right and equally up and down.
             float scale = isSelected ? 1.25f : 1f;

@@ -441,8 +441,7 @@ namespace PaperSky
                 {
                     SoundManager.OutOfAmmoInstance.Play();
 
-                    float tempSpeed = this.weapon.ProjectileSpeed;
-                    weapon = new PaperBallWeapon(this, DEFAULT_FIREDELAY, tempSpeed);
+                    weapon = new PaperBallWeapon(this, DEFAULT_FIREDELAY, this.weapon.ProjectileSpeed);
                 }
             }
 

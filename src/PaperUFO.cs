@@ -99,8 +99,7 @@ namespace PaperSky
         {
             if (!cleanupOnly)
             {
-                PurpleExplosion e = new PurpleExplosion(Position);
-                ParticleEngine.Collection.Add(e);
+                ParticleEngine.Collection.Add(new PurpleExplosion(Position));
             }
 
             base.Die(source, cleanupOnly);

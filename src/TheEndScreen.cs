@@ -46,11 +46,8 @@ namespace PaperSky
             // The load sets IsExiting, so it runs once while this screen transitions off.
             if (this.ShowTimer > 4.5f && !IsExiting)
             {
-                ScreenManager screenManager1 = base.ScreenManager;
-                bool active = false;
-                PlayerIndex? nullable = null;
                 // The title screen replaces this one through the loading screen.
-                LoadingScreen.Load(screenManager1, active, nullable, new GameScreen[] { new TitleScreen() });
+                LoadingScreen.Load(ScreenManager, false, null, new TitleScreen());
             }
         }
         public override void Draw(GameTime gameTime)

@@ -296,8 +296,7 @@ namespace PaperSky {
                     }
                 }
                 else {
-                    UnableToPurchaseMessageBox temp = new UnableToPurchaseMessageBox(UnableToPurchaseTexture, signedIn.PlayerIndex);
-                    ScreenManager.AddScreen(temp, null);
+                    ScreenManager.AddScreen(new UnableToPurchaseMessageBox(UnableToPurchaseTexture, signedIn.PlayerIndex), null);
                 }
             }
         }

@@ -46,9 +46,7 @@ namespace PaperSky
         public override bool Touch(GameObject target)
         {
             // Determine what type of object this target is
-            var targetType = target.TypeOfObject;
-
-            if (targetType == ObjectType.Player)
+            if (target.TypeOfObject == ObjectType.Player)
             {
                 // Check to see if the target is a paper airplane. Cast target as paper airplane
                 var pl = target as PaperAirplane;

@@ -109,23 +109,20 @@ namespace PaperSky
             {
                 ShootInterval = 0;
 
-                Vector2 EnemyBulletDirection_1 = new Vector2(-1.0f, 0.0f);
-                EnemyProjectile Projctile = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile,
-                                            this.Position, EnemyBulletDirection_1);
-                Projctile.Initialize();
-                projectiles.Add(Projctile);
+                EnemyProjectile bullet = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile,
+                                            this.Position, new Vector2(-1.0f, 0.0f));
+                bullet.Initialize();
+                projectiles.Add(bullet);
 
-                Vector2 EnemyBulletDirection_2 = new Vector2(-1.0f, -0.2f);
-                EnemyProjectile Projctile_2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile,
-                                            this.Position, EnemyBulletDirection_2);
-                Projctile_2.Initialize();
-                projectiles.Add(Projctile_2);
+                EnemyProjectile upperBullet = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile,
+                                            this.Position, new Vector2(-1.0f, -0.2f));
+                upperBullet.Initialize();
+                projectiles.Add(upperBullet);
 
-                Vector2 EnemyBulletDirection_3 = new Vector2(-1.0f, 0.2f);
-                EnemyProjectile Projctile_3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile,
-                                            this.Position, EnemyBulletDirection_3);
-                Projctile_3.Initialize();
-                projectiles.Add(Projctile_3);
+                EnemyProjectile lowerBullet = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile,
+                                            this.Position, new Vector2(-1.0f, 0.2f));
+                lowerBullet.Initialize();
+                projectiles.Add(lowerBullet);
             }
 
             for (int i = 0; i < projectiles.Count; i++)

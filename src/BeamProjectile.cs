@@ -13,7 +13,7 @@ namespace PaperSky
             : base(ObjectType.Projectile, type, owner, position, 0)
         {
             this.DamageAmount = 1;
-            this.CollisionBox = new Rectangle((int)position.X, (int)position.Y - 20, 1280, 40);
+            this.CollisionBox = new Rectangle((int)position.X, (int)position.Y - 20, Global.ScreenWidth, 40);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace PaperSky
 				Direction = new Vector2(-1.0f, 0.0f);
 				// Spawns 800 right of the camera at a random height from -360 to 359 relative to
 				// world zero, not to the camera.
-				Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(720) - 360);
+				Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(Global.ScreenHeight) - Global.ScreenHeight / 2);
 				CollideDamage = 1;
 				projectiles.Clear();
 				// A color other than red, black or green leaves HitPoints unchanged.

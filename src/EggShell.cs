@@ -80,7 +80,7 @@ namespace PaperSky {
                 Direction = GameObject.GetRandomDirection();
                 // Spawns 800 units right of the camera, at a Y from -360 to 359. This Y does not
                 // depend on the camera position.
-                Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(720) - 360);
+                Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(Global.ScreenHeight) - Global.ScreenHeight / 2);
                 CollideDamage = 1;
                 projectiles.Clear();
                 if (EggColor == Color.Red) {

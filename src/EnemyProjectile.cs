@@ -42,7 +42,7 @@ namespace PaperSky
 
             // Adds a quarter turn to the direction angle, so the sprite, drawn pointing up or down
             // in its sheet, lines up with its flight.
-            Rotation = (float)(Math.Atan2(direction.Y, direction.X) + 1.5707963705062866);
+            Rotation = (float)(Math.Atan2(direction.Y, direction.X) + MathHelper.PiOver2);
         }
 
         public Rectangle GetFrameFromSheet()

@@ -115,7 +115,7 @@ namespace PaperSky
 
                 // Adding a quarter turn makes a sprite drawn pointing up face along Direction.
                 // Example: Direction (1,0) gives a rotation of pi/2.
-                Rotation = (float)(Math.Atan2(Direction.Y, Direction.X) + 1.5707964f);
+                Rotation = (float)(Math.Atan2(Direction.Y, Direction.X) + MathHelper.PiOver2);
             }
 
             base.Initialize();
@@ -142,7 +142,7 @@ namespace PaperSky
             if (ApplyGravityInterval > 0.8f)
                 Direction.Y += 0.03f;
 
-            Rotation = (float)(Math.Atan2(Direction.Y, Direction.X) + 1.5707964f);
+            Rotation = (float)(Math.Atan2(Direction.Y, Direction.X) + MathHelper.PiOver2);
 
             // Removed without effects once it is off the left edge or more than 500 units above or
             // below the camera.

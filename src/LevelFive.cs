@@ -163,7 +163,7 @@ namespace PaperSky {
 
             Vector2 playAreaTopLeft = Camera.GetScreenPostion(new Vector2(0, 0));
 
-            Camera.PlayArea = new Rectangle((int)playAreaTopLeft.X, (int)playAreaTopLeft.Y, 7680, 720);
+            Camera.PlayArea = new Rectangle((int)playAreaTopLeft.X, (int)playAreaTopLeft.Y, 7680, Global.ScreenHeight);
             // Camera state is static and survives from the previous level, so every flag is reset
             // here. OldPosition is made to differ from Position so the first SynchronizeScreens
             // call runs.

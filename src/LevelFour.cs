@@ -206,7 +206,7 @@ namespace PaperSky
             //Initialize the Camera for scrolling
             Camera.Position = Vector2.Zero;
             Vector2 screenPostition = Camera.GetScreenPostion(new Vector2(0, 0));
-            Camera.PlayArea = new Rectangle((int)screenPostition.X, (int)screenPostition.Y, 7680, 720);
+            Camera.PlayArea = new Rectangle((int)screenPostition.X, (int)screenPostition.Y, 7680, Global.ScreenHeight);
             // Setting OldPosition different from Position forces SynchronizeScreens to run on the
             // first frame.
             Camera.OldPosition = Vector2.One;
@@ -607,7 +607,7 @@ namespace PaperSky
                                 // The X offset comes from Next(18, 1262) - 640, which gives
                                 // -622..621 around the camera centre. The 18 keeps a drop from
                                 // starting half off either screen edge.
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 // A Y of -(360 + 33) places the drop just above the top edge,
                                 // since half the 720 screen height is 360. The extra 33 keeps it
@@ -619,7 +619,7 @@ namespace PaperSky
                             if (DropInterval1 > 1.5f)
                             {
                                 DropInterval1 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -628,7 +628,7 @@ namespace PaperSky
                             if (DropInterval2 > 2)
                             {
                                 DropInterval2 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -637,7 +637,7 @@ namespace PaperSky
                             if (DropInterval3 > 2.5f)
                             {
                                 DropInterval3 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -646,7 +646,7 @@ namespace PaperSky
                             if (DropInterval4 > 3)
                             {
                                 DropInterval4 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -655,7 +655,7 @@ namespace PaperSky
                             if (DropInterval5 > 3.5f)
                             {
                                 DropInterval5 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -664,7 +664,7 @@ namespace PaperSky
                             if (DropInterval6 > 4)
                             {
                                 DropInterval6 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -673,7 +673,7 @@ namespace PaperSky
                             if (DropInterval7 > 4.5f)
                             {
                                 DropInterval7 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -682,7 +682,7 @@ namespace PaperSky
                             if (DropInterval8 > 5)
                             {
                                 DropInterval8 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -691,7 +691,7 @@ namespace PaperSky
                             if (DropInterval9 > 5.5f)
                             {
                                 DropInterval9 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -700,7 +700,7 @@ namespace PaperSky
                             if (DropInterval10 > 6)
                             {
                                 DropInterval10 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -709,7 +709,7 @@ namespace PaperSky
                             if (DropInterval11 > 6.5f)
                             {
                                 DropInterval11 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -718,7 +718,7 @@ namespace PaperSky
                             if (DropInterval12 > 7)
                             {
                                 DropInterval12 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -727,7 +727,7 @@ namespace PaperSky
                             if (DropInterval13 > 7.5f)
                             {
                                 DropInterval13 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();
@@ -736,7 +736,7 @@ namespace PaperSky
                             if (DropInterval14 > 8f)
                             {
                                 DropInterval14 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, 1280 - 18) - 640;
+                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
                                 SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
                                 Drop.Initialize();

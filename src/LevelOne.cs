@@ -226,7 +226,7 @@ namespace PaperSky
             // an earlier level would leak into this one.
             Camera.Position = Vector2.Zero;
             Vector2 PlayArea = Camera.GetScreenPostion(new Vector2(0, 0)); 
-            Camera.PlayArea = new Rectangle((int)PlayArea.X, (int)PlayArea.Y, 7680, 720);
+            Camera.PlayArea = new Rectangle((int)PlayArea.X, (int)PlayArea.Y, 7680, Global.ScreenHeight);
             // Vector2.One differs from the reset position, so the first update must synchronize
             // the screens.
             Camera.OldPosition = Vector2.One;

@@ -184,7 +184,7 @@ namespace PaperSky
             Camera.Position = Vector2.Zero;
             Vector2 pos = new Vector2(Camera.GetScreenPostion(new Vector2(0, 0)).X,
             Camera.GetScreenPostion(new Vector2(0, 0)).Y);
-            Camera.PlayArea = new Rectangle((int)pos.X, (int)pos.Y, 6400 + 1280, 720);
+            Camera.PlayArea = new Rectangle((int)pos.X, (int)pos.Y, 6400 + 1280, Global.ScreenHeight);
 
             // OldPosition is set apart from Position, which is zero, so the first
             // SynchronizeScreens call runs.

@@ -226,7 +226,7 @@ namespace PaperSky
             Camera.Position = Vector2.Zero;
             Vector2 playArea = Camera.GetScreenPostion(new Vector2(0, 0));
             // The play area is the six screens end to end: 6 × 1280 = 7680 wide and 720 high.
-            Camera.PlayArea = new Rectangle((int)playArea.X, (int)playArea.Y, 7680, 720);
+            Camera.PlayArea = new Rectangle((int)playArea.X, (int)playArea.Y, 7680, Global.ScreenHeight);
             // OldPosition differs from Position so the first SynchronizeScreens call refreshes the
             // active screens.
             Camera.OldPosition = Vector2.One;

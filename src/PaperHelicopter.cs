@@ -68,7 +68,7 @@ namespace PaperSky
                 Direction = GetRandomDirection();
 
                 // Spawns 800 units right of the camera, at a random height from -360 to 359.
-                Position = new Vector2((Camera.Position.X + 800), Global.GlobalRandom.Next(720) - 360);
+                Position = new Vector2((Camera.Position.X + 800), Global.GlobalRandom.Next(Global.ScreenHeight) - Global.ScreenHeight / 2);
                 CollideDamage = 1;
                 Behaviors.Add(AvoidMembers);
 

@@ -18,8 +18,8 @@ namespace PaperSky
             Content.RootDirectory = "Content";
 
             // 1280x720 back buffer; screen positions in the menus assume this size.
-            graphics.PreferredBackBufferWidth = 1280;
-            graphics.PreferredBackBufferHeight = 720;
+            graphics.PreferredBackBufferWidth = Global.ScreenWidth;
+            graphics.PreferredBackBufferHeight = Global.ScreenHeight;
 
             // Create the screen manager component
             screenManager = new ScreenManager(this);

@@ -67,7 +67,7 @@ namespace PaperSky
                 projectiles.Clear();
                 Speed = 3.0f;
                 Direction = GetRandomDirection();
-                Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(720) - 360);
+                Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(Global.ScreenHeight) - Global.ScreenHeight / 2);
                 CollideDamage = 1;
                 LoopAngle = 0;
                 Behaviors.Add(AvoidMembers);

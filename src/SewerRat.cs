@@ -55,7 +55,7 @@ namespace PaperSky
                 Behaviors.Clear();
                 Speed = 2.5f;
                 Direction = GetRandomDirection();
-                Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(720) - 360);
+                Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(Global.ScreenHeight) - Global.ScreenHeight / 2);
                 CollideDamage = 1;
                 Behaviors.Add(AvoidMembers);
 

@@ -22,7 +22,7 @@ namespace PaperSky
 			{
 				Behaviors.Clear();
 				Speed = 3.0f;
-				Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(720) - 360);
+				Position = new Vector2(Camera.Position.X + 800, Global.GlobalRandom.Next(Global.ScreenHeight) - Global.ScreenHeight / 2);
 				CollideDamage = 1;
 				HitPoints = 1;
 				Scale = 1.5f;

@@ -69,7 +69,7 @@ namespace PaperSky
                 // Spawns 800 right of the camera center, just off the right edge, at a random
                 // height.
                 Position = new Vector2(Camera.Position.X + 800,
-                                   Global.GlobalRandom.Next(720) - 360);
+                                   Global.GlobalRandom.Next(Global.ScreenHeight) - Global.ScreenHeight / 2);
 
                 CollideDamage = 1;
 

@@ -198,28 +198,28 @@ namespace PaperSky
 
                     direction.Normalize();
 
-                    EnemyProjectile tempProj = new EnemyProjectile
+                    EnemyProjectile aimedShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj.Initialize();
+                    aimedShot.Initialize();
 
-                    projectiles.Add(tempProj);
+                    projectiles.Add(aimedShot);
 
                     direction.Y -= 0.2f;
 
-                    EnemyProjectile tempProj1 = new EnemyProjectile
+                    EnemyProjectile upperShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj1.Initialize();
+                    upperShot.Initialize();
 
-                    projectiles.Add(tempProj1);
+                    projectiles.Add(upperShot);
 
                     // Adds 0.4 because Y was already lowered by 0.2.
                     direction.Y += 0.4f;
 
-                    EnemyProjectile tempProj2 = new EnemyProjectile
+                    EnemyProjectile lowerShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj2.Initialize();
+                    lowerShot.Initialize();
 
-                    projectiles.Add(tempProj2);
+                    projectiles.Add(lowerShot);
                 }
                 else
                 {
@@ -229,27 +229,27 @@ namespace PaperSky
 
                     direction.Normalize();
 
-                    EnemyProjectile tempProj = new EnemyProjectile
+                    EnemyProjectile aimedShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj.Initialize();
+                    aimedShot.Initialize();
 
-                    projectiles.Add(tempProj);
+                    projectiles.Add(aimedShot);
 
                     direction.Y -= 0.2f;
 
-                    EnemyProjectile tempProj1 = new EnemyProjectile
+                    EnemyProjectile upperShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj1.Initialize();
+                    upperShot.Initialize();
 
-                    projectiles.Add(tempProj1);
+                    projectiles.Add(upperShot);
 
                     direction.Y += 0.4f;
 
-                    EnemyProjectile tempProj2 = new EnemyProjectile
+                    EnemyProjectile lowerShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj2.Initialize();
+                    lowerShot.Initialize();
 
-                    projectiles.Add(tempProj2);
+                    projectiles.Add(lowerShot);
                 }
             }
 
@@ -343,32 +343,32 @@ namespace PaperSky
             // Check if projectile hit
             if (target.TypeOfObject == ObjectType.Projectile)
             {
-                Projectile tempProj = target as Projectile;
+                Projectile projectile = target as Projectile;
 
-                if (tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
-                    HitPoints -= tempProj.DamageAmount;
+                    HitPoints -= projectile.DamageAmount;
 
                     // Only the killing shot gives 150 score and 2 experience, and only when a
                     // player plane owns it.
                     if (HitPoints <= 0)
                     {
-                        PaperAirplane basePlayer = tempProj.Owner as PaperAirplane;
-                        if (basePlayer != null)
+                        PaperAirplane player = projectile.Owner as PaperAirplane;
+                        if (player != null)
                         {
-                            basePlayer.PlayerScore += 150;
-                            XpPoint temp = new XpPoint(tempProj.Owner, 2, this.Position);
-                            temp.Initialize();
+                            player.PlayerScore += 150;
+                            XpPoint xp = new XpPoint(projectile.Owner, 2, this.Position);
+                            xp.Initialize();
                         }
                             
                         // A killing shot is removed silently; a shot that does not kill dies with
                         // its normal effect.
-                        tempProj.Die(target, true);
+                        projectile.Die(target, true);
                         Die(this, false);
                     }
                     else
                     {
-                        tempProj.Die(tempProj, false);
+                        projectile.Die(projectile, false);
                     }
 
                 }

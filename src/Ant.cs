@@ -107,23 +107,23 @@ namespace PaperSky
                 LookAt = Target.Position - Position;
                 LookAt.Normalize();
 
-                EnemyProjectile ap1 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Gun1, LookAt);
-                ap1.Initialize();
-                projectiles.Add(ap1);
+                EnemyProjectile aimedShot = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Gun1, LookAt);
+                aimedShot.Initialize();
+                projectiles.Add(aimedShot);
 
                 // Side shots shift the unit aim vector by -0.2 and +0.2 in Y and are not
                 // renormalised, so they travel slightly faster than the centre shot.
                 LookAt.Y -= 0.2f;
 
-                EnemyProjectile ap2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Gun1, LookAt);
-                ap2.Initialize();
-                projectiles.Add(ap2);
+                EnemyProjectile upperShot = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Gun1, LookAt);
+                upperShot.Initialize();
+                projectiles.Add(upperShot);
 
                 LookAt.Y += 0.4f;
 
-                EnemyProjectile ap3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Gun1, LookAt);
-                ap3.Initialize();
-                projectiles.Add(ap3);
+                EnemyProjectile lowerShot = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Gun1, LookAt);
+                lowerShot.Initialize();
+                projectiles.Add(lowerShot);
             }
 
             // Dead shots are queued first and removed afterwards, so the list is not changed while
@@ -200,13 +200,13 @@ namespace PaperSky
 
                     if (HitPoints <= 0)
                     {
-                        PaperAirplane p = projectile.Owner as PaperAirplane;
+                        PaperAirplane player = projectile.Owner as PaperAirplane;
 
-                        if (p != null)
+                        if (player != null)
                         {
-                            p.PlayerScore += 150;
-                            XpPoint x = new XpPoint(projectile.Owner, 2, Position);
-                            x.Initialize();
+                            player.PlayerScore += 150;
+                            XpPoint xp = new XpPoint(projectile.Owner, 2, Position);
+                            xp.Initialize();
                         }
 
                         projectile.Die(target, true);

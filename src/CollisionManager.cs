@@ -41,10 +41,10 @@ namespace PaperSky
                     //Optimzation for raw projectiles
                     if (collisionManager[outer].TypeOfObject == ObjectType.Projectile)
                     {
-                        Projectile projectOuter = collisionManager[outer] as Projectile;
+                        Projectile outerProjectile = collisionManager[outer] as Projectile;
                         // Only player beams run as the outer object; other projectiles are hit
                         // only from the inner side, which avoids checking each pair twice.
-                        if (projectOuter.TypeOfProjectile != Projectile.ProjectileType.PlayerBeam)
+                        if (outerProjectile.TypeOfProjectile != Projectile.ProjectileType.PlayerBeam)
                             continue;
                     }
                     // Touch can shrink the list, so the outer index is checked again before and

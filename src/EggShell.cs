@@ -116,14 +116,14 @@ namespace PaperSky {
             // angled slightly up and down.
             if (ShootInterval > 4.0f && CanShoot == true) {
                 ShootInterval = 0;
-                Vector2 Pos = new Vector2(-1, -0.2f);
-                EnemyProjectile EnemyProjectile = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, Pos);
-                EnemyProjectile.Initialize();
-                projectiles.Add(EnemyProjectile);
-                Pos = new Vector2(-1, 0.2f);
-                EnemyProjectile EnemyProjectile2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, Pos);
-                EnemyProjectile2.Initialize();
-                projectiles.Add(EnemyProjectile2);
+                Vector2 shotDirection = new Vector2(-1, -0.2f);
+                EnemyProjectile upperShot = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, shotDirection);
+                upperShot.Initialize();
+                projectiles.Add(upperShot);
+                shotDirection = new Vector2(-1, 0.2f);
+                EnemyProjectile lowerShot = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, shotDirection);
+                lowerShot.Initialize();
+                projectiles.Add(lowerShot);
             }
             // Dead shots are queued and removed after the loop so the list is not changed while it
             // is being walked.
@@ -187,26 +187,26 @@ namespace PaperSky {
 
         public override bool Touch(GameObject target) {
             if (target.TypeOfObject == ObjectType.Projectile) {
-                Projectile tempProj = target as Projectile;
-                if (tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam) {
+                Projectile projectile = target as Projectile;
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam) {
                     // Only player projectiles and beams do damage.
-                    HitPoints -= tempProj.DamageAmount;
+                    HitPoints -= projectile.DamageAmount;
                     if (HitPoints <= 0) {
                         // Score (150) and one XP point go only to an owner that is a
                         // PaperAirplane.
-                        PaperAirplane owner = tempProj.Owner as PaperAirplane;
+                        PaperAirplane owner = projectile.Owner as PaperAirplane;
                         if (owner != null) {
                             owner.PlayerScore += 150;
-                            XpPoint temp = new XpPoint(tempProj.Owner, 1, this.Position);
-                            temp.Initialize();
+                            XpPoint xp = new XpPoint(projectile.Owner, 1, this.Position);
+                            xp.Initialize();
                         }
                         // The killing projectile is removed without effects. A non-lethal one dies
                         // with its effects.
-                        tempProj.Die(target, true);
+                        projectile.Die(target, true);
                         this.Die(this, false);
                     }
                     else {
-                        tempProj.Die(tempProj, false);
+                        projectile.Die(projectile, false);
                     }
                 }
             }

@@ -211,10 +211,10 @@ namespace PaperSky
                         
                         // Score and XP are given only when the owner is a PaperAirplane. A shot
                         // with any other owner still kills but gives nothing.
-                        var pl = projectile.Owner as PaperAirplane;
-                        if (pl != null)
+                        var player = projectile.Owner as PaperAirplane;
+                        if (player != null)
                         {
-                            pl.PlayerScore += 150;
+                            player.PlayerScore += 150;
 
                             XpPoint newXp = new XpPoint(projectile.Owner, 4, Position);
                             newXp.Initialize();

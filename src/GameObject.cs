@@ -128,13 +128,13 @@ namespace PaperSky {
         }
 
         /// <summary>
-        /// Returns a unit vector at a uniform random angle in [0, 2π); for example, m = π/2 gives
+        /// Returns a unit vector at a uniform random angle in [0, 2π); for example, angle = π/2 gives
         /// (0, 1).
         /// </summary>
         public static Vector2 GetRandomDirection() {
-            double m = Global.GlobalRandom.NextDouble() * MathHelper.TwoPi;
+            double angle = Global.GlobalRandom.NextDouble() * MathHelper.TwoPi;
 
-            return new Vector2((float)Math.Cos(m), (float)Math.Sin(m));
+            return new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle));
         }
     }
 }

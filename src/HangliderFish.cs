@@ -107,9 +107,9 @@ namespace PaperSky
                 ShootInterval = 0.0f;
                 // The shot uses Direction as it is this frame, so it leaves along the tilted
                 // heading.
-                var fanBullet = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, Direction);
-                fanBullet.Initialize();
-                projectiles.Add(fanBullet);
+                var bullet = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, Direction);
+                bullet.Initialize();
+                projectiles.Add(bullet);
             }
 
             // Removes the fish without an explosion once its right edge is 645 units left of the

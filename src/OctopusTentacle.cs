@@ -158,32 +158,32 @@ namespace PaperSky
         {
             if (target.TypeOfObject == ObjectType.Projectile)
             {
-                Projectile p = target as Projectile;
+                Projectile projectile = target as Projectile;
                 // Only PlayerProjectile and PlayerBeam projectiles do damage. Any other object goes
                 // straight to the base Touch.
-                if (p.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || p.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
-                    this.HitPoints -= p.DamageAmount;
+                    this.HitPoints -= projectile.DamageAmount;
                     this.GotHit = true;
                     if (this.HitPoints <= 0)
                     {
                         // The 150 score and 25 XP go only to an owner that is a PaperAirplane.
-                        PaperAirplane player = p.Owner as PaperAirplane;
+                        PaperAirplane player = projectile.Owner as PaperAirplane;
                         if (player != null)
                         {
                             player.PlayerScore += 150;
-                            var xp = new XpPoint(p.Owner, 25, Position);
+                            var xp = new XpPoint(projectile.Owner, 25, Position);
                             xp.Initialize();
                         }
                         // The killing shot is removed with cleanupOnly true, while the tentacle
                         // dies with explosions.
-                        p.Die(target, true);
+                        projectile.Die(target, true);
                         this.Die(this, false);
                     }
                     else
                     {
                         // A shot that does not kill dies with its own effects.
-                        p.Die(p, false);
+                        projectile.Die(projectile, false);
                     }
                 }
             }

@@ -172,31 +172,31 @@ namespace PaperSky
 
                     direction.Normalize();
 
-                    EnemyProjectile tempProj = new EnemyProjectile
+                    EnemyProjectile aimedShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj.Initialize();
+                    aimedShot.Initialize();
 
-                    projectiles.Add(tempProj);
+                    projectiles.Add(aimedShot);
 
                     // The direction is not normalised again, so the two side shots are slightly
                     // longer vectors than the centre one.
                     direction.Y -= 0.2f;
 
-                    EnemyProjectile tempProj1 = new EnemyProjectile
+                    EnemyProjectile upperShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj1.Initialize();
+                    upperShot.Initialize();
 
-                    projectiles.Add(tempProj1);
+                    projectiles.Add(upperShot);
 
                     // Adds 0.4 because Y was already lowered by 0.2, giving +0.2 from the aimed
                     // direction.
                     direction.Y += 0.4f;
 
-                    EnemyProjectile tempProj2 = new EnemyProjectile
+                    EnemyProjectile lowerShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj2.Initialize();
+                    lowerShot.Initialize();
 
-                    projectiles.Add(tempProj2);
+                    projectiles.Add(lowerShot);
                 }
                 else
                 {
@@ -206,27 +206,27 @@ namespace PaperSky
 
                     direction.Normalize();
 
-                    EnemyProjectile tempProj = new EnemyProjectile
+                    EnemyProjectile aimedShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj.Initialize();
+                    aimedShot.Initialize();
 
-                    projectiles.Add(tempProj);
+                    projectiles.Add(aimedShot);
 
                     direction.Y -= 0.2f;
 
-                    EnemyProjectile tempProj1 = new EnemyProjectile
+                    EnemyProjectile upperShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj1.Initialize();
+                    upperShot.Initialize();
 
-                    projectiles.Add(tempProj1);
+                    projectiles.Add(upperShot);
 
                     direction.Y += 0.4f;
 
-                    EnemyProjectile tempProj2 = new EnemyProjectile
+                    EnemyProjectile lowerShot = new EnemyProjectile
                         (Projectile.ProjectileType.EnemyProjectile, this.Position, direction);
-                    tempProj2.Initialize();
+                    lowerShot.Initialize();
 
-                    projectiles.Add(tempProj2);
+                    projectiles.Add(lowerShot);
                 }
             }
 
@@ -328,32 +328,32 @@ namespace PaperSky
             // Check if projectile hit
             if (target.TypeOfObject == ObjectType.Projectile)
             {
-                Projectile tempProj = target as Projectile;
+                Projectile projectile = target as Projectile;
 
                 // Only player shots and beams do damage; other projectiles pass to the base Touch.
-                if (tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || tempProj.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerBeam)
                 {
-                    HitPoints -= tempProj.DamageAmount;
+                    HitPoints -= projectile.DamageAmount;
 
                     if (HitPoints <= 0)
                     {
                         // Score and experience go only to a shot owned by a player plane.
-                        PaperAirplane basePlayer = tempProj.Owner as PaperAirplane;
-                        if (basePlayer != null)
+                        PaperAirplane player = projectile.Owner as PaperAirplane;
+                        if (player != null)
                         {
-                            basePlayer.PlayerScore += 150;
-                            XpPoint temp = new XpPoint(tempProj.Owner, 2, this.Position);
-                            temp.Initialize();
+                            player.PlayerScore += 150;
+                            XpPoint xp = new XpPoint(projectile.Owner, 2, this.Position);
+                            xp.Initialize();
                         }
 
                         // A killing shot is removed without its own effect; a shot that does not
                         // kill dies normally.
-                        tempProj.Die(target, true);
+                        projectile.Die(target, true);
                         Die(this, false);
                     }
                     else
                     {
-                        tempProj.Die(tempProj, false);
+                        projectile.Die(projectile, false);
                     }
 
                 }

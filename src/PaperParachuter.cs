@@ -92,13 +92,13 @@ namespace PaperSky
 
                     if (HitPoints <= 0)
                     {
-                        PaperAirplane p = projectile.Owner as PaperAirplane;
+                        PaperAirplane player = projectile.Owner as PaperAirplane;
 
-                        if (p != null)
+                        if (player != null)
                         {
-                            p.PlayerScore += 50;
-                            XpPoint x = new XpPoint(projectile.Owner, 1, Position);
-                            x.Initialize();
+                            player.PlayerScore += 50;
+                            XpPoint xp = new XpPoint(projectile.Owner, 1, Position);
+                            xp.Initialize();
                         }
 
                         projectile.Die(target, true);

@@ -28,8 +28,8 @@ namespace PaperSky
             Projectile projectile = target as Projectile;
             if (wasAlive && !IsAlive && projectile.Owner is PaperAirplane)
             {
-                XpPoint x = new XpPoint(projectile.Owner, 1, Position);
-                x.Initialize();
+                XpPoint xp = new XpPoint(projectile.Owner, 1, Position);
+                xp.Initialize();
             }
 
             return true;

@@ -111,16 +111,16 @@ namespace PaperSky
                 // division from flooring the ratio to 0 or 1. If HitPoints is above MaxHitPoints
                 // the source rectangle grows past the bar artwork, and if MaxHitPoints is zero the
                 // ratio is NaN or infinite before the int cast.
-                int countWidth = (int)(HpBar.Width * ((double)Owner.HitPoints / Owner.MaxHitPoints));
+                int fillWidth = (int)(HpBar.Width * ((double)Owner.HitPoints / Owner.MaxHitPoints));
                 spriteBatch.Draw(HudTexture, new Vector2(Position.X - 131, Position.Y + 34),
-                    new Rectangle(HpBar.X, HpBar.Y, countWidth, HpBar.Height),
+                    new Rectangle(HpBar.X, HpBar.Y, fillWidth, HpBar.Height),
                     HudColor, 0, Vector2.Zero, 1, SpriteEffects.None, 0.91f);
 
                 // Same scaling for experience: 50 of 200 points gives (int)(151 * 0.25) = 37
                 // pixels. The width depends on ExpPoints staying within 0..ExpPointsNeeded.
-                countWidth = (int)(XpBar.Width * ((double)Owner.ExpPoints / Owner.ExpPointsNeeded));
+                fillWidth = (int)(XpBar.Width * ((double)Owner.ExpPoints / Owner.ExpPointsNeeded));
                 spriteBatch.Draw(HudTexture, new Vector2(Position.X - 7, Position.Y + 1),
-                    new Rectangle(XpBar.X, XpBar.Y, countWidth, XpBar.Height),
+                    new Rectangle(XpBar.X, XpBar.Y, fillWidth, XpBar.Height),
                     HudColor, 0, Vector2.Zero, 1, SpriteEffects.None, 0.91f);
 
 
@@ -211,14 +211,14 @@ namespace PaperSky
                 spriteBatch.DrawString(FontManager.ComicSansMS_20pt_Bold, Owner.PlayerLevel.ToString(), new Vector2(Position.X - 72, Position.Y - 45), HudColor, 0, Vector2.Zero, 1, SpriteEffects.None, 0.91f);
                 spriteBatch.DrawString(FontManager.ComicSansMS_20pt_Bold, Owner.PlayerScore.ToString(), new Vector2(Position.X - 131, Position.Y - 71), new Color(Color.Black, Alpha), 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0.90f);
                 spriteBatch.DrawString(FontManager.ComicSansMS_20pt_Bold, Owner.PlayerScore.ToString(), new Vector2(Position.X - 130, Position.Y - 70), HudColor, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0.91f);
-                int countWidth = (int)(HpBar.Width * ((double)Owner.HitPoints / Owner.MaxHitPoints));
+                int fillWidth = (int)(HpBar.Width * ((double)Owner.HitPoints / Owner.MaxHitPoints));
                 spriteBatch.Draw(HudTexture, new Vector2(Position.X - 131, Position.Y + 35),
-                    new Rectangle(HpBar.X, HpBar.Y, countWidth, HpBar.Height),
+                    new Rectangle(HpBar.X, HpBar.Y, fillWidth, HpBar.Height),
                     HudColor, 0, Vector2.Zero, 1, SpriteEffects.None, 0.91f);
 
-                countWidth = (int)(XpBar.Width * ((double)Owner.ExpPoints / Owner.ExpPointsNeeded));
+                fillWidth = (int)(XpBar.Width * ((double)Owner.ExpPoints / Owner.ExpPointsNeeded));
                 spriteBatch.Draw(HudTexture, new Vector2(Position.X - 10, Position.Y + 1),
-                    new Rectangle(XpBar.X, XpBar.Y, countWidth, XpBar.Height),
+                    new Rectangle(XpBar.X, XpBar.Y, fillWidth, XpBar.Height),
                     HudColor, 0, Vector2.Zero, 1, SpriteEffects.None, 0.91f);
 
                 SpWidth = (int)(SpBar.Width * ((double)Owner.SpPoints / Owner.MaxSpPoints));

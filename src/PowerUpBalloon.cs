@@ -46,23 +46,23 @@ namespace PaperSky
 				{
 					// Next(100) gives 0..99: double shot 0-36 (37%), triple 37-72 (36%), buddy
 					// 73-88 (16%), life 89-99 (11%).
-					byte res = (byte)Global.GlobalRandom.Next(100);
-					if (res <= 36)
+					byte roll = (byte)Global.GlobalRandom.Next(100);
+					if (roll <= 36)
 					{
 						DoubleShotPowerUp pu = new DoubleShotPowerUp(Position);
 						pu.Initialize();
 					}
-					if (res > 36 && res <= 72)
+					if (roll > 36 && roll <= 72)
 					{
 						TripleShotPowerUp pu = new TripleShotPowerUp(Position);
 						pu.Initialize();
 					}
-					if (res > 72 && res <= 88)
+					if (roll > 72 && roll <= 88)
 					{
 						BuddyPowerUp pu = new BuddyPowerUp(Position);
 						pu.Initialize();
 					}
-					if (res > 88 && res <= 99)
+					if (roll > 88 && roll <= 99)
 					{
 						LifePowerUp pu = new LifePowerUp(Position);
 						pu.Initialize();

@@ -35,14 +35,14 @@ namespace PaperSky
 		public SeaGull()
 		{
 			// Next(3) yields 0, 1 or 2, giving each color an equal chance.
-			byte cl = (byte)Global.GlobalRandom.Next(3);
-			if (cl == 0)
+			byte colorRoll = (byte)Global.GlobalRandom.Next(3);
+			if (colorRoll == 0)
 			{
 				SeaGullColor = Color.Red;
 			}
 			else
 			{
-				if (cl == 1)
+				if (colorRoll == 1)
 				{
 					SeaGullColor = Color.Black;
 				}
@@ -90,17 +90,17 @@ namespace PaperSky
 			if (ShootInterval > 2.5F)
 			{
 				ShootInterval = 0;
-				Vector2 ap = new Vector2(-1.0F, 0.0F);
-				EnemyProjectile proj1 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, this.Position, ap);
+				Vector2 shotDirection = new Vector2(-1.0F, 0.0F);
+				EnemyProjectile proj1 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, this.Position, shotDirection);
 				proj1.Initialize();
 				projectiles.Add(proj1);
-				ap.Y -= 0.2F;
-				EnemyProjectile proj2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, this.Position, ap);
+				shotDirection.Y -= 0.2F;
+				EnemyProjectile proj2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, this.Position, shotDirection);
 				proj2.Initialize();
 				projectiles.Add(proj2);
 				// Adding 0.4 undoes the earlier -0.2 and moves a further 0.2 the other way.
-				ap.Y += 0.4F;
-				EnemyProjectile proj3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, this.Position, ap);
+				shotDirection.Y += 0.4F;
+				EnemyProjectile proj3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, this.Position, shotDirection);
 				proj3.Initialize();
 				projectiles.Add(proj3);
 			}

@@ -32,9 +32,9 @@ namespace PaperSky
         public int FrameWidth = 61;
         public int FrameHeight = 59;
 
-        public SewerSlime(Color dragonColor)
+        public SewerSlime(Color slimeColor)
         {
-            this.SlimeColor = dragonColor;
+            this.SlimeColor = slimeColor;
             IsCannon = true;
 
         }
@@ -138,28 +138,28 @@ namespace PaperSky
                             // The directions are not normalised, so the diagonal shots may move
                             // faster than the straight one if the projectile does not normalise
                             // them.
-                            Vector2 moo = new Vector2(-1, 0);
-                            EnemyProjectile bullet = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, moo);
+                            Vector2 direction = new Vector2(-1, 0);
+                            EnemyProjectile bullet = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, direction);
                             bullet.Initialize();
                             projectiles.Add(bullet);
 
-                            moo = new Vector2(-1, .5f);
-                            EnemyProjectile bullet1 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, moo);
+                            direction = new Vector2(-1, .5f);
+                            EnemyProjectile bullet1 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, direction);
                             bullet1.Initialize();
                             projectiles.Add(bullet1);
 
-                            moo = new Vector2(-1, -.5f);
-                            EnemyProjectile bullet2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, moo);
+                            direction = new Vector2(-1, -.5f);
+                            EnemyProjectile bullet2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, direction);
                             bullet2.Initialize();
                             projectiles.Add(bullet2);
 
-                            moo = new Vector2(-1, -1);
-                            EnemyProjectile bullet3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, moo);
+                            direction = new Vector2(-1, -1);
+                            EnemyProjectile bullet3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, direction);
                             bullet3.Initialize();
                             projectiles.Add(bullet3);
 
-                            moo = new Vector2(-1, 1);
-                            EnemyProjectile bullet4 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, moo);
+                            direction = new Vector2(-1, 1);
+                            EnemyProjectile bullet4 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, Position, direction);
                             bullet4.Initialize();
                             projectiles.Add(bullet4);
                         }
@@ -281,10 +281,10 @@ namespace PaperSky
                     if (HitPoints <= 0)
                     {
 
-                        var pl = projectile.Owner as PaperAirplane;
-                        if (pl != null)
+                        var player = projectile.Owner as PaperAirplane;
+                        if (player != null)
                         {
-                            pl.PlayerScore += 500;
+                            player.PlayerScore += 500;
 
                             XpPoint newXp = new XpPoint(projectile.Owner, 5, Position);
                             newXp.Initialize();

@@ -96,36 +96,36 @@ namespace PaperSky
                     // Shots come from 145 units below the spider's position, the same point the
                     // explosion uses.
                     Vector2 pos = new Vector2(this.Position.X, this.Position.Y + 145);
-                    Vector2 d = new Vector2(-1f, 0);
-                    EnemyProjectile p0 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    Vector2 direction = new Vector2(-1f, 0);
+                    EnemyProjectile p0 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p0.Initialize();
                     this.projectiles.Add(p0);
-                    d = new Vector2(-1f, -0.5f);
-                    EnemyProjectile p1 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    direction = new Vector2(-1f, -0.5f);
+                    EnemyProjectile p1 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p1.Initialize();
                     this.projectiles.Add(p1);
-                    d = new Vector2(0f, -1f); 
-                    EnemyProjectile p2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    direction = new Vector2(0f, -1f); 
+                    EnemyProjectile p2 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p2.Initialize();
                     this.projectiles.Add(p2);
-                    d = new Vector2(1f, -0.5f); 
-                    EnemyProjectile p3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    direction = new Vector2(1f, -0.5f); 
+                    EnemyProjectile p3 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p3.Initialize();
                     this.projectiles.Add(p3);
-                    d = new Vector2(1f, 0f); 
-                    EnemyProjectile p4 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    direction = new Vector2(1f, 0f); 
+                    EnemyProjectile p4 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p4.Initialize();
                     this.projectiles.Add(p4);
-                    d = new Vector2(1f, 0.5f); 
-                    EnemyProjectile p5 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    direction = new Vector2(1f, 0.5f); 
+                    EnemyProjectile p5 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p5.Initialize();
                     this.projectiles.Add(p5);
-                    d = new Vector2(0f, 1f); 
-                    EnemyProjectile p6 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    direction = new Vector2(0f, 1f); 
+                    EnemyProjectile p6 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p6.Initialize();
                     this.projectiles.Add(p6);
-                    d = new Vector2(-1f, 0.5f); 
-                    EnemyProjectile p7 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, d);
+                    direction = new Vector2(-1f, 0.5f); 
+                    EnemyProjectile p7 = new EnemyProjectile(Projectile.ProjectileType.EnemyProjectile, pos, direction);
                     p7.Initialize();
                     this.projectiles.Add(p7);
                 }
@@ -183,30 +183,30 @@ namespace PaperSky
         {
             if (target.TypeOfObject == ObjectType.Projectile)
             {
-                Projectile p = target as Projectile;
-                if (p.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || p.TypeOfProjectile == 
+                Projectile projectile = target as Projectile;
+                if (projectile.TypeOfProjectile == Projectile.ProjectileType.PlayerProjectile || projectile.TypeOfProjectile == 
                            Projectile.ProjectileType.PlayerBeam)
                 {
-                    this.HitPoints -= p.DamageAmount;
+                    this.HitPoints -= projectile.DamageAmount;
                     this.GotHit = true;
                     // The killing shot is removed without its own death effect; a shot that does
                     // not kill plays its normal death.
                     if (this.HitPoints <= 0)
                     {
-                        PaperAirplane playerAir = p.Owner as PaperAirplane;
-                        if (playerAir != null)
+                        PaperAirplane player = projectile.Owner as PaperAirplane;
+                        if (player != null)
                         {
                             // Score and XP go only to shots owned by a paper airplane.
-                            playerAir.PlayerScore += 500;
-                            XpPoint xp = new XpPoint(p.Owner, 3, this.Position);
+                            player.PlayerScore += 500;
+                            XpPoint xp = new XpPoint(projectile.Owner, 3, this.Position);
                             xp.Initialize();
                         }
-                        p.Die(target, true);
+                        projectile.Die(target, true);
                         this.Die(this, false);
                     }
                     else
                     {
-                        p.Die(p, false);
+                        projectile.Die(projectile, false);
                     }
                 }
             }

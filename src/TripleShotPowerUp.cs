@@ -49,20 +49,20 @@ namespace PaperSky
             if (target.TypeOfObject == ObjectType.Player)
             {
                 // Check to see if the target is a paper airplane. Cast target as paper airplane
-                var pl = target as PaperAirplane;
+                var airplane = target as PaperAirplane;
 
                 //If the player already has triple shot, add ammo; otherwise replace the weapon with triple shot
-                if (pl.weapon.weaponType == Weapon.WeaponType.T_Shot)
+                if (airplane.weapon.weaponType == Weapon.WeaponType.T_Shot)
                 {
 
                     // Increase the ammo capacity
-                    pl.weapon.AmmoCapacity += 450;
+                    airplane.weapon.AmmoCapacity += 450;
 
                 }
                 else {
                     // The new weapon keeps the player's fire delay and the old weapon's projectile
                     // speed.
-                    pl.weapon = new TripleShotWeapon(pl, pl.FireDelay, pl.weapon.ProjectileSpeed);
+                    airplane.weapon = new TripleShotWeapon(airplane, airplane.FireDelay, airplane.weapon.ProjectileSpeed);
                 }
 
                 // Destroy this powerup instance

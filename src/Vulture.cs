@@ -200,15 +200,15 @@ namespace PaperSky
 
                     if (HitPoints <= 0)
                     {
-                        PaperAirplane AirRef = projectile.Owner as PaperAirplane;
-                        if (AirRef != null)
+                        PaperAirplane player = projectile.Owner as PaperAirplane;
+                        if (player != null)
                         {
                             // The kill awards 150 score and experience only when the shot belongs
                             // to a player plane.
-                            AirRef.PlayerScore += 150;
+                            player.PlayerScore += 150;
 
-                            XpPoint xppnt = new XpPoint(projectile.Owner, 2, Position);
-                            xppnt.Initialize();
+                            XpPoint xp = new XpPoint(projectile.Owner, 2, Position);
+                            xp.Initialize();
                         }
                         
                         // The killing shot is removed without an effect. A shot that does not kill

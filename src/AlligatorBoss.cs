@@ -58,10 +58,10 @@ namespace PaperSky
         public float EyeInterval;
         public float ShootRedBulletInterval;
         /// <summary>
-        /// Counts volleys, not bullets. Each volley is three projectiles, so six volleys put 18
+        /// Each volley is three projectiles, so six volleys put 18
         /// bullets out per eye attack.
         /// </summary>
-        public byte EyeBulletCount;
+        public byte EyeVolleyCount;
         public float ShowEyeInterval;
         public bool ShowEye;
         public bool EyeActive;
@@ -307,12 +307,12 @@ namespace PaperSky
                                 {
                                     // Next(2) returns 0 or 1. When player 0 is picked but not
                                     // alive, the volley goes to player 1 instead.
-                                    byte target = (byte)Global.GlobalRandom.Next(2);
-                                    if (target == 0 && Global.Players[0].PaperAirPlane.IsAlive)
+                                    byte randomPlayer = (byte)Global.GlobalRandom.Next(2);
+                                    if (randomPlayer == 0 && Global.Players[0].PaperAirPlane.IsAlive)
                                     {
                                         #region Shooting Pattern
 
-                                        EyeBulletCount++;
+                                        EyeVolleyCount++;
                                         Vector2 newDirection = Global.Players[0].PaperAirPlane.Position - eyeSpawnLocation;
                                         newDirection.Normalize();
 
@@ -341,7 +341,7 @@ namespace PaperSky
                                     {
                                         #region Shooting Pattern
 
-                                        EyeBulletCount++;
+                                        EyeVolleyCount++;
                                         Vector2 newDirection = Global.Players[1].PaperAirPlane.Position - eyeSpawnLocation;
                                         newDirection.Normalize();
 
@@ -366,7 +366,7 @@ namespace PaperSky
                                 {
                                     #region Shooting Pattern
 
-                                    EyeBulletCount++;
+                                    EyeVolleyCount++;
                                     Vector2 newDirection = Global.Players[0].PaperAirPlane.Position - eyeSpawnLocation;
                                     newDirection.Normalize();
 
@@ -390,9 +390,9 @@ namespace PaperSky
 
                             // After six volleys the attack ends and the 3 s wait starts again from
                             // zero.
-                            if (EyeBulletCount >= 6)
+                            if (EyeVolleyCount >= 6)
                             {
-                                EyeBulletCount = 0;
+                                EyeVolleyCount = 0;
                                 ShowEye = false;
                                 EyeActive = false;
                                 EyeInterval = 0;
@@ -427,8 +427,8 @@ namespace PaperSky
 
                     // Next(125, 1100) gives 125 to 1099. Drops therefore start between 515 px left
                     // and 459 px right of Camera.Position.X, at y = -393.
-                    float randomSetting = Global.GlobalRandom.Next(125, 1100) - 640;
-                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomSetting, -393));
+                    float randomOffsetX = Global.GlobalRandom.Next(125, 1100) - 640;
+                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomOffsetX, -393));
                     sewerDrop.Initialize();
                 }
 
@@ -437,8 +437,8 @@ namespace PaperSky
                 {
                     SewerDropInterval1 = 0;
 
-                    float randomSetting = Global.GlobalRandom.Next(125, 1100) - 640;
-                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomSetting, -393));
+                    float randomOffsetX = Global.GlobalRandom.Next(125, 1100) - 640;
+                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomOffsetX, -393));
                     sewerDrop.Initialize();
                 }
 
@@ -447,8 +447,8 @@ namespace PaperSky
                 {
                     SewerDropInterval2 = 0;
 
-                    float randomSetting = Global.GlobalRandom.Next(125, 1100) - 640;
-                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomSetting, -393));
+                    float randomOffsetX = Global.GlobalRandom.Next(125, 1100) - 640;
+                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomOffsetX, -393));
                     sewerDrop.Initialize();
                 }
 
@@ -457,8 +457,8 @@ namespace PaperSky
                 {
                     SewerDropInterval3 = 0;
 
-                    float randomSetting = Global.GlobalRandom.Next(125, 1100) - 640;
-                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomSetting, -393));
+                    float randomOffsetX = Global.GlobalRandom.Next(125, 1100) - 640;
+                    SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomOffsetX, -393));
                     sewerDrop.Initialize();
                 }
 
@@ -470,8 +470,8 @@ namespace PaperSky
                     {
                         SewerDropInterval4 = 0;
 
-                        float randomSetting = Global.GlobalRandom.Next(125, 1100) - 640;
-                        SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomSetting, -393));
+                        float randomOffsetX = Global.GlobalRandom.Next(125, 1100) - 640;
+                        SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomOffsetX, -393));
                         sewerDrop.Initialize();
                     }
 
@@ -480,8 +480,8 @@ namespace PaperSky
                     {
                         SewerDropInterval5 = 0;
 
-                        float randomSetting = Global.GlobalRandom.Next(125, 1100) - 640;
-                        SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomSetting, -393));
+                        float randomOffsetX = Global.GlobalRandom.Next(125, 1100) - 640;
+                        SewerDropProjectile sewerDrop = new SewerDropProjectile(new Vector2(Camera.Position.X + randomOffsetX, -393));
                         sewerDrop.Initialize();
                     }
                 }
@@ -666,10 +666,10 @@ namespace PaperSky
                 {
                     // Converting to double makes the ratio fractional. For example, 520 of 700
                     // gives about 0.74, below 0.75, so the first smoke starts.
-                    double Health = MaxHitPoints;
-                    double total = HitPoints / Health;
+                    double maxHealth = MaxHitPoints;
+                    double healthFraction = HitPoints / maxHealth;
 
-                    if (total < .75)
+                    if (healthFraction < .75)
                     {
                         // Each emitter is created only once; later hits below the same threshold
                         // find it already set. It starts at Position, and Update moves it to its
@@ -681,7 +681,7 @@ namespace PaperSky
                         }
                     }
 
-                    if (total < .50)
+                    if (healthFraction < .50)
                     {
                         if (Smoke1 == null)
                         {
@@ -690,7 +690,7 @@ namespace PaperSky
                         }
                     }
 
-                    if (total < .25)
+                    if (healthFraction < .25)
                     {
                         if (Smoke2 == null)
                         {

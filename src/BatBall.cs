@@ -12,8 +12,8 @@ namespace PaperSky
     {
         public float BatRadius0;
         public float BatRadius1;
-        public float SpinSpeed0;
-        public float SpinSpeed1;
+        public float SpinAngle0;
+        public float SpinAngle1;
         SewerBat Bat0;
         SewerBat Bat1;
         SewerBat Bat2;
@@ -43,8 +43,8 @@ namespace PaperSky
             }
             this.BatRadius0 = 100.0f;
             this.BatRadius1 = 100.0f;
-            this.SpinSpeed0 = 0.5f;
-            this.SpinSpeed1 = 0.4f;
+            this.SpinAngle0 = 0.5f;
+            this.SpinAngle1 = 0.4f;
             this.Bounce = false;
             this.IsHarmless = true;
             this.GotNewDirection = false;
@@ -164,29 +164,29 @@ namespace PaperSky
 
             }
             // The angles grow per frame, not per second, so spin rate follows frame rate.
-            this.SpinSpeed0 += 0.03f;
-            this.SpinSpeed1 += 0.025f;
+            this.SpinAngle0 += 0.03f;
+            this.SpinAngle1 += 0.025f;
             if(this.Bat0.IsAlive)
             {
-                this.Bat0.Position = new Vector2(this.Position.X + (this.CollisionBox.Width /2) + (this.BatRadius0 * (float)Math.Cos(this.SpinSpeed0)),
-                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(this.SpinSpeed0)));
+                this.Bat0.Position = new Vector2(this.Position.X + (this.CollisionBox.Width /2) + (this.BatRadius0 * (float)Math.Cos(this.SpinAngle0)),
+                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(this.SpinAngle0)));
             }
             if(this.Bat1.IsAlive)
             {
                 // Negating the angle mirrors Bat0 about the horizontal axis, making the pair
                 // circle in opposite directions.
-                this.Bat1.Position = new Vector2(this.Position.X + (this.CollisionBox.Width / 2) + (this.BatRadius0 * (float)Math.Cos(-(this.SpinSpeed0))),
-                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(-(this.SpinSpeed0))));
+                this.Bat1.Position = new Vector2(this.Position.X + (this.CollisionBox.Width / 2) + (this.BatRadius0 * (float)Math.Cos(-(this.SpinAngle0))),
+                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(-(this.SpinAngle0))));
             }
             if(this.Bat2.IsAlive)
             {
-                this.Bat2.Position = new Vector2(this.Position.X + (this.CollisionBox.Width / 2) + (this.BatRadius0 * (float)Math.Cos(this.SpinSpeed1)),
-                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(this.SpinSpeed1)));
+                this.Bat2.Position = new Vector2(this.Position.X + (this.CollisionBox.Width / 2) + (this.BatRadius0 * (float)Math.Cos(this.SpinAngle1)),
+                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(this.SpinAngle1)));
             }
             if(this.Bat3.IsAlive)
             {
-                this.Bat3.Position = new Vector2(this.Position.X + (this.CollisionBox.Width / 2) + (this.BatRadius0 * (float)Math.Cos(-(this.SpinSpeed1))),
-                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(-(this.SpinSpeed1))));
+                this.Bat3.Position = new Vector2(this.Position.X + (this.CollisionBox.Width / 2) + (this.BatRadius0 * (float)Math.Cos(-(this.SpinAngle1))),
+                this.Position.Y + (this.CollisionBox.Height / 2) + (this.BatRadius0 * (float)Math.Sin(-(this.SpinAngle1))));
             }
             if(this.Bat4.IsAlive)
             {

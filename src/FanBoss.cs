@@ -212,29 +212,29 @@ namespace PaperSky
                     {
                         if (Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            Vector2 dif1 = Position - Global.Players[0].PaperAirPlane.Position;
+                            Vector2 pullDirection = Position - Global.Players[0].PaperAirPlane.Position;
                             // Normalize on a zero vector gives NaN, so a plane sitting exactly on
                             // Position would get a NaN position.
-                            dif1.Normalize();
+                            pullDirection.Normalize();
                             // The pull is a fixed 2.5 units per frame, not scaled by elapsed time,
                             // so its strength depends on the frame rate.
-                            Global.Players[0].PaperAirPlane.Position += dif1 * 2.5f;
+                            Global.Players[0].PaperAirPlane.Position += pullDirection * 2.5f;
                         }
 
                         if (Global.Players[1].PaperAirPlane.IsAlive)
                         {
-                            Vector2 dif2 = Position - Global.Players[1].PaperAirPlane.Position;
-                            dif2.Normalize();
-                            Global.Players[1].PaperAirPlane.Position += dif2 * 2.5f;
+                            Vector2 pullDirection = Position - Global.Players[1].PaperAirPlane.Position;
+                            pullDirection.Normalize();
+                            Global.Players[1].PaperAirPlane.Position += pullDirection * 2.5f;
                         }
                     }
                     else
                     {
                         if (Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            Vector2 dif = Position - Global.Players[0].PaperAirPlane.Position;
-                            dif.Normalize();
-                            Global.Players[0].PaperAirPlane.Position += dif * 2.5f;
+                            Vector2 pullDirection = Position - Global.Players[0].PaperAirPlane.Position;
+                            pullDirection.Normalize();
+                            Global.Players[0].PaperAirPlane.Position += pullDirection * 2.5f;
                         }
                     }
 
@@ -330,27 +330,27 @@ namespace PaperSky
                     {
                         if (Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            Vector2 dif1 = Position - Global.Players[0].PaperAirPlane.Position;
-                            dif1.Normalize();
+                            Vector2 pullDirection = Position - Global.Players[0].PaperAirPlane.Position;
+                            pullDirection.Normalize();
                             // After the face dies the pull is stronger, 2.8 units per frame
                             // instead of 2.5.
-                            Global.Players[0].PaperAirPlane.Position += dif1 * 2.8f;
+                            Global.Players[0].PaperAirPlane.Position += pullDirection * 2.8f;
                         }
 
                         if (Global.Players[1].PaperAirPlane.IsAlive)
                         {
-                            Vector2 dif2 = Position - Global.Players[1].PaperAirPlane.Position;
-                            dif2.Normalize();
-                            Global.Players[1].PaperAirPlane.Position += dif2 * 2.8f;
+                            Vector2 pullDirection = Position - Global.Players[1].PaperAirPlane.Position;
+                            pullDirection.Normalize();
+                            Global.Players[1].PaperAirPlane.Position += pullDirection * 2.8f;
                         }
                     }
                     else
                     {
                         if (Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            Vector2 dif = Position - Global.Players[0].PaperAirPlane.Position;
-                            dif.Normalize();
-                            Global.Players[0].PaperAirPlane.Position += dif * 2.8f;
+                            Vector2 pullDirection = Position - Global.Players[0].PaperAirPlane.Position;
+                            pullDirection.Normalize();
+                            Global.Players[0].PaperAirPlane.Position += pullDirection * 2.8f;
                         }
                     }
 

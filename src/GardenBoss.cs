@@ -227,9 +227,9 @@ namespace PaperSky
                 {
                     this.BeeSpawnInterval = 0;
                     // Next(4) returns 0 to 3, one value for each case below.
-                    byte Spot = (byte)(Global.GlobalRandom.Next(4));
+                    byte spawnCorner = (byte)(Global.GlobalRandom.Next(4));
 
-                    switch (Spot)
+                    switch (spawnCorner)
                     {
                         case 0:
                             HoneyBee bee0 = new HoneyBee(Color.Green);
@@ -524,19 +524,19 @@ namespace PaperSky
                 if (this.IsAlive == true)
                 {
                     // Both values are cast to float so the division keeps its fraction.
-                    float Test = (float)this.HitPoints / (float)this.MaxHitPoints;
+                    float healthRatio = (float)this.HitPoints / (float)this.MaxHitPoints;
 
-                    if (Test < .75f && this.Smoke0 == null)
+                    if (healthRatio < .75f && this.Smoke0 == null)
                     {
                         this.Smoke0 = new AirplaneSmoke(this.Position);
                         ParticleEngine.Collection.Add(this.Smoke0);
                     }
-                    if (Test < .5f && this.Smoke1 == null)
+                    if (healthRatio < .5f && this.Smoke1 == null)
                     {
                         this.Smoke1 = new AirplaneSmoke(this.Position);
                         ParticleEngine.Collection.Add(this.Smoke1);
                     }
-                    if (Test < .25f && this.Smoke2 == null)
+                    if (healthRatio < .25f && this.Smoke2 == null)
                     {
                         this.Smoke2 = new AirplaneSmoke(this.Position);
                         ParticleEngine.Collection.Add(this.Smoke2);

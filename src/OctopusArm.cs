@@ -29,13 +29,13 @@ namespace PaperSky
         /// Counts spreads fired in the current burst; four spreads end the burst and restart the
         /// one-second wait.
         /// </summary>
-        public byte BulletCount;
+        public byte SpreadCount;
 
         /// <summary>
         /// Height the arm rises to before it starts orbiting; it is never set here, so the spawning
         /// code must assign it.
         /// </summary>
-        public float YPosition;
+        public float RiseTargetY;
 
         public bool Ascend;
         public bool Splashed;
@@ -123,7 +123,7 @@ namespace PaperSky
 
                 // Rises 4 units per frame, not per second, so the rise speed follows the frame
                 // rate.
-                if (this.Position.Y > YPosition)
+                if (this.Position.Y > RiseTargetY)
                     this.Position.Y -= 4f;
                 else
                 {
@@ -160,7 +160,7 @@ namespace PaperSky
                     ShootInterval = 0f;
 
                     // Muzzle offset from Position, chosen to match where the sprite is drawn.
-                    Vector2 position = new Vector2(this.Position.X - 177, this.Position.Y - 101);
+                    Vector2 muzzlePosition = new Vector2(this.Position.X - 177, this.Position.Y - 101);
                     if (Global.IsTwoPlayers)
                     {
                         // In two-player mode a coin flip picks the target. Any result other than
@@ -170,73 +170,73 @@ namespace PaperSky
 
                         if (randomPlayer == 0 && Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            BulletCount++;
-                            Vector2 bulletOne = Global.Players[0].PaperAirPlane.Position - position;
+                            SpreadCount++;
+                            Vector2 aimDirection = Global.Players[0].PaperAirPlane.Position - muzzlePosition;
                             // Normalizing a zero vector gives NaN, so the player must not sit
                             // exactly on the muzzle.
-                            bulletOne.Normalize();
+                            aimDirection.Normalize();
                             BabyOctopusProjectile projectile = new
-                                BabyOctopusProjectile(position, bulletOne);
+                                BabyOctopusProjectile(muzzlePosition, aimDirection);
                             projectile.Initialize();
                             projectiles.Add(projectile);
 
                             // The side shots shift the unit direction's Y by -0.2 and then back up
                             // to +0.2. Example: (1,0) becomes (1,-0.2) and then (1,0.2). These
                             // side vectors are not renormalized.
-                            bulletOne.Y = bulletOne.Y - .2f;
+                            aimDirection.Y = aimDirection.Y - .2f;
                             BabyOctopusProjectile projectileTwo = new
-                                BabyOctopusProjectile(position, bulletOne);
+                                BabyOctopusProjectile(muzzlePosition, aimDirection);
                             projectileTwo.Initialize();
                             projectiles.Add(projectileTwo);
 
-                            bulletOne.Y = bulletOne.Y + .4f;
+                            aimDirection.Y = aimDirection.Y + .4f;
                             BabyOctopusProjectile projectileThree = new
-                                BabyOctopusProjectile(position, bulletOne);
+                                BabyOctopusProjectile(muzzlePosition, aimDirection);
                             projectileThree.Initialize();
                             projectiles.Add(projectileThree);
                         }
                         else
                         {
-                            BulletCount++;
-                            Vector2 bulletOne = Global.Players[1].PaperAirPlane.Position - position;
-                            bulletOne.Normalize();
+                            SpreadCount++;
+                            Vector2 aimDirection = Global.Players[1].PaperAirPlane.Position - muzzlePosition;
+                            aimDirection.Normalize();
                             BabyOctopusProjectile projectile = new
-                                BabyOctopusProjectile(position, bulletOne);
+                                BabyOctopusProjectile(muzzlePosition, aimDirection);
                             projectile.Initialize();
                             projectiles.Add(projectile);
 
-                            bulletOne.Y = bulletOne.Y - .2f;
+                            aimDirection.Y = aimDirection.Y - .2f;
                             BabyOctopusProjectile projectileTwo = new
-                                BabyOctopusProjectile(position, bulletOne);
+                                BabyOctopusProjectile(muzzlePosition, aimDirection);
                             projectileTwo.Initialize();
                             projectiles.Add(projectileTwo);
 
-                            bulletOne.Y = bulletOne.Y + .4f;
+                            aimDirection.Y = aimDirection.Y + .4f;
                             BabyOctopusProjectile projectileThree = new
-                                BabyOctopusProjectile(position, bulletOne);
+                                BabyOctopusProjectile(muzzlePosition, aimDirection);
                             projectileThree.Initialize();
                             projectiles.Add(projectileThree);
                         }
                     }
                     else if (Global.Players[0].PaperAirPlane.IsAlive)
                     {
-                        BulletCount++;
-                        Vector2 bulletOne = Global.Players[0].PaperAirPlane.Position - position;
-                        bulletOne.Normalize();
+                        SpreadCount++;
+                        Vector2 aimDirection = Global.Players[0].PaperAirPlane.Position - muzzlePosition;
+                        aimDirection.Normalize();
                         BabyOctopusProjectile projectile = new
-                            BabyOctopusProjectile(position, bulletOne);
+                            BabyOctopusProjectile(muzzlePosition, aimDirection);
                         projectile.Initialize();
                         projectiles.Add(projectile);
 
-                        bulletOne.Y = bulletOne.Y - .2f;
+                        aimDirection.Y = aimDirection.Y - .2f;
                         BabyOctopusProjectile projectileTwo = new
-                            BabyOctopusProjectile(position, bulletOne);
+                            BabyOctopusProjectile(muzzlePosition, aimDirection);
                         projectileTwo.Initialize();
                         projectiles.Add(projectileTwo);
 
-                        bulletOne.Y = bulletOne.Y + .4f;
+                        aimDirection.Y = aimDirection.Y + .4f;
                         BabyOctopusProjectile projectileThree = new
-                            BabyOctopusProjectile(position, bulletOne);
+                            BabyOctopusProjectile(muzzlePosition, aimDirection);
                         projectileThree.Initialize();
                         projectiles.Add(projectileThree);
                     }
@@ -244,9 +244,9 @@ namespace PaperSky
 
                 // Checked every frame once the wait has passed, so the wait only resets after the
                 // fourth spread.
-                if (BulletCount >= 4)
+                if (SpreadCount >= 4)
                 {
-                    BulletCount = 0;
+                    SpreadCount = 0;
                     ShootDuration = 0f;
                 }
             }

@@ -30,14 +30,14 @@ namespace PaperSky
         public Vector2 BeamPosition1, BeamPosition2, BeamPosition3;
         public float ShootBeamInterval, BeamDuration;
         public bool BeamActive, ChargeUpActive;
-        public byte OldBeamPosition;
+        public byte LastBeamLane;
 
         public Rectangle LowCollisionBox, MidCollisionBox, HighCollisionBox;
 
         public OctopusArm ArmOne, ArmTwo;
         public float ArmOneRespawnInterval, ArmTwoRespawnInterval;
 
-        public float SpawnTentacle;
+        public float SpawnTentacleInterval;
         public byte TentacleCount;
 
         #endregion
@@ -196,7 +196,7 @@ namespace PaperSky
 
                 ShootBeamInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-                byte randNum;
+                byte beamLane;
 
                 // After 8 seconds a charge begins; from 13 seconds the beam turns off and the
                 // cycle restarts, giving about four seconds of beam.
@@ -208,15 +208,15 @@ namespace PaperSky
                     {
                         ChargeUpActive = true;
 
-                        randNum = OldBeamPosition;
+                        beamLane = LastBeamLane;
                         // Rerolls until the lane differs from the previous one; with three lanes
                         // this always ends.
-                        while (randNum == OldBeamPosition)
+                        while (beamLane == LastBeamLane)
                         {
-                            randNum = (byte)Global.GlobalRandom.Next(3);
+                            beamLane = (byte)Global.GlobalRandom.Next(3);
                         } //Make sure you get a uniquely different position
 
-                        if (randNum == 0)
+                        if (beamLane == 0)
                             {
                                 ActualBeamPosition = BeamPosition1;
 
@@ -228,7 +228,7 @@ namespace PaperSky
                                 // the emitter and centred on its Y.
                                 BeamCollisionBox = new Rectangle((int)BeamPosition1.X - (1100), (int)BeamPosition1.Y - 25, 1100, 50);
                             }
-                        else if (randNum == 1)
+                        else if (beamLane == 1)
                             {
                                 ActualBeamPosition = BeamPosition2;
 
@@ -249,7 +249,7 @@ namespace PaperSky
                                 BeamCollisionBox = new Rectangle((int)BeamPosition3.X - (1100), (int)BeamPosition3.Y - 25, 1100, 50);
                             }
 
-                        OldBeamPosition = randNum;
+                        LastBeamLane = beamLane;
 
                     }
 
@@ -281,7 +281,7 @@ namespace PaperSky
                         ArmOneRespawnInterval = 0;
                         ArmOne.Initialize();
                         ArmOne.LayerDepth = .1f;
-                        ArmOne.YPosition = 150f;
+                        ArmOne.RiseTargetY = 150f;
                         ArmOne.Position = new Vector2(Position.X - 275, Position.Y + 300);
                     }
                 }
@@ -293,7 +293,7 @@ namespace PaperSky
                         ArmTwoRespawnInterval = 0;
                         ArmTwo.Initialize();
                         ArmTwo.LayerDepth = .16f;
-                        ArmTwo.YPosition = 250f;
+                        ArmTwo.RiseTargetY = 250f;
                         // Arm two is mirrored and placed deeper so the two arms do not overlap
                         // exactly.
                         ArmTwo.Reversed = true;
@@ -305,28 +305,28 @@ namespace PaperSky
 
                 #region Tentacle Update
 
-                SpawnTentacle += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                SpawnTentacleInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
                 // Every 6.5 seconds a tentacle rises under a living player; in two-player mode the
                 // coin flip falls to player two when player one is dead.
-                if (SpawnTentacle > 6.5f)
+                if (SpawnTentacleInterval > 6.5f)
                 {
-                    SpawnTentacle = 0;
+                    SpawnTentacleInterval = 0;
                     if (Global.IsTwoPlayers)
                     {
                         byte playerTarget = (byte)Global.GlobalRandom.Next(2);
                         if (playerTarget == 0 && Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            OctopusTentacle player1 = new OctopusTentacle();
-                            player1.Initialize();
-                            player1.Position.X = Global.Players[0].PaperAirPlane.Position.X;
+                            OctopusTentacle tentacle = new OctopusTentacle();
+                            tentacle.Initialize();
+                            tentacle.Position.X = Global.Players[0].PaperAirPlane.Position.X;
                         }
                         else
                         {
                             if (Global.Players[1].PaperAirPlane.IsAlive)
                             {
-                                OctopusTentacle player2 = new OctopusTentacle();
-                                player2.Initialize();
-                                player2.Position.X = Global.Players[1].PaperAirPlane.Position.X;
+                                OctopusTentacle tentacle = new OctopusTentacle();
+                                tentacle.Initialize();
+                                tentacle.Position.X = Global.Players[1].PaperAirPlane.Position.X;
                             }
                         }
                     }
@@ -334,9 +334,9 @@ namespace PaperSky
                     {
                         if (Global.Players[0].PaperAirPlane.IsAlive)
                         {
-                            OctopusTentacle player1 = new OctopusTentacle();
-                            player1.Initialize();
-                            player1.Position.X = Global.Players[0].PaperAirPlane.Position.X;
+                            OctopusTentacle tentacle = new OctopusTentacle();
+                            tentacle.Initialize();
+                            tentacle.Position.X = Global.Players[0].PaperAirPlane.Position.X;
                         }
                     }
                 }

@@ -14,7 +14,7 @@ namespace PaperSky
         public bool Descend;
         public OrcaHyperBeam Beam;
         public Rectangle BeamCollisionBox;
-        public float Yposition;
+        public float RiseTargetY;
         public bool WarningShot;
         public bool BeamActive;
         public float BeamInterval;
@@ -36,7 +36,7 @@ namespace PaperSky
                 this.Position = new Vector2(Camera.Position.X, 300);
                 this.CollideDamage = 100;
                 this.HitPoints = 5000;
-                this.Yposition = 240;
+                this.RiseTargetY = 240;
                 this.IsBoss = true;
                 this.Ascend = true;
                 this.Descend = false;
@@ -51,11 +51,11 @@ namespace PaperSky
         {
             base.Update(gameTime);
 
-            // The boss rises 2 units per update until it reaches Yposition. From a start of 300 to
+            // The boss rises 2 units per update until it reaches RiseTargetY. From a start of 300 to
             // 240 that takes 30 updates. No beam timing runs until the rise ends.
             if (this.Ascend)
             {
-                if (this.Position.Y > this.Yposition)
+                if (this.Position.Y > this.RiseTargetY)
                 {
                     this.Position.Y -= 2;
 

@@ -45,7 +45,7 @@ namespace PaperSky
         float sendLeafInterval01;
         float sendLeafInterval02;
         float sendLeafInterval03;
-        bool move;
+        bool movingUp;
         float moveInterval;
 
         Vector2 hudPosition = new Vector2(550, 370);
@@ -88,7 +88,7 @@ namespace PaperSky
         public float SendLeafInterval01 { get { return sendLeafInterval01; } set { sendLeafInterval01 = value; } }
         public float SendLeafInterval02 { get { return sendLeafInterval02; } set { sendLeafInterval02 = value; } }
         public float SendLeafInterval03 { get { return sendLeafInterval03; } set { sendLeafInterval03 = value; } }
-        public bool Move { get { return move; } set { move = value; } }
+        public bool MovingUp { get { return movingUp; } set { movingUp = value; } }
         public float MoveInterval { get { return moveInterval; } set { moveInterval = value; } }
 
         public AirplaneSmoke Smoke0 { get { return smoke0; } set { smoke0 = value; } }
@@ -142,7 +142,7 @@ namespace PaperSky
                 dropEggEvent = false;
                 sendEggEvent = false;
                 sendLeafEvent = false;
-                move = true;
+                movingUp = true;
                 base.Initialize();
             }
         }
@@ -613,10 +613,10 @@ namespace PaperSky
                     // The wing animation speeds up from 9 to 12 frames per second while the boss
                     // travels.
                     frameRate = 1f / 12;
-                    if (move)
+                    if (movingUp)
                     {
                         // Upward leg: it slides right to X 7300, climbs to Y -175, then slides
-                        // left to X 6800. Arriving flips move and restores the normal pace and
+                        // left to X 6800. Arriving flips movingUp and restores the normal pace and
                         // shooting. Each step is 2 units per frame, so speed depends on frame
                         // rate.
                         if (Position.X < 7300 && Position.Y > -174)
@@ -627,16 +627,16 @@ namespace PaperSky
                             Position.X -= 2;
                         else
                         {
-                            move = false;
+                            movingUp = false;
                             moveInterval = 0;
                             frameRate = 1f / 9;
                             canShoot = true;
                         }
                     }
-                    if (!move)
+                    if (!movingUp)
                     {
                         // Downward leg, the mirror of the one above. It goes right to 7300,
-                        // descends to Y 175, then goes back left to 6800 and flips move again. The
+                        // descends to Y 175, then goes back left to 6800 and flips movingUp again. The
                         // boss therefore alternates between the upper and lower positions every
                         // cycle.
                         if (Position.X < 7300 && Position.Y < 174)
@@ -647,7 +647,7 @@ namespace PaperSky
                             Position.X -= 2;
                         else
                         {
-                            move = true;
+                            movingUp = true;
                             moveInterval = 0;
                             frameRate = 1f / 9;
                             canShoot = true;
@@ -749,7 +749,7 @@ namespace PaperSky
 
             hudPosition.X = Camera.Position.X - 270;
             barPosition.X = Camera.Position.X - 251;
-            int barPositionx = 0;
+            int fullBarWidth = 0;
             #region Show Hud Bar
             // Intro sequence: the HUD rises 5 units per draw until it reaches Y 225. The bar then
             // grows 5 per draw towards 382. Because 382 is not a multiple of 5, the step from 380
@@ -764,13 +764,13 @@ namespace PaperSky
                 else
                 {
                     hudPosition.Y = hudYpos;
-                    barPositionx = 382;
-                    if (barWidth < barPositionx)
+                    fullBarWidth = 382;
+                    if (barWidth < fullBarWidth)
                     {
                         barWidth += 5;
-                        if (barWidth > barPositionx)
+                        if (barWidth > fullBarWidth)
                         {
-                            barWidth = barPositionx;
+                            barWidth = fullBarWidth;
                             showBar = false;
                             isHarmful = true;
                         }
@@ -812,9 +812,9 @@ namespace PaperSky
                         {
                             // The 2000 bonus goes to the shooter only when the projectile's owner
                             // is a paper airplane.
-                            PaperAirplane pA = projectile.Owner as PaperAirplane;
-                            if (pA != null)
-                                pA.PlayerScore += 2000;
+                            PaperAirplane player = projectile.Owner as PaperAirplane;
+                            if (player != null)
+                                player.PlayerScore += 2000;
                             // Seven explosions are placed along a diagonal through the body, from
                             // 120 up-left to 90 down-right.
                             ParticleEngine.Collection.Add(new SparrowExplosion(Position));

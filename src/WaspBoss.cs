@@ -53,11 +53,11 @@ namespace PaperSky
         public bool RetractBees;
         public float BeeOrbitRadius;
         public float BeeOrbitTheta;
-        public float BeeOrbitThetaN;
-        public float BeeOrbitThetaC;
-        public float BeeOrbitThetaY;
-        public float BeeOrbitThetaZ;
-        public float BeeOrbitThetaX;
+        public float BeeOrbitTheta0;
+        public float BeeOrbitTheta1;
+        public float BeeOrbitTheta2;
+        public float BeeOrbitTheta3;
+        public float BeeOrbitTheta4;
 
         public float SpawnBeeInterval;
 
@@ -122,11 +122,11 @@ namespace PaperSky
                 // it back.
                 BeeOrbitRadius = 175;
                 BeeOrbitTheta = 0;
-                BeeOrbitThetaN = 0;
-                BeeOrbitThetaC = 0;
-                BeeOrbitThetaY = 0;
-                BeeOrbitThetaZ = 0;
-                BeeOrbitThetaX = 0;
+                BeeOrbitTheta0 = 0;
+                BeeOrbitTheta1 = 0;
+                BeeOrbitTheta2 = 0;
+                BeeOrbitTheta3 = 0;
+                BeeOrbitTheta4 = 0;
 
                 // A fresh, empty list lets the entry phase spawn a new set of ten bees.
                 Bees = new List<HoneyBee>();
@@ -338,11 +338,11 @@ namespace PaperSky
             // Each angle advances at its own rate, from 0.05 down to 0.025 rad per frame, so pairs
             // of bees drift apart instead of moving as a rigid ring.
             BeeOrbitTheta += 0.05f;
-            BeeOrbitThetaN += 0.045f;
-            BeeOrbitThetaC += 0.04f;
-            BeeOrbitThetaY += 0.035f;
-            BeeOrbitThetaX += 0.03f;
-            BeeOrbitThetaZ += 0.025f;
+            BeeOrbitTheta0 += 0.045f;
+            BeeOrbitTheta1 += 0.04f;
+            BeeOrbitTheta2 += 0.035f;
+            BeeOrbitTheta4 += 0.03f;
+            BeeOrbitTheta3 += 0.025f;
 
             // Each bee is guarded by a count check, so a shorter list is handled without indexing
             // past its end.
@@ -354,8 +354,8 @@ namespace PaperSky
 
             if (Bees.Count > 1)
             {
-                Bees[1].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitThetaN),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitThetaN));
+                Bees[1].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitTheta0),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitTheta0));
             }
 
             if (Bees.Count > 2)
@@ -368,56 +368,56 @@ namespace PaperSky
 
             if (Bees.Count > 3)
             {
-                Bees[3].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitThetaN),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitThetaN));
+                Bees[3].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitTheta0),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitTheta0));
             }
 
             if (Bees.Count > 4)
             {
-                Bees[4].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitThetaC),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitThetaC));
+                Bees[4].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitTheta1),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitTheta1));
             }
 
             if (Bees.Count > 5)
             {
-                Bees[5].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitThetaC),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitThetaC));
+                Bees[5].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitTheta1),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitTheta1));
             }
 
             if (Bees.Count > 6)
             {
-                Bees[6].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitThetaY),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitThetaY));
+                Bees[6].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitTheta2),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitTheta2));
             }
 
             if (Bees.Count > 7)
             {
-                Bees[7].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitThetaY),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitThetaY));
+                Bees[7].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitTheta2),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitTheta2));
             }
 
             if (Bees.Count > 8)
             {
-                Bees[8].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitThetaZ),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitThetaZ));
+                Bees[8].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitTheta3),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitTheta3));
             }
 
             if (Bees.Count > 9)
             {
-                Bees[9].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitThetaZ),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitThetaZ));
+                Bees[9].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitTheta3),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitTheta3));
             }
 
             if (Bees.Count > 10)
             {
-                Bees[10].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitThetaX),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitThetaX));
+                Bees[10].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(BeeOrbitTheta4),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(BeeOrbitTheta4));
             }
 
             if (Bees.Count == 12)
             {
-                Bees[11].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitThetaX),
-                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitThetaX));
+                Bees[11].Position = new Vector2(Position.X + BeeOrbitRadius * (float)Math.Cos(-BeeOrbitTheta4),
+                       Position.Y + BeeOrbitRadius * (float)Math.Sin(-BeeOrbitTheta4));
             }
 
             // The animation frame advances when more than 0.025 s has built up, cycling through
@@ -475,12 +475,12 @@ namespace PaperSky
                         // around the current position.
                         for (int i = 0; i < 7; i++)
                         {
-                            float minX = Global.GlobalRandom.Next((int)(Position.X - FrameWidth / 2),
+                            float explosionX = Global.GlobalRandom.Next((int)(Position.X - FrameWidth / 2),
                                                                   (int)(Position.X + FrameWidth / 2));
-                            float minY = Global.GlobalRandom.Next((int)(Position.Y - FrameHeight / 2),
+                            float explosionY = Global.GlobalRandom.Next((int)(Position.Y - FrameHeight / 2),
                                                                  (int)(Position.Y + FrameHeight / 2));
 
-                            ParticleEngine.Collection.Add(new WaspExplosion(new Vector2(minX, minY)));
+                            ParticleEngine.Collection.Add(new WaspExplosion(new Vector2(explosionX, explosionY)));
                         }
 
                         projectile.Die(target, true);
@@ -520,20 +520,20 @@ namespace PaperSky
                 // once.
                 if (IsAlive)
                 {
-                    double softDamage = (double)HitPoints / MaxHitPoints;
-                    if (softDamage < 0.75 && Smoke0 == null)
+                    double healthRatio = (double)HitPoints / MaxHitPoints;
+                    if (healthRatio < 0.75 && Smoke0 == null)
                     {
                         Smoke0 = new AirplaneSmoke(Position);
                         ParticleEngine.Collection.Add(Smoke0);
                     }
 
-                    if (softDamage < 0.5 && Smoke1 == null)
+                    if (healthRatio < 0.5 && Smoke1 == null)
                     {
                         Smoke1 = new AirplaneSmoke(Position);
                         ParticleEngine.Collection.Add(Smoke1);
                     }
 
-                    if (softDamage < 0.25 && Smoke2 == null)
+                    if (healthRatio < 0.25 && Smoke2 == null)
                     {
                         Smoke2 = new AirplaneSmoke(Position);
                         ParticleEngine.Collection.Add(Smoke2);

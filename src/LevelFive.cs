@@ -46,14 +46,14 @@ namespace PaperSky {
         public float OrcaInterval = 0.0f;
         public float JumpingFishInterval = 0.0f;
 
-        public float EventTwoDuration = 0.0f;
+        public float TentacleEventDuration = 0.0f;
         public float ResetDuration = 0.0f;
-        public float EventTentacle0 = 0.0f;
-        public float EventTentacle1 = 0.0f;
-        public float EventTentacle2 = 0.0f;
-        public float EventTentacle3 = 0.0f;
-        public float EventTentacle4 = 0.0f;
-        public float EventTentacle5 = 0.0f;
+        public float TentacleOneInterval = 0.0f;
+        public float TentacleTwoInterval = 0.0f;
+        public float TentacleThreeInterval = 0.0f;
+        public float TentacleFourInterval = 0.0f;
+        public float TentacleFiveInterval = 0.0f;
+        public float TentacleSixInterval = 0.0f;
         public bool ResetTentacles = false;
         public bool TentacleOneSpawned = false;
         public bool TentacleTwoSpawned = false;
@@ -86,13 +86,13 @@ namespace PaperSky {
         // Wave animation
         private float LargeWaveYPosition = 360.0f;
         private float LargeWaveRotation = 0.0f;
-        private bool LargeWaveMove = false;
+        private bool LargeWaveRising = false;
         private float MediumWaveYPosition = 390.0f;
         private float MediumWaveRotation = 0.0f;
-        private bool MediumWaveMove = true;
+        private bool MediumWaveSinking = true;
         private float SmallWaveYPosition = 420.0f;
         private float SmallWaveRotation = 0.0f;
-        private bool SmallWaveMove = false;
+        private bool SmallWaveRising = false;
 
         /// <summary>
         /// Load graphics content for the game.
@@ -285,22 +285,22 @@ namespace PaperSky {
                     }
                     //If there are no enemies we can start the event
                     if (Camera.EventReady == true) {
-                        EventTwoDuration += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                        TentacleEventDuration += (float)gameTime.ElapsedGameTime.TotalSeconds;
                         // The event lasts 40 seconds of accumulated game time. After that the else
                         // branch winds it down.
-                        if (EventTwoDuration < 40f) {
-                            EventTentacle0 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle1 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle2 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle3 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle4 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle5 += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                        if (TentacleEventDuration < 40f) {
+                            TentacleOneInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleTwoInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleThreeInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleFourInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleFiveInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleSixInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
 
 
                             //Spawn a tentacle based on the set interval
-                            if (EventTentacle0 > 1.5f && TentacleOneSpawned == false) {
+                            if (TentacleOneInterval > 1.5f && TentacleOneSpawned == false) {
                                 TentacleOneSpawned = true;
-                                EventTentacle0 = 0f;
+                                TentacleOneInterval = 0f;
                                 // With two players a coin flip picks a target. If player 0 is
                                 // chosen but dead, player 1 is tried. If player 1 is chosen and
                                 // dead, no tentacle spawns this time.
@@ -329,9 +329,9 @@ namespace PaperSky {
                                 }
                             }
 
-                            if (EventTentacle1 > 2.5f && TentacleTwoSpawned == false) {
+                            if (TentacleTwoInterval > 2.5f && TentacleTwoSpawned == false) {
                                 TentacleTwoSpawned = true;
-                                EventTentacle1 = 0f;
+                                TentacleTwoInterval = 0f;
                                 if (Global.IsTwoPlayers) {
                                     byte random = (byte)Global.GlobalRandom.Next(2);
                                     if (random == 0 && Global.Players[0].PaperAirPlane.IsAlive) {
@@ -354,9 +354,9 @@ namespace PaperSky {
                                 }
                             }
 
-                            if (EventTentacle2 > 3.5f && TentacleThreeSpawned == false) {
+                            if (TentacleThreeInterval > 3.5f && TentacleThreeSpawned == false) {
                                 TentacleThreeSpawned = true;
-                                EventTentacle2 = 0f;
+                                TentacleThreeInterval = 0f;
                                 if (Global.IsTwoPlayers) {
                                     byte random = (byte)Global.GlobalRandom.Next(2);
                                     if (random == 0 && Global.Players[0].PaperAirPlane.IsAlive) {
@@ -379,9 +379,9 @@ namespace PaperSky {
                                 }
                             }
 
-                            if (EventTentacle3 > 5.5f && TentacleFourSpawned == false) {
+                            if (TentacleFourInterval > 5.5f && TentacleFourSpawned == false) {
                                 TentacleFourSpawned = true;
-                                EventTentacle3 = 0f;
+                                TentacleFourInterval = 0f;
                                 if (Global.IsTwoPlayers) {
                                     byte random = (byte)Global.GlobalRandom.Next(2);
                                     if (random == 0 && Global.Players[0].PaperAirPlane.IsAlive) {
@@ -405,9 +405,9 @@ namespace PaperSky {
 
                             // The fifth wave is two tentacles 200 units either side of the camera
                             // centre, whatever the players' positions.
-                            if (EventTentacle4 > 6.5f && TentacleFiveSpawned == false) {
+                            if (TentacleFiveInterval > 6.5f && TentacleFiveSpawned == false) {
                                 TentacleFiveSpawned = true;
-                                EventTentacle4 = 0f;
+                                TentacleFiveInterval = 0f;
                                 OctopusTentacle tentacle = new OctopusTentacle();
                                 tentacle.Initialize();
                                 tentacle.Position.X = Camera.Position.X - 200f;
@@ -417,9 +417,9 @@ namespace PaperSky {
                             }
 
                             // Final spawn of tentacles
-                            if (EventTentacle5 > 8.5f && TentacleSixSpawned == false) {
+                            if (TentacleSixInterval > 8.5f && TentacleSixSpawned == false) {
                                 TentacleSixSpawned = true;
-                                EventTentacle5 = 0f;
+                                TentacleSixInterval = 0f;
                                 OctopusTentacle tentacle = new OctopusTentacle();
                                 tentacle.Initialize();
                                 tentacle.Position.X = Camera.Position.X;
@@ -469,15 +469,15 @@ namespace PaperSky {
                                 TentacleFourSpawned = false;
                                 TentacleFiveSpawned = false;
                                 TentacleSixSpawned = false;
-                                EventTentacle0 = 0f;
-                                EventTentacle1 = 0f;
-                                EventTentacle2 = 0f;
-                                EventTentacle3 = 0f;
-                                EventTentacle4 = 0f;
-                                EventTentacle5 = 0f;
+                                TentacleOneInterval = 0f;
+                                TentacleTwoInterval = 0f;
+                                TentacleThreeInterval = 0f;
+                                TentacleFourInterval = 0f;
+                                TentacleFiveInterval = 0f;
+                                TentacleSixInterval = 0f;
                                 ResetDuration = 0;
                                 ResetTentacles = false;
-                                EventTwoDuration = 0f;
+                                TentacleEventDuration = 0f;
                                 Camera.IsLocked = false;
                                 Camera.EventReady = false;
                                 // Moving off exactly 3200 is what stops this block from matching
@@ -511,20 +511,20 @@ namespace PaperSky {
                     }
                     //If there are no enemies we can start the event
                     if (Camera.EventReady == true) {
-                        EventTwoDuration += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                        if (EventTwoDuration < 40f) {
-                            EventTentacle0 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle1 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle2 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle3 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle4 += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                            EventTentacle5 += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                        TentacleEventDuration += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                        if (TentacleEventDuration < 40f) {
+                            TentacleOneInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleTwoInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleThreeInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleFourInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleFiveInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            TentacleSixInterval += (float)gameTime.ElapsedGameTime.TotalSeconds;
 
 
                             //Spawn a tentacle based on the set interval
-                            if (EventTentacle0 > 1.5f && TentacleOneSpawned == false) {
+                            if (TentacleOneInterval > 1.5f && TentacleOneSpawned == false) {
                                 TentacleOneSpawned = true;
-                                EventTentacle0 = 0f;
+                                TentacleOneInterval = 0f;
                                 if (Global.IsTwoPlayers) {
                                     byte random = (byte)Global.GlobalRandom.Next(2);
                                     if (random == 0 && Global.Players[0].PaperAirPlane.IsAlive) {
@@ -547,9 +547,9 @@ namespace PaperSky {
                                 }
                             }
 
-                            if (EventTentacle1 > 2.5f && TentacleTwoSpawned == false) {
+                            if (TentacleTwoInterval > 2.5f && TentacleTwoSpawned == false) {
                                 TentacleTwoSpawned = true;
-                                EventTentacle1 = 0f;
+                                TentacleTwoInterval = 0f;
                                 if (Global.IsTwoPlayers) {
                                     byte random = (byte)Global.GlobalRandom.Next(2);
                                     if (random == 0 && Global.Players[0].PaperAirPlane.IsAlive) {
@@ -572,9 +572,9 @@ namespace PaperSky {
                                 }
                             }
 
-                            if (EventTentacle2 > 3.5f && TentacleThreeSpawned == false) {
+                            if (TentacleThreeInterval > 3.5f && TentacleThreeSpawned == false) {
                                 TentacleThreeSpawned = true;
-                                EventTentacle2 = 0f;
+                                TentacleThreeInterval = 0f;
                                 if (Global.IsTwoPlayers) {
                                     byte random = (byte)Global.GlobalRandom.Next(2);
                                     if (random == 0 && Global.Players[0].PaperAirPlane.IsAlive) {
@@ -597,9 +597,9 @@ namespace PaperSky {
                                 }
                             }
 
-                            if (EventTentacle3 > 5.5f && TentacleFourSpawned == false) {
+                            if (TentacleFourInterval > 5.5f && TentacleFourSpawned == false) {
                                 TentacleFourSpawned = true;
-                                EventTentacle3 = 0f;
+                                TentacleFourInterval = 0f;
                                 if (Global.IsTwoPlayers) {
                                     byte random = (byte)Global.GlobalRandom.Next(2);
                                     if (random == 0 && Global.Players[0].PaperAirPlane.IsAlive) {
@@ -622,9 +622,9 @@ namespace PaperSky {
                                 }
                             }
 
-                            if (EventTentacle4 > 6.5f && TentacleFiveSpawned == false) {
+                            if (TentacleFiveInterval > 6.5f && TentacleFiveSpawned == false) {
                                 TentacleFiveSpawned = true;
-                                EventTentacle4 = 0f;
+                                TentacleFiveInterval = 0f;
                                 OctopusTentacle tentacle = new OctopusTentacle();
                                 tentacle.Initialize();
                                 tentacle.Position.X = Camera.Position.X - 200f;
@@ -634,9 +634,9 @@ namespace PaperSky {
 
                             }
                             // Final spawn of tentacles
-                            if (EventTentacle5 > 8.5f && TentacleSixSpawned == false) {
+                            if (TentacleSixInterval > 8.5f && TentacleSixSpawned == false) {
                                 TentacleSixSpawned = true;
-                                EventTentacle5 = 0f;
+                                TentacleSixInterval = 0f;
                                 OctopusTentacle tentacle = new OctopusTentacle();
                                 tentacle.Initialize();
                                 tentacle.Position.X = Camera.Position.X;
@@ -1297,20 +1297,20 @@ namespace PaperSky {
                     for (int i = 0; i < GameObject.GameObjects.Count; i++) {
                         if (GameObject.GameObjects[i].TypeOfObject == ObjectType.Enemy || GameObject.GameObjects[i].TypeOfObject == ObjectType.Projectile) {
 
-                            bool killBruh = true;
+                            bool kill = true;
 
                             // Projectiles are killed only if they belong to enemies or the boss.
                             // Player shots are left to finish on their own.
                             if (GameObject.GameObjects[i].TypeOfObject == ObjectType.Projectile) {
-                                Projectile bullit = GameObject.GameObjects[i] as Projectile;
-                                if (bullit.TypeOfProjectile == Projectile.ProjectileType.EnemyProjectile || bullit.TypeOfProjectile == Projectile.ProjectileType.BossProjectile) {
-                                    killBruh = true;
+                                Projectile projectile = GameObject.GameObjects[i] as Projectile;
+                                if (projectile.TypeOfProjectile == Projectile.ProjectileType.EnemyProjectile || projectile.TypeOfProjectile == Projectile.ProjectileType.BossProjectile) {
+                                    kill = true;
                                 } else {
-                                    killBruh = false;
+                                    kill = false;
                                 }
                             }
 
-                            if (killBruh) {
+                            if (kill) {
                                 GameObject.GameObjects[i].Die(GameObject.GameObjects[i], false);
                             }
                         }
@@ -1322,9 +1322,9 @@ namespace PaperSky {
                         SoundManager.PlayEnemyExplosion();
                         // Random.Next(min, max) needs min <= max. This holds here because the
                         // texture width and height are non-negative.
-                        float val1 = Global.GlobalRandom.Next((int)(Boss.Position.X - OctopusBoss.Texture.Width / 2), (int)(Boss.Position.X + OctopusBoss.Texture.Width / 2));
-                        float val2 = Global.GlobalRandom.Next((int)(Boss.Position.Y - OctopusBoss.Texture.Height / 2), (int)(Boss.Position.Y + OctopusBoss.Texture.Height / 2));
-                        ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(val1, val2)));
+                        float explosionX = Global.GlobalRandom.Next((int)(Boss.Position.X - OctopusBoss.Texture.Width / 2), (int)(Boss.Position.X + OctopusBoss.Texture.Width / 2));
+                        float explosionY = Global.GlobalRandom.Next((int)(Boss.Position.Y - OctopusBoss.Texture.Height / 2), (int)(Boss.Position.Y + OctopusBoss.Texture.Height / 2));
+                        ParticleEngine.Collection.Add(new OctopusExplosion(new Vector2(explosionX, explosionY)));
                     }
 
                     // Show victory dance
@@ -1418,15 +1418,15 @@ namespace PaperSky {
 
             // The wave animation advances in Draw, not Update, so its speed follows the frame
             // rate. The large wave bobs between about 360 and 380, moving 0.2 per frame.
-            if (!LargeWaveMove) {
+            if (!LargeWaveRising) {
                 LargeWaveYPosition += 0.2f;
                 if (LargeWaveYPosition > 380f) {
-                    LargeWaveMove = true;
+                    LargeWaveRising = true;
                 }
             } else {
                 LargeWaveYPosition -= 0.2f;
                 if (LargeWaveYPosition < 360f) {
-                    LargeWaveMove = false;
+                    LargeWaveRising = false;
                 }
             }
             // Rotation winds down slowly and wraps back to zero past -260 radians, which keeps the
@@ -1443,17 +1443,17 @@ namespace PaperSky {
             spriteBatch.Draw(LargeWave, new Vector2(Camera.Position.X, Camera.Position.Y + LargeWaveYPosition), null, Color.White, LargeWaveRotation, new Vector2(LargeWave.Width / 2, LargeWave.Height / 2), 1, SpriteEffects.None, 0.08f);
             spriteBatch.Draw(LargeWave, new Vector2(Camera.Position.X + 460, Camera.Position.Y + LargeWaveYPosition), null, Color.White, LargeWaveRotation, new Vector2(LargeWave.Width / 2, LargeWave.Height / 2), 1, SpriteEffects.None, 0.09f);
             
-            // The medium wave starts moving downward (MediumWaveMove = true) while the large and
+            // The medium wave starts moving downward (MediumWaveSinking = true) while the large and
             // small waves start moving the other way, so the layers bob out of phase.
-            if (MediumWaveMove) {
+            if (MediumWaveSinking) {
                 MediumWaveYPosition += 0.3f;
                 if (MediumWaveYPosition > 410f) {
-                    MediumWaveMove = false;
+                    MediumWaveSinking = false;
                 }
             } else {
                 MediumWaveYPosition -= 0.3f;
                 if (MediumWaveYPosition < 390f) {
-                    MediumWaveMove = true;
+                    MediumWaveSinking = true;
                 }
             }
             if (MediumWaveRotation < -260f) {
@@ -1468,15 +1468,15 @@ namespace PaperSky {
             spriteBatch.Draw(MediumWave, new Vector2(Camera.Position.X + 260, Camera.Position.Y + MediumWaveYPosition), null, Color.White, MediumWaveRotation, new Vector2(MediumWave.Width / 2, MediumWave.Height / 2), 1, SpriteEffects.None, 0.15f);
             spriteBatch.Draw(MediumWave, new Vector2(Camera.Position.X + 460, Camera.Position.Y + MediumWaveYPosition), null, Color.White, MediumWaveRotation, new Vector2(MediumWave.Width / 2, MediumWave.Height / 2), 1, SpriteEffects.None, 0.17f);
 
-            if (!SmallWaveMove) {
+            if (!SmallWaveRising) {
                 SmallWaveYPosition += 0.4f;
                 if (SmallWaveYPosition > 440f) {
-                    SmallWaveMove = true;
+                    SmallWaveRising = true;
                 }
             } else {
                 SmallWaveYPosition -= 0.4f;
                 if (SmallWaveYPosition < 420f) {
-                    SmallWaveMove = false;
+                    SmallWaveRising = false;
                 }
             }
             if (SmallWaveRotation < -260f) {

@@ -36,7 +36,7 @@ namespace PaperSky
         //End-of-Level-Stuff Variables
         float ShowArrowInterval = 0;
         float EndOfLevelExplosionInterval = 0;
-        bool Move = false;
+        bool ArrowMovingRight = false;
         /// <summary>
         /// X 6700 is the left end of the arrow's swing drawn after the boss falls.
         /// </summary>
@@ -205,8 +205,8 @@ namespace PaperSky
 
             //Initialize the Camera for scrolling
             Camera.Position = Vector2.Zero;
-            Vector2 screenPostition = Camera.GetScreenPostion(new Vector2(0, 0));
-            Camera.PlayArea = new Rectangle((int)screenPostition.X, (int)screenPostition.Y, 7680, Global.ScreenHeight);
+            Vector2 playAreaTopLeft = Camera.GetScreenPostion(new Vector2(0, 0));
+            Camera.PlayArea = new Rectangle((int)playAreaTopLeft.X, (int)playAreaTopLeft.Y, 7680, Global.ScreenHeight);
             // Setting OldPosition different from Position forces SynchronizeScreens to run on the
             // first frame.
             Camera.OldPosition = Vector2.One;
@@ -607,138 +607,138 @@ namespace PaperSky
                                 // The X offset comes from Next(18, 1262) - 640, which gives
                                 // -622..621 around the camera centre. The 18 keeps a drop from
                                 // starting half off either screen edge.
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
                                 // A Y of -(360 + 33) places the drop just above the top edge,
                                 // since half the 720 screen height is 360. The extra 33 keeps it
                                 // hidden when it appears.
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval1 > 1.5f)
                             {
                                 DropInterval1 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval2 > 2)
                             {
                                 DropInterval2 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval3 > 2.5f)
                             {
                                 DropInterval3 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval4 > 3)
                             {
                                 DropInterval4 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval5 > 3.5f)
                             {
                                 DropInterval5 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval6 > 4)
                             {
                                 DropInterval6 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval7 > 4.5f)
                             {
                                 DropInterval7 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval8 > 5)
                             {
                                 DropInterval8 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval9 > 5.5f)
                             {
                                 DropInterval9 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval10 > 6)
                             {
                                 DropInterval10 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval11 > 6.5f)
                             {
                                 DropInterval11 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
                                 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval12 > 7)
                             {
                                 DropInterval12 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval13 > 7.5f)
                             {
                                 DropInterval13 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
 
                             if (DropInterval14 > 8f)
                             {
                                 DropInterval14 = 0;
-                                int Rand = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
+                                int dropOffsetX = Global.GlobalRandom.Next(0 + 18, Global.ScreenWidth - 18) - Global.ScreenWidth / 2;
 
-                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + Rand, -(360 + 33)));
+                                SewerDropProjectile Drop = new SewerDropProjectile(new Vector2(Camera.Position.X + dropOffsetX, -(360 + 33)));
                                 Drop.Initialize();
                             }
                             #endregion
@@ -1530,7 +1530,7 @@ namespace PaperSky
                     // 6750 at 3 units per frame.
                     if (ShowArrowInterval > 5)
                     {
-                        if (Move)
+                        if (ArrowMovingRight)
                         {
                             if (BigArrowPosition.X < 6750)
                             {
@@ -1538,7 +1538,7 @@ namespace PaperSky
                             }
                             else
                             {
-                                Move = false;
+                                ArrowMovingRight = false;
                             }
                         }
                         else
@@ -1549,7 +1549,7 @@ namespace PaperSky
                             }
                             else
                             {
-                                Move = true;
+                                ArrowMovingRight = true;
                             }
                         }
 

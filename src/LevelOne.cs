@@ -29,7 +29,7 @@ namespace PaperSky
         Vector2 BigArrowPosition = new Vector2(6700, 0);
         float ShowArrowInterval = 0;
         float EndOfLevelExplosionInterval = 0;
-        bool Move;
+        bool ArrowMovingRight;
 
         /// <summary>
         /// The fan boss object exists from construction. It is placed and initialized when the
@@ -212,21 +212,21 @@ namespace PaperSky
             // Get the title safe area for our current view port. The title safe area is the area within which it is safe to draw without being cut off
             // by the users television.
             Rectangle safeBounds = viewport.TitleSafeArea;
-            // Width and Height here are the right and bottom edges of the viewport, not its size.
-            int Width = viewport.X + viewport.Width;
-            int Height = viewport.Y + viewport.Height;
+            // The right and bottom edges of the viewport.
+            int viewportRight = viewport.X + viewport.Width;
+            int viewportBottom = viewport.Y + viewport.Height;
 
             // The camera keeps the distance of each safe area edge from the matching viewport edge.
             Camera.LeftSafeArea = safeBounds.X - viewport.X;
-            Camera.RightSafeArea = Width - safeBounds.Right;
+            Camera.RightSafeArea = viewportRight - safeBounds.Right;
             Camera.TopSafeArea = safeBounds.Top - viewport.Y;
-            Camera.BottomSafeArea = Height - safeBounds.Bottom;
+            Camera.BottomSafeArea = viewportBottom - safeBounds.Bottom;
 
             // Camera state is static, so every flag is reset here. Otherwise values left over from
             // an earlier level would leak into this one.
             Camera.Position = Vector2.Zero;
-            Vector2 PlayArea = Camera.GetScreenPostion(new Vector2(0, 0)); 
-            Camera.PlayArea = new Rectangle((int)PlayArea.X, (int)PlayArea.Y, 7680, Global.ScreenHeight);
+            Vector2 playAreaTopLeft = Camera.GetScreenPostion(new Vector2(0, 0)); 
+            Camera.PlayArea = new Rectangle((int)playAreaTopLeft.X, (int)playAreaTopLeft.Y, 7680, Global.ScreenHeight);
             // Vector2.One differs from the reset position, so the first update must synchronize
             // the screens.
             Camera.OldPosition = Vector2.One;
@@ -408,14 +408,14 @@ namespace PaperSky
                             // Next(0, 3) gives 0, 1 or 2. A pattern equal to the previous one is
                             // rejected without resetting the counter, so the draw is retried on
                             // the next update.
-                            byte Position = (byte)Global.GlobalRandom.Next(0, 3);
-                            if (Position != OldRandom)
+                            byte pattern = (byte)Global.GlobalRandom.Next(0, 3);
+                            if (pattern != OldRandom)
                             {
                                 ParachuteEventInterval = 0;
                                 // OldRandom is shared with the random enemy waves below. A value
                                 // left here also changes which wave can follow.
-                                OldRandom = Position;
-                                switch (Position)
+                                OldRandom = pattern;
+                                switch (pattern)
                                 {
                                     // Ten parachuters start 500 above the top, spaced 100 apart
                                     // from -500 to +500 around the camera, with a gap at the
@@ -623,8 +623,8 @@ namespace PaperSky
                     {
                         SpawnPowerUpInterval = 0;
                         //Balloons descend from above or rise from below, each half of the time.
-                        byte Rand = (byte)Global.GlobalRandom.Next(0, 50);
-                        if (Rand < 25)
+                        byte roll = (byte)Global.GlobalRandom.Next(0, 50);
+                        if (roll < 25)
                         {
                             PowerUpBalloon Power00 = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, -200));
                             Power00.Initialize();
@@ -654,14 +654,14 @@ namespace PaperSky
                             // Next(0, 9) gives 0..8, one value per wave case below. If it repeats
                             // the last value, nothing spawns and the timer is not reset, so
                             // another draw is made on the next update.
-                            byte Rand = (byte)Global.GlobalRandom.Next(0, 9);
-                            if (Rand != OldRandom)
+                            byte pattern = (byte)Global.GlobalRandom.Next(0, 9);
+                            if (pattern != OldRandom)
                             {
                                 // While StopEnemies is set, the draw still advances OldRandom and
                                 // the timer but spawns no UFO pattern.
                                 if (!Camera.StopEnemies)
                                 {
-                                    switch (Rand)
+                                    switch (pattern)
                                     {
                                         case 0:
                                             {
@@ -964,7 +964,7 @@ namespace PaperSky
                         if (Camera.Position.X > 1600 && EmitParachuterInterval > EmitParachuterRate)
                         {
                             EmitParachuterInterval = 0;
-                            switch (Rand)
+                            switch (pattern)
                             {
                                 case 0:
                                     {
@@ -1077,7 +1077,7 @@ namespace PaperSky
 
                         // The timer and OldRandom are updated only when a wave was accepted.
                         EmitEnemyInterval = 0;
-                        OldRandom = Rand;
+                        OldRandom = pattern;
                     }
                         }
                         }
@@ -1472,19 +1472,19 @@ namespace PaperSky
                 // It moves 3 units per frame between X 6700 and 6750.
                 if (Camera.LevelOver && ShowArrowInterval > 5f)
                 {
-                    if (Move)
+                    if (ArrowMovingRight)
                     {
                         if (BigArrowPosition.X < 6750)
                             BigArrowPosition.X += 3f;
                         else
-                            Move = false;
+                            ArrowMovingRight = false;
                     }
                     else
                     {
                         if (BigArrowPosition.X > 6700)
                             BigArrowPosition.X -= 3f;
                         else
-                            Move = true;
+                            ArrowMovingRight = true;
                     }
                     // The origin is the centre of the texture, so BigArrowPosition places the
                     // arrow's centre.

@@ -23,7 +23,7 @@ namespace PaperSky
         float ShowArrowInterval,
         EndOfLevelExplosionInterval;
 
-        bool Move;
+        bool ArrowMovingRight;
 
         List<InLevelScreen> Screens;
         Texture2D Screen0,
@@ -171,20 +171,20 @@ namespace PaperSky
             Viewport viewPort = this.ScreenManager.GraphicsDevice.Viewport;
             Rectangle titleSafeArea = viewPort.TitleSafeArea;
 
-            int x = viewPort.X + viewPort.Width;
-            int y = viewPort.Y + viewPort.Height;
+            int viewportRight = viewPort.X + viewPort.Width;
+            int viewportBottom = viewPort.Y + viewPort.Height;
             Camera.TvViewPort = new Rectangle(viewPort.X, viewPort.Y,
             viewPort.Width, viewPort.Height);
 
             Camera.LeftSafeArea = titleSafeArea.X - viewPort.X;
-            Camera.RightSafeArea = x - titleSafeArea.Right;
+            Camera.RightSafeArea = viewportRight - titleSafeArea.Right;
             Camera.TopSafeArea = titleSafeArea.Top - viewPort.Y;
-            Camera.BottomSafeArea = y - titleSafeArea.Bottom;
+            Camera.BottomSafeArea = viewportBottom - titleSafeArea.Bottom;
 
             Camera.Position = Vector2.Zero;
-            Vector2 pos = new Vector2(Camera.GetScreenPostion(new Vector2(0, 0)).X,
+            Vector2 playAreaTopLeft = new Vector2(Camera.GetScreenPostion(new Vector2(0, 0)).X,
             Camera.GetScreenPostion(new Vector2(0, 0)).Y);
-            Camera.PlayArea = new Rectangle((int)pos.X, (int)pos.Y, 6400 + 1280, Global.ScreenHeight);
+            Camera.PlayArea = new Rectangle((int)playAreaTopLeft.X, (int)playAreaTopLeft.Y, 6400 + 1280, Global.ScreenHeight);
 
             // OldPosition is set apart from Position, which is zero, so the first
             // SynchronizeScreens call runs.
@@ -379,32 +379,32 @@ namespace PaperSky
                                         // camera X. Only the Direction differs between them.
                                         if (Global.IsTwoPlayers)
                                         {
-                                            BubbleProjectile bubbleup = new BubbleProjectile();
-                                            bubbleup.Initialize();
-                                            bubbleup.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubbleup.Direction = new Vector2(-1, 1);
+                                            BubbleProjectile bubbleDown = new BubbleProjectile();
+                                            bubbleDown.Initialize();
+                                            bubbleDown.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleDown.Direction = new Vector2(-1, 1);
 
-                                            BubbleProjectile bubbleup0 = new BubbleProjectile();
-                                            bubbleup0.Initialize();
-                                            bubbleup0.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubbleup0.Direction = new Vector2(-1, -1);
+                                            BubbleProjectile bubbleUp = new BubbleProjectile();
+                                            bubbleUp.Initialize();
+                                            bubbleUp.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleUp.Direction = new Vector2(-1, -1);
 
-                                            BubbleProjectile bubble = new BubbleProjectile();
-                                            bubble.Initialize();
-                                            bubble.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubble.Direction = new Vector2(-1, 0);
+                                            BubbleProjectile bubbleStraight = new BubbleProjectile();
+                                            bubbleStraight.Initialize();
+                                            bubbleStraight.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleStraight.Direction = new Vector2(-1, 0);
                                         }
                                         else
                                         {
-                                            BubbleProjectile bubbleup = new BubbleProjectile();
-                                            bubbleup.Initialize();
-                                            bubbleup.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubbleup.Direction = new Vector2(-1, 1);
+                                            BubbleProjectile bubbleDown = new BubbleProjectile();
+                                            bubbleDown.Initialize();
+                                            bubbleDown.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleDown.Direction = new Vector2(-1, 1);
 
-                                            BubbleProjectile bubbledown = new BubbleProjectile();
-                                            bubbledown.Initialize();
-                                            bubbledown.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubbledown.Direction = new Vector2(-1, -1);
+                                            BubbleProjectile bubbleUp = new BubbleProjectile();
+                                            bubbleUp.Initialize();
+                                            bubbleUp.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleUp.Direction = new Vector2(-1, -1);
                                         }
                                     }
                                     if (BubbleCount >= 6)
@@ -434,32 +434,32 @@ namespace PaperSky
                                         // camera X. Only the Direction differs between them.
                                         if (Global.IsTwoPlayers)
                                         {
-                                            BubbleProjectile bubbleup = new BubbleProjectile();
-                                            bubbleup.Initialize();
-                                            bubbleup.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubbleup.Direction = new Vector2(-1, 1);
+                                            BubbleProjectile bubbleDown = new BubbleProjectile();
+                                            bubbleDown.Initialize();
+                                            bubbleDown.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleDown.Direction = new Vector2(-1, 1);
 
-                                            BubbleProjectile bubbleup0 = new BubbleProjectile();
-                                            bubbleup0.Initialize();
-                                            bubbleup0.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubbleup0.Direction = new Vector2(-1, -1);
+                                            BubbleProjectile bubbleUp = new BubbleProjectile();
+                                            bubbleUp.Initialize();
+                                            bubbleUp.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleUp.Direction = new Vector2(-1, -1);
 
-                                            BubbleProjectile bubble = new BubbleProjectile();
-                                            bubble.Initialize();
-                                            bubble.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubble.Direction = new Vector2(-1, 0);
+                                            BubbleProjectile bubbleStraight = new BubbleProjectile();
+                                            bubbleStraight.Initialize();
+                                            bubbleStraight.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleStraight.Direction = new Vector2(-1, 0);
                                         }
                                         else
                                         {
-                                            BubbleProjectile bubbleup = new BubbleProjectile();
-                                            bubbleup.Initialize();
-                                            bubbleup.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubbleup.Direction = new Vector2(-1, 1);
+                                            BubbleProjectile bubbleDown = new BubbleProjectile();
+                                            bubbleDown.Initialize();
+                                            bubbleDown.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleDown.Direction = new Vector2(-1, 1);
 
-                                            BubbleProjectile bubblelow = new BubbleProjectile();
-                                            bubblelow.Initialize();
-                                            bubblelow.Position = new Vector2(Camera.Position.X + 700, 0);
-                                            bubblelow.Direction = new Vector2(-1, -1);
+                                            BubbleProjectile bubbleUp = new BubbleProjectile();
+                                            bubbleUp.Initialize();
+                                            bubbleUp.Position = new Vector2(Camera.Position.X + 700, 0);
+                                            bubbleUp.Direction = new Vector2(-1, -1);
                                         }
                                     }
                                     if (BubbleCount >= 4)
@@ -673,8 +673,8 @@ namespace PaperSky
                     // Next(50) gives 0 to 49, so each kind of balloon has an even 50/50 chance.
                     if (BalloonTypeRandom < 25)
                     {
-                        PowerUpBalloon powerupone = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, -200));
-                        powerupone.Initialize();
+                        PowerUpBalloon balloon = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, -200));
+                        balloon.Initialize();
 
                     }
 
@@ -682,8 +682,8 @@ namespace PaperSky
                     {
                         //No projectile balloon falls (remains) at Y == 200
 
-                        PowerUpBalloon powerupone = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, Camera.Position.Y + 200));
-                        powerupone.Initialize();
+                        PowerUpBalloon balloon = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, Camera.Position.Y + 200));
+                        balloon.Initialize();
                     }
                 }
                 #endregion
@@ -705,16 +705,16 @@ namespace PaperSky
                     {
                         // In two-player mode each tick adds two bees, a black one and a green one.
                         // In single-player mode it adds one green bee.
-                        HoneyBee HBeeRed = new HoneyBee(Color.Black);
-                        HBeeRed.Initialize();
+                        HoneyBee blackBee = new HoneyBee(Color.Black);
+                        blackBee.Initialize();
 
-                        HoneyBee HBeeGreen = new HoneyBee(Color.Green);
-                        HBeeGreen.Initialize();
+                        HoneyBee greenBee = new HoneyBee(Color.Green);
+                        greenBee.Initialize();
                     }
                     else
                     {
-                        HoneyBee HBeeGreen = new HoneyBee(Color.Green);
-                        HBeeGreen.Initialize();
+                        HoneyBee greenBee = new HoneyBee(Color.Green);
+                        greenBee.Initialize();
                     }
                 }
 
@@ -728,14 +728,14 @@ namespace PaperSky
 
                     // Next(12) yields 0 to 11. Case 11 has no branch, so that roll spawns nothing,
                     // yet it still resets the timer and is recorded in OldRandom.
-                    byte RandomTypeOfEnemy = (byte)Global.GlobalRandom.Next(12);
+                    byte wave = (byte)Global.GlobalRandom.Next(12);
                     // Rolling the same wave as last time is skipped, and EmitEnemyInterval is not
                     // reset in that case, so a new roll follows on the next frame. Because of
                     // StopEnemies, a roll can fail every frame while it stays true.
-                    if (RandomTypeOfEnemy != OldRandom && !Camera.StopEnemies)
+                    if (wave != OldRandom && !Camera.StopEnemies)
                     {
                         EmitEnemyInterval = 0;
-                        switch (RandomTypeOfEnemy)
+                        switch (wave)
                         {
                             case 0:
                                 HoneyBee bUp = new HoneyBee(Color.Red);
@@ -785,38 +785,38 @@ namespace PaperSky
                                 h3.Initialize();
                                 h3.Position = new Vector2(Camera.Position.X + 700, 300);
 
-                                DragonFly DFlyGG = new DragonFly(Color.Green);
-                                DFlyGG.Initialize();
-                                DFlyGG.Position = new Vector2(Camera.Position.X + 700, -100);
+                                DragonFly greenFly2 = new DragonFly(Color.Green);
+                                greenFly2.Initialize();
+                                greenFly2.Position = new Vector2(Camera.Position.X + 700, -100);
 
-                                DragonFly DFlyBR = new DragonFly(Color.Black);
-                                DFlyBR.Initialize();
-                                DFlyBR.Position = new Vector2(Camera.Position.X + 700, 100);
+                                DragonFly blackFly2 = new DragonFly(Color.Black);
+                                blackFly2.Initialize();
+                                blackFly2.Position = new Vector2(Camera.Position.X + 700, 100);
 
                                 if (!Camera.IsLocked)
                                 {
-                                    Ant a = new Ant();
-                                    a.Initialize();
-                                    a.Position = new Vector2(Camera.Position.X + 700, 160);
+                                    Ant ant = new Ant();
+                                    ant.Initialize();
+                                    ant.Position = new Vector2(Camera.Position.X + 700, 160);
                                 }
 
                                 break;
                             case 3:
-                                DragonFly GGF = new DragonFly(Color.Green);
-                                GGF.Initialize();
-                                GGF.Position = new Vector2(Camera.Position.X + 700, -200);
+                                DragonFly greenFly3 = new DragonFly(Color.Green);
+                                greenFly3.Initialize();
+                                greenFly3.Position = new Vector2(Camera.Position.X + 700, -200);
 
-                                DragonFly BGF = new DragonFly(Color.Black);
-                                BGF.Initialize();
-                                BGF.Position = new Vector2(Camera.Position.X + 700, -100);
+                                DragonFly upperBlackFly3 = new DragonFly(Color.Black);
+                                upperBlackFly3.Initialize();
+                                upperBlackFly3.Position = new Vector2(Camera.Position.X + 700, -100);
 
-                                DragonFly GBF = new DragonFly(Color.Black);
-                                GBF.Initialize();
-                                GBF.Position = new Vector2(Camera.Position.X + 700, 100);
+                                DragonFly lowerBlackFly3 = new DragonFly(Color.Black);
+                                lowerBlackFly3.Initialize();
+                                lowerBlackFly3.Position = new Vector2(Camera.Position.X + 700, 100);
 
-                                DragonFly RGF = new DragonFly(Color.Red);
-                                RGF.Initialize();
-                                RGF.Position = new Vector2(Camera.Position.X + 700, 200);
+                                DragonFly redFly3 = new DragonFly(Color.Red);
+                                redFly3.Initialize();
+                                redFly3.Position = new Vector2(Camera.Position.X + 700, 200);
 
                                 if (!Camera.IsLocked && SafeToSpawn)
                                 {
@@ -826,33 +826,33 @@ namespace PaperSky
                                 }
                                 break;
                             case 4:
-                                HoneyBee HonRG = new HoneyBee(Color.Red);
-                                HonRG.Initialize();
-                                HonRG.Position = new Vector2(Camera.Position.X - 550, -420);
+                                HoneyBee redBee4 = new HoneyBee(Color.Red);
+                                redBee4.Initialize();
+                                redBee4.Position = new Vector2(Camera.Position.X - 550, -420);
 
-                                HoneyBee HonGG = new HoneyBee(Color.Green);
-                                HonGG.Initialize();
-                                HonGG.Position = new Vector2(Camera.Position.X - 450, -420);
+                                HoneyBee greenBee4 = new HoneyBee(Color.Green);
+                                greenBee4.Initialize();
+                                greenBee4.Position = new Vector2(Camera.Position.X - 450, -420);
 
                                 if (!Camera.IsLocked && SafeToSpawn)
                                 {
-                                    Ant antO = new Ant();
-                                    antO.Initialize();
-                                    antO.Position = new Vector2(Camera.Position.X + 700, 150);
+                                    Ant firstAnt = new Ant();
+                                    firstAnt.Initialize();
+                                    firstAnt.Position = new Vector2(Camera.Position.X + 700, 150);
 
-                                    Ant antT = new Ant();
-                                    antT.Initialize();
-                                    antT.Position = new Vector2(Camera.Position.X + 800, 200);
+                                    Ant secondAnt = new Ant();
+                                    secondAnt.Initialize();
+                                    secondAnt.Position = new Vector2(Camera.Position.X + 800, 200);
                                 }
                                 else
                                 {
-                                    DragonFly BRF = new DragonFly(Color.Black);
-                                    BRF.Initialize();
-                                    BRF.Position = new Vector2(Camera.Position.X + 700, -100);
+                                    DragonFly upperBlackFly = new DragonFly(Color.Black);
+                                    upperBlackFly.Initialize();
+                                    upperBlackFly.Position = new Vector2(Camera.Position.X + 700, -100);
 
-                                    DragonFly BGF2 = new DragonFly(Color.Black);
-                                    BGF2.Initialize();
-                                    BGF2.Position = new Vector2(Camera.Position.X + 700, 100);
+                                    DragonFly lowerBlackFly = new DragonFly(Color.Black);
+                                    lowerBlackFly.Initialize();
+                                    lowerBlackFly.Position = new Vector2(Camera.Position.X + 700, 100);
                                 }
                                 break;
 
@@ -861,28 +861,28 @@ namespace PaperSky
 
                                 if (!Camera.IsLocked && SafeToSpawn)
                                 {
-                                    Spider SBR = new Spider(Color.Red);
-                                    SBR.Initialize();
-                                    SBR.Position = new Vector2(Camera.Position.X + 700, -250);
+                                    Spider redSpider = new Spider(Color.Red);
+                                    redSpider.Initialize();
+                                    redSpider.Position = new Vector2(Camera.Position.X + 700, -250);
 
-                                    Spider SBP = new Spider(Color.Purple);
-                                    SBP.Initialize();
-                                    SBP.Position = new Vector2(Camera.Position.X + 800, -300);
+                                    Spider purpleSpider = new Spider(Color.Purple);
+                                    purpleSpider.Initialize();
+                                    purpleSpider.Position = new Vector2(Camera.Position.X + 800, -300);
                                 }
                                 else
                                 {
-                                    DragonFly BRF = new DragonFly(Color.Black);
-                                    BRF.Initialize();
-                                    BRF.Position = new Vector2(Camera.Position.X + 700, -100);
+                                    DragonFly upperBlackFly = new DragonFly(Color.Black);
+                                    upperBlackFly.Initialize();
+                                    upperBlackFly.Position = new Vector2(Camera.Position.X + 700, -100);
 
-                                    DragonFly BGF2 = new DragonFly(Color.Black);
-                                    BGF2.Initialize();
-                                    BGF2.Position = new Vector2(Camera.Position.X + 700, 100);
+                                    DragonFly lowerBlackFly = new DragonFly(Color.Black);
+                                    lowerBlackFly.Initialize();
+                                    lowerBlackFly.Position = new Vector2(Camera.Position.X + 700, 100);
                                 }
 
-                                HoneyBee HRF = new HoneyBee(Color.Red);
-                                HRF.Initialize();
-                                HRF.Position = new Vector2(Camera.Position.X + 700, 200);
+                                HoneyBee redBee5 = new HoneyBee(Color.Red);
+                                redBee5.Initialize();
+                                redBee5.Position = new Vector2(Camera.Position.X + 700, 200);
 
                                 break;
 
@@ -890,73 +890,73 @@ namespace PaperSky
 
                                 if (!Camera.IsLocked && SafeToSpawn)
                                 {
-                                    Spider S0 = new Spider(Color.Red);
-                                    S0.Initialize();
-                                    S0.Position = new Vector2(Camera.Position.X + 800, -200);
+                                    Spider redSpider = new Spider(Color.Red);
+                                    redSpider.Initialize();
+                                    redSpider.Position = new Vector2(Camera.Position.X + 800, -200);
 
                                     // These bees have their behaviors, target and direction
                                     // cleared after Initialize, so they hang still in a fixed
                                     // formation facing left instead of chasing.
-                                    HoneyBee HGp00 = new HoneyBee(Color.Green);
-                                    HGp00.Initialize();
-                                    HGp00.Behaviors.Clear();
-                                    HGp00.Target = null;
-                                    HGp00.Direction = Vector2.Zero;
-                                    HGp00.Orientation = Orientation.Left;
-                                    HGp00.Position = new Vector2(Camera.Position.X + 725, -75);
+                                    HoneyBee formationBee0 = new HoneyBee(Color.Green);
+                                    formationBee0.Initialize();
+                                    formationBee0.Behaviors.Clear();
+                                    formationBee0.Target = null;
+                                    formationBee0.Direction = Vector2.Zero;
+                                    formationBee0.Orientation = Orientation.Left;
+                                    formationBee0.Position = new Vector2(Camera.Position.X + 725, -75);
 
-                                    HoneyBee HGp01 = new HoneyBee(Color.Green);
-                                    HGp01.Initialize();
-                                    HGp01.Behaviors.Clear();
-                                    HGp01.Target = null;
-                                    HGp01.Direction = Vector2.Zero;
-                                    HGp01.Orientation = Orientation.Left;
-                                    HGp01.Position = new Vector2(Camera.Position.X + 725, -25);
+                                    HoneyBee formationBee1 = new HoneyBee(Color.Green);
+                                    formationBee1.Initialize();
+                                    formationBee1.Behaviors.Clear();
+                                    formationBee1.Target = null;
+                                    formationBee1.Direction = Vector2.Zero;
+                                    formationBee1.Orientation = Orientation.Left;
+                                    formationBee1.Position = new Vector2(Camera.Position.X + 725, -25);
 
-                                    HoneyBee HGp1 = new HoneyBee(Color.Green);
-                                    HGp1.Initialize();
-                                    HGp1.Behaviors.Clear();
-                                    HGp1.Target = null;
-                                    HGp1.Direction = Vector2.Zero;
-                                    HGp1.Orientation = Orientation.Left;
-                                    HGp1.Position = new Vector2(Camera.Position.X + 790, -125);
+                                    HoneyBee formationBee2 = new HoneyBee(Color.Green);
+                                    formationBee2.Initialize();
+                                    formationBee2.Behaviors.Clear();
+                                    formationBee2.Target = null;
+                                    formationBee2.Direction = Vector2.Zero;
+                                    formationBee2.Orientation = Orientation.Left;
+                                    formationBee2.Position = new Vector2(Camera.Position.X + 790, -125);
 
-                                    HoneyBee HGp2 = new HoneyBee(Color.Green);
-                                    HGp2.Initialize();
-                                    HGp2.Behaviors.Clear();
-                                    HGp2.Target = null;
-                                    HGp2.Direction = Vector2.Zero;
-                                    HGp2.Orientation = Orientation.Left;
-                                    HGp2.Position = new Vector2(Camera.Position.X + 790, 25);
+                                    HoneyBee formationBee3 = new HoneyBee(Color.Green);
+                                    formationBee3.Initialize();
+                                    formationBee3.Behaviors.Clear();
+                                    formationBee3.Target = null;
+                                    formationBee3.Direction = Vector2.Zero;
+                                    formationBee3.Orientation = Orientation.Left;
+                                    formationBee3.Position = new Vector2(Camera.Position.X + 790, 25);
 
-                                    HoneyBee HGp20 = new HoneyBee(Color.Green);
-                                    HGp20.Initialize();
-                                    HGp20.Behaviors.Clear();
-                                    HGp20.Target = null;
-                                    HGp20.Direction = Vector2.Zero;
-                                    HGp20.Orientation = Orientation.Left;
-                                    HGp20.Position = new Vector2(Camera.Position.X + 880, -75);
+                                    HoneyBee formationBee4 = new HoneyBee(Color.Green);
+                                    formationBee4.Initialize();
+                                    formationBee4.Behaviors.Clear();
+                                    formationBee4.Target = null;
+                                    formationBee4.Direction = Vector2.Zero;
+                                    formationBee4.Orientation = Orientation.Left;
+                                    formationBee4.Position = new Vector2(Camera.Position.X + 880, -75);
 
-                                    HoneyBee HGp3 = new HoneyBee(Color.Green);
-                                    HGp3.Initialize();
-                                    HGp3.Behaviors.Clear();
-                                    HGp3.Target = null;
-                                    HGp3.Direction = Vector2.Zero;
-                                    HGp3.Orientation = Orientation.Left;
-                                    HGp3.Position = new Vector2(Camera.Position.X + 880, -25);
+                                    HoneyBee formationBee5 = new HoneyBee(Color.Green);
+                                    formationBee5.Initialize();
+                                    formationBee5.Behaviors.Clear();
+                                    formationBee5.Target = null;
+                                    formationBee5.Direction = Vector2.Zero;
+                                    formationBee5.Orientation = Orientation.Left;
+                                    formationBee5.Position = new Vector2(Camera.Position.X + 880, -25);
                                 }
                                 else
                                 {
                                     // Bees built with no Position assigned keep wherever their own
                                     // Initialize puts them.
-                                    HoneyBee RH1 = new HoneyBee(Color.Red);
-                                    RH1.Initialize();
-                                    HoneyBee GH2 = new HoneyBee(Color.Green);
-                                    GH2.Initialize();
-                                    HoneyBee RH3 = new HoneyBee(Color.Red);
-                                    RH3.Initialize();
-                                    HoneyBee GH4 = new HoneyBee(Color.Green);
-                                    GH4.Initialize();
+                                    HoneyBee firstRedBee = new HoneyBee(Color.Red);
+                                    firstRedBee.Initialize();
+                                    HoneyBee firstGreenBee = new HoneyBee(Color.Green);
+                                    firstGreenBee.Initialize();
+                                    HoneyBee secondRedBee = new HoneyBee(Color.Red);
+                                    secondRedBee.Initialize();
+                                    HoneyBee secondGreenBee = new HoneyBee(Color.Green);
+                                    secondGreenBee.Initialize();
                                 }
                                 break;
 
@@ -964,79 +964,79 @@ namespace PaperSky
                             case 7: //"Blocker"
                                 if (!Camera.IsLocked && SafeToSpawn)
                                 {
-                                    HoneyBee HGp00 = new HoneyBee(Color.Green);
-                                    HGp00.Initialize();
-                                    HGp00.Behaviors.Clear();
-                                    HGp00.Target = null;
-                                    HGp00.Direction = Vector2.Zero;
-                                    HGp00.Orientation = Orientation.Left;
-                                    HGp00.Position = new Vector2(Camera.Position.X + 650, 185);
+                                    HoneyBee formationBee0 = new HoneyBee(Color.Green);
+                                    formationBee0.Initialize();
+                                    formationBee0.Behaviors.Clear();
+                                    formationBee0.Target = null;
+                                    formationBee0.Direction = Vector2.Zero;
+                                    formationBee0.Orientation = Orientation.Left;
+                                    formationBee0.Position = new Vector2(Camera.Position.X + 650, 185);
 
-                                    HoneyBee HGp01 = new HoneyBee(Color.Green);
-                                    HGp01.Initialize();
-                                    HGp01.Behaviors.Clear();
-                                    HGp01.Target = null;
-                                    HGp01.Direction = Vector2.Zero;
-                                    HGp01.Orientation = Orientation.Left;
-                                    HGp01.Position = new Vector2(Camera.Position.X + 675, 130);
+                                    HoneyBee formationBee1 = new HoneyBee(Color.Green);
+                                    formationBee1.Initialize();
+                                    formationBee1.Behaviors.Clear();
+                                    formationBee1.Target = null;
+                                    formationBee1.Direction = Vector2.Zero;
+                                    formationBee1.Orientation = Orientation.Left;
+                                    formationBee1.Position = new Vector2(Camera.Position.X + 675, 130);
 
-                                    HoneyBee HGp3 = new HoneyBee(Color.Green);
-                                    HGp3.Initialize();
-                                    HGp3.Behaviors.Clear();
-                                    HGp3.Target = null;
-                                    HGp3.Direction = Vector2.Zero;
-                                    HGp3.Orientation = Orientation.Left;
-                                    HGp3.Position = new Vector2(Camera.Position.X + 775, 120);
+                                    HoneyBee formationBee2 = new HoneyBee(Color.Green);
+                                    formationBee2.Initialize();
+                                    formationBee2.Behaviors.Clear();
+                                    formationBee2.Target = null;
+                                    formationBee2.Direction = Vector2.Zero;
+                                    formationBee2.Orientation = Orientation.Left;
+                                    formationBee2.Position = new Vector2(Camera.Position.X + 775, 120);
 
-                                    Ant X = new Ant();
-                                    X.Initialize();
-                                    X.Position = new Vector2(Camera.Position.X + 750, 180);
+                                    Ant ant = new Ant();
+                                    ant.Initialize();
+                                    ant.Position = new Vector2(Camera.Position.X + 750, 180);
                                 }
                                 else
                                 {
-                                    HoneyBee RH1 = new HoneyBee(Color.Red);
-                                    RH1.Initialize();
-                                    HoneyBee GH3 = new HoneyBee(Color.Green);
-                                    GH3.Initialize();
-                                    DragonFly GD2 = new DragonFly(Color.Green);
-                                    GD2.Initialize();
-                                    GD2.Direction = new Vector2(0, 1);
-                                    GD2.Position = new Vector2(Camera.Position.X + 300, -420);
-                                    DragonFly RD1 = new DragonFly(Color.Red);
-                                    RD1.Initialize();
-                                    RD1.Direction = new Vector2(0, -1);
-                                    RD1.Position = new Vector2(Camera.Position.X + 500, 420);
+                                    HoneyBee redBee = new HoneyBee(Color.Red);
+                                    redBee.Initialize();
+                                    HoneyBee greenBee = new HoneyBee(Color.Green);
+                                    greenBee.Initialize();
+                                    DragonFly greenFly = new DragonFly(Color.Green);
+                                    greenFly.Initialize();
+                                    greenFly.Direction = new Vector2(0, 1);
+                                    greenFly.Position = new Vector2(Camera.Position.X + 300, -420);
+                                    DragonFly redFly = new DragonFly(Color.Red);
+                                    redFly.Initialize();
+                                    redFly.Direction = new Vector2(0, -1);
+                                    redFly.Position = new Vector2(Camera.Position.X + 500, 420);
                                 }
                                 break;
 
                             case 8:
-                                DragonFly GD = new DragonFly(Color.Green);
-                                GD.Initialize();
-                                GD.Direction = new Vector2(-1, 0.4f);
-                                GD.Position = new Vector2(Camera.Position.X + 700, -300);
+                                DragonFly greenFly8 = new DragonFly(Color.Green);
+                                greenFly8.Initialize();
+                                greenFly8.Direction = new Vector2(-1, 0.4f);
+                                greenFly8.Position = new Vector2(Camera.Position.X + 700, -300);
 
-                                DragonFly BD = new DragonFly(Color.Black);
-                                BD.Initialize();
-                                BD.Direction = new Vector2(-1, 0);
-                                BD.Position = new Vector2(Camera.Position.X + 700, 0);
+                                DragonFly blackFly8 = new DragonFly(Color.Black);
+                                blackFly8.Initialize();
+                                blackFly8.Direction = new Vector2(-1, 0);
+                                blackFly8.Position = new Vector2(Camera.Position.X + 700, 0);
 
-                                DragonFly RD = new DragonFly(Color.Red);
-                                RD.Initialize();
-                                RD.Direction = new Vector2(-1, -0.4f);
-                                RD.Position = new Vector2(Camera.Position.X + 700, 300);
+                                DragonFly redFly8 = new DragonFly(Color.Red);
+                                redFly8.Initialize();
+                                redFly8.Direction = new Vector2(-1, -0.4f);
+                                redFly8.Position = new Vector2(Camera.Position.X + 700, 300);
 
                                 break;
 
                             case 9:
-                                DragonFly B = new DragonFly(Color.Green);
-                                B.Initialize();
-                                B.Direction = new Vector2(0, 1);
-                                B.Position = new Vector2(Camera.Position.X + 300, -420);
+                                DragonFly greenFly9 = new DragonFly(Color.Green);
+                                greenFly9.Initialize();
+                                greenFly9.Direction = new Vector2(0, 1);
+                                greenFly9.Position = new Vector2(Camera.Position.X + 300, -420);
 
-                                DragonFly R = new DragonFly(Color.Red);
-                                R.Initialize();
-                                R.Direction = new Vector2(0, -1);
-                                R.Position = new Vector2(Camera.Position.X + 500, 420);
+                                DragonFly redFly9 = new DragonFly(Color.Red);
+                                redFly9.Initialize();
+                                redFly9.Direction = new Vector2(0, -1);
+                                redFly9.Position = new Vector2(Camera.Position.X + 500, 420);
 
                                 if (!Camera.IsLocked && SafeToSpawn)
                                 {
@@ -1058,29 +1058,29 @@ namespace PaperSky
                                 break;
 
                             case 10:
-                                DragonFly dr = new DragonFly(Color.Green);
-                                dr.Initialize();
-                                dr.Direction = new Vector2(1, -1);
-                                dr.Position = new Vector2(Camera.Position.X - 450, 420);
+                                DragonFly flyUpRight = new DragonFly(Color.Green);
+                                flyUpRight.Initialize();
+                                flyUpRight.Direction = new Vector2(1, -1);
+                                flyUpRight.Position = new Vector2(Camera.Position.X - 450, 420);
 
-                                DragonFly dl = new DragonFly(Color.Black);
-                                dl.Initialize();
-                                dl.Direction = new Vector2(-1, 1);
-                                dl.Position = new Vector2(Camera.Position.X + 550, -420);
+                                DragonFly flyDownLeft = new DragonFly(Color.Black);
+                                flyDownLeft.Initialize();
+                                flyDownLeft.Direction = new Vector2(-1, 1);
+                                flyDownLeft.Position = new Vector2(Camera.Position.X + 550, -420);
 
-                                DragonFly ur = new DragonFly(Color.Green);
-                                ur.Initialize();
-                                ur.Direction = new Vector2(1, 1);
-                                ur.Position = new Vector2(Camera.Position.X - 450, -420);
+                                DragonFly flyDownRight = new DragonFly(Color.Green);
+                                flyDownRight.Initialize();
+                                flyDownRight.Direction = new Vector2(1, 1);
+                                flyDownRight.Position = new Vector2(Camera.Position.X - 450, -420);
 
-                                DragonFly ul = new DragonFly(Color.Black);
-                                ul.Initialize();
-                                ul.Direction = new Vector2(-1, -1);
-                                ul.Position = new Vector2(Camera.Position.X + 550, 420);
+                                DragonFly flyUpLeft = new DragonFly(Color.Black);
+                                flyUpLeft.Initialize();
+                                flyUpLeft.Direction = new Vector2(-1, -1);
+                                flyUpLeft.Position = new Vector2(Camera.Position.X + 550, 420);
 
                                 break;
                         }
-                        OldRandom = RandomTypeOfEnemy;
+                        OldRandom = wave;
                     }
                 }
                 #endregion
@@ -1519,19 +1519,19 @@ namespace PaperSky
             // is drawn in world space, like the rest of this batch.
             if (Camera.LevelOver && ShowArrowInterval > 5)
             {
-                if (Move)
+                if (ArrowMovingRight)
                 {
                     if (BigArrowPosition.X < 6750)
                     {
                         BigArrowPosition.X += 3f;
                     }
-                    else Move = false;
+                    else ArrowMovingRight = false;
                 }
                 else if (BigArrowPosition.X > 6700)
                 {
                     BigArrowPosition.X -= 3;
                 }
-                else Move = true;
+                else ArrowMovingRight = true;
 
                 Vector2 Origin = new Vector2(BigArrow.Width / 2, BigArrow.Height / 2);
                 spriteBatch.Draw(BigArrow, BigArrowPosition, null, Color.White, 0, Origin,

@@ -224,9 +224,9 @@ namespace PaperSky
 
             //Reset stuff before starting the game
             Camera.Position = Vector2.Zero;
-            Vector2 playArea = Camera.GetScreenPostion(new Vector2(0, 0));
+            Vector2 playAreaTopLeft = Camera.GetScreenPostion(new Vector2(0, 0));
             // The play area is the six screens end to end: 6 × 1280 = 7680 wide and 720 high.
-            Camera.PlayArea = new Rectangle((int)playArea.X, (int)playArea.Y, 7680, Global.ScreenHeight);
+            Camera.PlayArea = new Rectangle((int)playAreaTopLeft.X, (int)playAreaTopLeft.Y, 7680, Global.ScreenHeight);
             // OldPosition differs from Position so the first SynchronizeScreens call refreshes the
             // active screens.
             Camera.OldPosition = Vector2.One;
@@ -376,7 +376,7 @@ namespace PaperSky
         float ShowArrowInterval;
         float EndOfLevelExplosionInterval;
         Vector2 BigArrowPosition = new Vector2(6700, 0);
-        bool Move;
+        bool ArrowMovingRight;
 
 
 
@@ -721,7 +721,7 @@ namespace PaperSky
                                 // step; every projectile is aimed at where the player is at the
                                 // moment of firing.
                                 Vector2 start = new Vector2(Camera.Position.X + 550, Camera.Position.Y - 420);
-                                Vector2 target = Global.Players[0].PaperAirPlane.Position - start;
+                                Vector2 aim = Global.Players[0].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval00 > 0.8f)
                                 {
@@ -729,8 +729,8 @@ namespace PaperSky
                                     // Normalize is called only on firing, giving a unit direction;
                                     // the speed then comes from the projectile's own velocity
                                     // times three.
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     // DieOutOfView is turned off because the shots start outside
                                     // the visible area and would be removed before reaching the
                                     // player.
@@ -741,13 +741,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X - 550, Camera.Position.Y + 420);
-                                target = Global.Players[0].PaperAirPlane.Position - start;
+                                aim = Global.Players[0].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval01 > 1.0f)
                                 {
                                     this.EventThreeInterval01 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -755,13 +755,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X - 550, Camera.Position.Y - 420);
-                                target = Global.Players[1].PaperAirPlane.Position - start;
+                                aim = Global.Players[1].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval02 > 0.8f)
                                 {
                                     this.EventThreeInterval02 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -769,13 +769,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X + 550, Camera.Position.Y + 420);
-                                target = Global.Players[1].PaperAirPlane.Position - start;
+                                aim = Global.Players[1].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval03 > 1.0f)
                                 {
                                     this.EventThreeInterval03 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -789,13 +789,13 @@ namespace PaperSky
                             if (Global.Players[0].PaperAirPlane.IsAlive)
                             {
                                 Vector2 start = new Vector2(Camera.Position.X + 550, Camera.Position.Y - 420);
-                                Vector2 target = Global.Players[0].PaperAirPlane.Position - start;
+                                Vector2 aim = Global.Players[0].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval00 > 0.8f)
                                 {
                                     this.EventThreeInterval00 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -803,13 +803,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X - 550, Camera.Position.Y + 420);
-                                target = Global.Players[0].PaperAirPlane.Position - start;
+                                aim = Global.Players[0].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval01 > 1.0f)
                                 {
                                     this.EventThreeInterval01 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -817,13 +817,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X - 550, Camera.Position.Y - 420);
-                                target = Global.Players[0].PaperAirPlane.Position - start;
+                                aim = Global.Players[0].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval02 > 1.2f)
                                 {
                                     this.EventThreeInterval02 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -831,13 +831,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X + 550, Camera.Position.Y + 420);
-                                target = Global.Players[0].PaperAirPlane.Position - start;
+                                aim = Global.Players[0].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval03 > 1.4f)
                                 {
                                     this.EventThreeInterval03 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -849,13 +849,13 @@ namespace PaperSky
                             else
                             {
                                 Vector2 start = new Vector2(Camera.Position.X + 550, Camera.Position.Y - 420);
-                                Vector2 target = Global.Players[1].PaperAirPlane.Position - start;
+                                Vector2 aim = Global.Players[1].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval00 > 0.8f)
                                 {
                                     this.EventThreeInterval00 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -863,13 +863,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X - 550, Camera.Position.Y + 420);
-                                target = Global.Players[1].PaperAirPlane.Position - start;
+                                aim = Global.Players[1].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval01 > 1.0f)
                                 {
                                     this.EventThreeInterval01 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -877,13 +877,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X - 550, Camera.Position.Y - 420);
-                                target = Global.Players[1].PaperAirPlane.Position - start;
+                                aim = Global.Players[1].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval02 > 1.2f)
                                 {
                                     this.EventThreeInterval02 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -891,13 +891,13 @@ namespace PaperSky
                                 }
 
                                 start = new Vector2(Camera.Position.X + 550, Camera.Position.Y + 420);
-                                target = Global.Players[1].PaperAirPlane.Position - start;
+                                aim = Global.Players[1].PaperAirPlane.Position - start;
 
                                 if (EventThreeInterval03 > 1.4f)
                                 {
                                     this.EventThreeInterval03 = 0.0f;
-                                    target.Normalize();
-                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                    aim.Normalize();
+                                    DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                     projectile.DieOutOfView = false;
                                     projectile.Initialize();
                                     projectile.Velocity = projectile.Velocity * 3f;
@@ -909,13 +909,13 @@ namespace PaperSky
                         else
                         {
                             Vector2 start = new Vector2(Camera.Position.X + 550, Camera.Position.Y - 420);
-                            Vector2 target = Global.Players[0].PaperAirPlane.Position - start;
+                            Vector2 aim = Global.Players[0].PaperAirPlane.Position - start;
 
                             if (EventThreeInterval00 > 0.8f)
                             {
                                 this.EventThreeInterval00 = 0.0f;
-                                target.Normalize();
-                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                aim.Normalize();
+                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                 projectile.DieOutOfView = false;
                                 projectile.Initialize();
                                 projectile.Velocity = projectile.Velocity * 3f;
@@ -923,13 +923,13 @@ namespace PaperSky
                             }
 
                             start = new Vector2(Camera.Position.X - 550, Camera.Position.Y + 420);
-                            target = Global.Players[0].PaperAirPlane.Position - start;
+                            aim = Global.Players[0].PaperAirPlane.Position - start;
 
                             if (EventThreeInterval01 > 1.0f)
                             {
                                 this.EventThreeInterval01 = 0.0f;
-                                target.Normalize();
-                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                aim.Normalize();
+                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                 projectile.DieOutOfView = false;
                                 projectile.Initialize();
                                 projectile.Velocity = projectile.Velocity * 3f;
@@ -937,13 +937,13 @@ namespace PaperSky
                             }
 
                             start = new Vector2(Camera.Position.X - 550, Camera.Position.Y - 420);
-                            target = Global.Players[0].PaperAirPlane.Position - start;
+                            aim = Global.Players[0].PaperAirPlane.Position - start;
 
                             if (EventThreeInterval02 > 1.2f)
                             {
                                 this.EventThreeInterval02 = 0.0f;
-                                target.Normalize();
-                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                aim.Normalize();
+                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                 projectile.DieOutOfView = false;
                                 projectile.Initialize();
                                 projectile.Velocity = projectile.Velocity * 3f;
@@ -951,13 +951,13 @@ namespace PaperSky
                             }
 
                             start = new Vector2(Camera.Position.X + 550, Camera.Position.Y + 420);
-                            target = Global.Players[0].PaperAirPlane.Position - start;
+                            aim = Global.Players[0].PaperAirPlane.Position - start;
 
                             if (EventThreeInterval03 > 1.4f)
                             {
                                 this.EventThreeInterval03 = 0.0f;
-                                target.Normalize();
-                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, target);
+                                aim.Normalize();
+                                DeadlyLeafProjectile projectile = new DeadlyLeafProjectile(start, aim);
                                 projectile.DieOutOfView = false;
                                 projectile.Initialize();
                                 projectile.Velocity = projectile.Velocity * 3f;
@@ -1046,18 +1046,18 @@ namespace PaperSky
                     //Reset counter
                     SpawnPowerUpInterval = 0.0f;
                     //Generate a power up randomly
-                    byte powerUpType = (byte)Global.GlobalRandom.Next(50);
+                    byte roll = (byte)Global.GlobalRandom.Next(50);
 
-                    if (powerUpType < 25)
+                    if (roll < 25)
                     {
-                        PowerUpBalloon p = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, -200));
-                        p.Initialize();
+                        PowerUpBalloon balloon = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, -200));
+                        balloon.Initialize();
 
                     }
                     else
                     {
-                        PowerUpBalloon p = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, Camera.Position.Y + 200));
-                        p.Initialize();
+                        PowerUpBalloon balloon = new PowerUpBalloon(new Vector2(Camera.Position.X + 800, Camera.Position.Y + 200));
+                        balloon.Initialize();
 
                     }
                        
@@ -1425,10 +1425,10 @@ namespace PaperSky
                             }
                             if (numberOfPlayerBuddies > 1)
                             {
-                                Vulture v06 = new Vulture(Color.Green);
-                                v06.Initialize();
-                                v06.Position = new Vector2(Camera.Position.X + 700, -300);
-                                v06.Direction = new Vector2(-1, 0.2f);
+                                Vulture vulture = new Vulture(Color.Green);
+                                vulture.Initialize();
+                                vulture.Position = new Vector2(Camera.Position.X + 700, -300);
+                                vulture.Direction = new Vector2(-1, 0.2f);
                             }
 
                             
@@ -1648,9 +1648,9 @@ namespace PaperSky
                             if (GameObject.GameObjects[i].TypeOfObject == ObjectType.Projectile)
                             {
                                 //If Projectile, check wether is enemy,if so remove it
-                                Projectile p = GameObject.GameObjects[i] as Projectile;
-                                if (p.TypeOfProjectile == Projectile.ProjectileType.EnemyProjectile ||
-                                    p.TypeOfProjectile == Projectile.ProjectileType.BossProjectile)
+                                Projectile projectile = GameObject.GameObjects[i] as Projectile;
+                                if (projectile.TypeOfProjectile == Projectile.ProjectileType.EnemyProjectile ||
+                                    projectile.TypeOfProjectile == Projectile.ProjectileType.BossProjectile)
                                 {
                                     GameObject.GameObjects[i].Die(GameObject.GameObjects[i], false);
                                 }
@@ -1956,7 +1956,7 @@ namespace PaperSky
                 if (ShowArrowInterval > 5f)
                 {
                     #region Animate Arrow
-                    if (Move)
+                    if (ArrowMovingRight)
                     {
                         if (BigArrowPosition.X < 6750)
                         {
@@ -1964,7 +1964,7 @@ namespace PaperSky
                         }
                         else
                         {
-                            Move = false;
+                            ArrowMovingRight = false;
                         }
                     }
                     else
@@ -1975,7 +1975,7 @@ namespace PaperSky
                         }
                         else
                         {
-                            Move = true;
+                            ArrowMovingRight = true;
                         }
 
                     }

@@ -143,10 +143,10 @@ namespace PaperSky
             }
         }
 
-        public static bool IsInView(Vector2 Position)
+        public static bool IsInView(Vector2 position)
         {
             // The window runs from 740 left to 640 right of the camera and 360 above and below it.
-            if (Position.X > (Camera.Position.X - 740) && Position.X < (Camera.Position.X + 640) && Position.Y > (Camera.Position.Y - 360) && Position.Y < (Camera.Position.Y + 360))
+            if (position.X > (Camera.Position.X - 740) && position.X < (Camera.Position.X + 640) && position.Y > (Camera.Position.Y - 360) && position.Y < (Camera.Position.Y + 360))
                 return true;
             else
                 return false;

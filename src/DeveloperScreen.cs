@@ -22,7 +22,7 @@ namespace PaperSky
 
         float showTimer;
 
-        bool LoadNextScreen;
+        bool NextScreenLoaded;
 
         public DeveloperScreen()
         {
@@ -53,9 +53,9 @@ namespace PaperSky
 
             // The flag makes the hand-off fire once, since Update keeps running while this screen
             // transitions off.
-            if (showTimer > 2.0f && !LoadNextScreen)
+            if (showTimer > 2.0f && !NextScreenLoaded)
             {
-                LoadNextScreen = true;
+                NextScreenLoaded = true;
                 LoadingScreen.Load(ScreenManager, false, null, new TitleScreen());
             }
         }

@@ -18,7 +18,7 @@ namespace PaperSky
         {
             this.aim = aim;
             this.palette = palette;
-            EmitRatePerSecond = 0.0f;
+            SecondsBetweenEmits = 0.0f;
             IsConstant = true;
             Emit = false;
         }

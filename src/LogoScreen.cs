@@ -17,7 +17,7 @@ namespace PaperSky
         SpriteBatch spriteBatch;
         Texture2D LogoScreenTexture;
         float showTimer = 0f;
-        bool LoadNextScreen;
+        bool NextScreenLoaded;
 
         #endregion
 
@@ -48,9 +48,9 @@ namespace PaperSky
 
             showTimer += (float)gameTime.ElapsedGameTime.TotalSeconds;
             // The flag makes the next screen load only once, even though the timer keeps running.
-            if (showTimer > 2.0f && !LoadNextScreen)
+            if (showTimer > 2.0f && !NextScreenLoaded)
             {
-                LoadNextScreen = true;
+                NextScreenLoaded = true;
                 LoadingScreen.Load(ScreenManager, false, null, new DeveloperScreen());
             }
         }

@@ -191,7 +191,7 @@ namespace PaperSky
                 // Simply updates the sound effect instance volumes.
 
                 SoundManager.PlayerLevelUpInstance.Volume = Global.SoundEffectVolume;
-                SoundManager.PlayerDiesUpInstance.Volume = Global.SoundEffectVolume;
+                SoundManager.PlayerDiesInstance.Volume = Global.SoundEffectVolume;
 
                 SoundManager.PlayerHitInstance.Volume = Global.SoundEffectVolume;
                 SoundManager.PowerUpInstance.Volume = Global.SoundEffectVolume;

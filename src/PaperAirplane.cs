@@ -571,7 +571,7 @@ namespace PaperSky
             }
 
             if (Smoke != null)
-                Smoke.EmitterLocation = new Vector2(Position.X - FLICKER_FREQUENCY, Position.Y);
+                Smoke.EmitterLocation = new Vector2(Position.X - 15, Position.Y);
         }
 
         public override void Draw(SpriteBatch spriteBatch)
@@ -710,8 +710,8 @@ namespace PaperSky
                     }
                     else
                     {
-                        // Each extra hit lowers the smoke rate by 0.1, clamped below at 0.1.
-                        Smoke.EmitRatePerSecond -= .1f;
+                        // Each extra hit shortens the time between smoke bursts by 0.1, down to 0.1.
+                        Smoke.SecondsBetweenEmits -= .1f;
                     }
 
                     SoundManager.PlayerHitInstance.Play();
@@ -735,7 +735,7 @@ namespace PaperSky
                         }
                         else
                         {
-                            Smoke.EmitRatePerSecond -= .1f;
+                            Smoke.SecondsBetweenEmits -= .1f;
                         }
 
                         SoundManager.PlayerHitInstance.Play();
@@ -746,9 +746,9 @@ namespace PaperSky
 
             }
 
-            if ((Smoke != null) && (Smoke.EmitRatePerSecond < .1f))
+            if ((Smoke != null) && (Smoke.SecondsBetweenEmits < .1f))
             {
-                Smoke.EmitRatePerSecond = 0.1f;
+                Smoke.SecondsBetweenEmits = 0.1f;
             }
 
             // On death the beam sound, buddies and smoke are stopped. Respawn is set while lives
@@ -810,7 +810,7 @@ namespace PaperSky
             // Sound and explosion only for a real death. Cleanup-only removal stays silent.
             if (!cleanupOnly)
             {
-                SoundManager.PlayerDiesUpInstance.Play();
+                SoundManager.PlayerDiesInstance.Play();
 
                 if (AirPlaneColor == ShipColor.Red)
                     ParticleEngine.Collection.Add(new RedPlayerExplosion(Position));

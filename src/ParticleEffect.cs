@@ -29,7 +29,7 @@ namespace PaperSky
 
         public float EmitInterval;
 
-        public float EmitRatePerSecond;
+        public float SecondsBetweenEmits;
 
         #endregion
 
@@ -134,11 +134,11 @@ namespace PaperSky
             // Spin in [-2, 2), either direction.
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             // Every particle starts at the emitter with angle 0, 0.8 passed as its size and 50 as
             // the scale decrease, so all bursts shrink away on the same schedule.
-            return new Particle(texture, position, velocity, angle, angularVelocity, Color.White, 0.8f, scaleDecrease);
+            return new Particle(texture, position, velocity, angle, angularVelocity, Color.White, 0.8f, lifeTime);
         }
     }
 
@@ -169,7 +169,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             // Next(3) yields 0, 1 or 2. A value of 2 matches no branch and keeps Gray, so each
             // colour has a one-in-three chance.
@@ -182,7 +182,7 @@ namespace PaperSky
             if (color_id == 1)
                 color = Color.Black;
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -213,7 +213,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             // Next(4) yields 0 to 3. The initial colour is kept only for 3, giving each of the
             // four colours a one-in-four chance.
@@ -230,7 +230,7 @@ namespace PaperSky
                 color = new Color(235, 226, 207);
 
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -260,7 +260,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             // Value 3 matches no branch and keeps the colour set on the next line.
             var color_id = Global.GlobalRandom.Next(4);
@@ -275,7 +275,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(78, 146, 22);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -304,7 +304,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             
             // Four pale blue-green shades. Value 3 keeps the default.
@@ -322,7 +322,7 @@ namespace PaperSky
 
             // The Color(Color, int) constructor keeps RGB and sets alpha to 125, about half of
             // 255. This is the only burst here with reduced alpha.
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, (new Color(color, 125)), 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, (new Color(color, 125)), 0.8f, lifeTime);
         }
     }
 
@@ -351,7 +351,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             // Value 3 keeps the default colour.
             var color_id = Global.GlobalRandom.Next(4);
@@ -366,7 +366,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(125, 28, 27);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -395,7 +395,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             // Value 3 keeps the default colour.
             var color_id = Global.GlobalRandom.Next(4);
@@ -410,7 +410,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(113, 42, 0);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -439,7 +439,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(118, 188, 183);
@@ -453,7 +453,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(238, 173, 16);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -482,7 +482,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(69, 126, 137);
@@ -496,7 +496,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(90, 56, 97);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -525,7 +525,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(237, 229, 214);
@@ -539,7 +539,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(10, 89, 125);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -568,7 +568,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(51, 35, 24);
@@ -582,7 +582,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(246, 147, 58);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -611,7 +611,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(159, 180, 118);
@@ -625,7 +625,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(176, 191, 132);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -654,7 +654,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(171, 52, 0);
@@ -668,7 +668,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(137, 39, 0);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -697,7 +697,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(83, 94, 40);
@@ -711,7 +711,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(214, 217, 193);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -740,7 +740,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(250, 214, 193);
@@ -754,7 +754,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(59, 59, 60);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -783,7 +783,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(165, 135, 71);
@@ -797,7 +797,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(157, 121, 64);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -826,7 +826,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             var color_id = Global.GlobalRandom.Next(4);
             var color = new Color(132, 137, 110);
@@ -840,7 +840,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(92, 97, 70);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 
@@ -869,7 +869,7 @@ namespace PaperSky
 
             float angularVelocity = 2f * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
 
-            float scaleDecrease = 50f;
+            float lifeTime = 50f;
 
             // Value 3 keeps the default colour on the next line.
             var color_id = Global.GlobalRandom.Next(4);
@@ -884,7 +884,7 @@ namespace PaperSky
             if (color_id == 2)
                 color = new Color(57, 36, 34);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, scaleDecrease);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 0.8f, lifeTime);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace PaperSky
             // Next(0, 4) returns 0 to 3, so the final else branch takes the value 3 and all four
             // shades have equal odds.
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(57, 33, 32);
@@ -44,7 +44,7 @@ namespace PaperSky
 
             // This overload takes texture, position, velocity, angle, spin, tint, then two
             // per-effect values; most explosions here pass .8f and 50.
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -73,7 +73,7 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color;
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(74, 55, 157);
@@ -84,7 +84,7 @@ namespace PaperSky
             else
                 color = new Color(146, 121, 181);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -117,7 +117,7 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color;
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(54, 116, 140);
@@ -128,7 +128,7 @@ namespace PaperSky
             else
                 color = new Color(43, 97, 125);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -159,7 +159,7 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color;
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(106, 102, 100);
@@ -170,7 +170,7 @@ namespace PaperSky
             else
                 color = new Color(195, 193, 201);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -205,7 +205,7 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color;
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(135, 157, 157);
@@ -216,7 +216,7 @@ namespace PaperSky
             else
                 color = new Color(192, 207, 208);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -247,7 +247,7 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color;
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(189, 154, 86);
@@ -258,7 +258,7 @@ namespace PaperSky
             else
                 color = new Color(255, 236, 170);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -290,7 +290,7 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color;
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(198, 99, 99);
@@ -301,7 +301,7 @@ namespace PaperSky
             else
                 color = new Color(236, 137, 137);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -332,7 +332,7 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color;
             var whichColor = (byte) Global.GlobalRandom.Next(0, 4);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = new Color(242, 133, 89);
@@ -343,7 +343,7 @@ namespace PaperSky
             else
                 color = new Color(255, 229, 163);
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, lifeTime);
         }
     }
 
@@ -375,7 +375,7 @@ namespace PaperSky
             // Next(0, 3) gives only 0 to 2, so there are three colours with one third each;
             // widening the range would send the extra value to White through the else.
             var whichColor = (byte) Global.GlobalRandom.Next(0, 3);
-            var scale = 50;
+            var lifeTime = 50;
 
             if (whichColor == 0)
                 color = Color.Purple;
@@ -384,7 +384,7 @@ namespace PaperSky
             else
                 color = Color.White;
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -417,11 +417,11 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color = Color.White;
             
-            var scale = 50;
+            var lifeTime = 50;
 
 
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, lifeTime);
         }
     }
 
@@ -454,11 +454,11 @@ namespace PaperSky
             // Pure green, with no random palette.
             Color color = new Color(0, 255, 0);
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
-            var scale = 50;
+            var lifeTime = 50;
 
 
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, lifeTime);
         }
     }
 
@@ -490,11 +490,11 @@ namespace PaperSky
             // Single fixed tint; motion matches XpExplosion.
             Color color = Color.Wheat;
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
-            var scale = 50;
+            var lifeTime = 50;
 
 
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, lifeTime);
         }
     }
 
@@ -526,9 +526,9 @@ namespace PaperSky
             var angularVelocity = 2 * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
             Color color = Color.White;
 
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 1f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 1f, lifeTime);
         }
     }
 
@@ -555,9 +555,9 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color = Color.White;
 
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, lifeTime);
         }
     }
 
@@ -584,9 +584,9 @@ namespace PaperSky
             var angularVelocity = 2 * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
             Color color = Color.White;
 
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 1f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, 1f, lifeTime);
         }
     }
 
@@ -613,9 +613,9 @@ namespace PaperSky
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             Color color = Color.White;
 
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .5f, lifeTime);
         }
     }
 
@@ -634,7 +634,7 @@ namespace PaperSky
             Textures.Add(ParticleEngine.Confetti_Black);
             Textures.Add(ParticleEngine.Confetti_Gray);
             // Burst interval in seconds; see the check in Update.
-            EmitRatePerSecond = 0.3f;
+            SecondsBetweenEmits = 0.3f;
             IsConstant = true;
         }
 
@@ -643,11 +643,11 @@ namespace PaperSky
         {
             EmitInterval += (float) gameTime.ElapsedGameTime.TotalSeconds;
 
-            // EmitRatePerSecond is used as an interval in seconds, not as a rate: with 0.3, a
-            // burst of 7 fires about every 0.3 s, roughly 23 particles per second. The test is
+            // With SecondsBetweenEmits at 0.3, a burst of 7 fires about every 0.3 s, roughly 23
+            // particles per second. The test is
             // strictly greater-than, and the reset discards any overshoot, so long frames lower
             // the effective rate slightly.
-            if (EmitInterval > EmitRatePerSecond)
+            if (EmitInterval > SecondsBetweenEmits)
             {
                 // This resets to zero instead of subtracting the interval, so at most one burst
                 // fires per Update even after a long stall.
@@ -676,9 +676,9 @@ namespace PaperSky
             // White tint leaves the texture colour as is; alpha 150 of 255 makes the smoke partly
             // transparent.
             var color = new Color(Color.White, (byte) 150);
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(texture, position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(texture, position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -689,7 +689,7 @@ namespace PaperSky
         public SmallWaterSpout(Vector2 position) : base(position)
         {
             Textures.Add(ParticleEngine.Confetti_White);
-            EmitRatePerSecond = 0.1f;
+            SecondsBetweenEmits = 0.1f;
             IsConstant = true;
         }
 
@@ -700,7 +700,7 @@ namespace PaperSky
 
             // Same interval scheme as AirplaneSmoke: with 0.1, three particles fire about ten
             // times per second.
-            if (EmitInterval > EmitRatePerSecond)
+            if (EmitInterval > SecondsBetweenEmits)
             {
                 EmitInterval = 0;
 
@@ -722,7 +722,7 @@ namespace PaperSky
             var angle = 0f;
             var angularVelocity = 2 * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
             Color color;
-            var scale = 50;
+            var lifeTime = 50;
 
             // Next(0, 4) yields 0 to 3, so each of the four shades is equally likely.
             var whichColor = (byte)Global.GlobalRandom.Next(0, 4);
@@ -745,7 +745,7 @@ namespace PaperSky
 
             // The chosen palette colour keeps its RGB, and alpha is forced to 150 so the water is
             // translucent.
-            return new Particle(texture, position, velocity, angle, angularVelocity, new Color(color, 150), .8f, scale);
+            return new Particle(texture, position, velocity, angle, angularVelocity, new Color(color, 150), .8f, lifeTime);
         }
     }
 
@@ -761,8 +761,8 @@ namespace PaperSky
         {
             Textures.Add(ParticleEngine.Confetti_Black);
             Textures.Add(ParticleEngine.Confetti_Gray);
-            // Interval in seconds between bursts of 7, not a per-second rate.
-            EmitRatePerSecond = 0.3f;
+            // Seconds between bursts of 7.
+            SecondsBetweenEmits = 0.3f;
             IsConstant = true;
         }
         
@@ -771,7 +771,7 @@ namespace PaperSky
         {
             EmitInterval += (float) gameTime.ElapsedGameTime.TotalSeconds;
 
-            if (EmitInterval > EmitRatePerSecond)
+            if (EmitInterval > SecondsBetweenEmits)
             {
                 EmitInterval = 0;
 
@@ -793,9 +793,9 @@ namespace PaperSky
             var angle = 0f;
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             var color = new Color(Color.White, (byte) 150);
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(texture, position, velocity, angle, angularVelocity, color, .5f, scale);
+            return new Particle(texture, position, velocity, angle, angularVelocity, color, .5f, lifeTime);
         }
     }
 
@@ -824,9 +824,9 @@ namespace PaperSky
             Color color = new Color((float) Global.GlobalRandom.NextDouble(), (float) Global.GlobalRandom.NextDouble(),
                 (float) Global.GlobalRandom.NextDouble());
 
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, scale);
+            return new Particle(Textures[0], position, velocity, angle, angularVelocity, color, .8f, lifeTime);
         }
     }
 
@@ -851,7 +851,7 @@ namespace PaperSky
             Textures.Add(ParticleEngine.Confetti_Red);
             // Zero here because this effect's Update is driven by the Emit flag, not by the
             // interval timer the smoke and spout emitters use.
-            EmitRatePerSecond = 0.0f;
+            SecondsBetweenEmits = 0.0f;
             IsConstant = true;
             // Starts silent; the owner turns the beam on and off by setting Emit.
             Emit = false;
@@ -861,7 +861,7 @@ namespace PaperSky
         public override void Update(GameTime gameTime)
         {
             // Seven particles are added on every Update while Emit is set, with no time check, so
-            // the particle rate follows the frame rate. EmitRatePerSecond is set to zero and is
+            // the particle rate follows the frame rate. SecondsBetweenEmits is set to zero and is
             // not read by this Update.
             if (Emit)
             {
@@ -883,11 +883,11 @@ namespace PaperSky
             var angle = 0f;
             var angularVelocity = 2*(float) (Global.GlobalRandom.NextDouble()*2 - 1);
             var color = Color.White;
-            var scale = 50;
+            var lifeTime = 50;
 
             // Passes the red texture directly rather than Textures[0]; both refer to the texture
             // added in the constructor.
-            return new Particle(ParticleEngine.Confetti_Red, position, velocity, angle, angularVelocity, color, 1f, scale);
+            return new Particle(ParticleEngine.Confetti_Red, position, velocity, angle, angularVelocity, color, 1f, lifeTime);
         }
     }
 
@@ -902,7 +902,7 @@ namespace PaperSky
         public MenuHyperBeam(Vector2 position) : base(position)
         {
             Textures.Add(ParticleEngine.Confetti_Red);
-            EmitRatePerSecond = 0.0f;
+            SecondsBetweenEmits = 0.0f;
             IsConstant = true;
             Emit = false;
         }
@@ -930,9 +930,9 @@ namespace PaperSky
             var angle = 0f;
             var angularVelocity = 2 * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
             var color = Color.White;
-            var scale = 50;
+            var lifeTime = 50;
 
-            return new Particle(ParticleEngine.Confetti_Red, position, velocity, angle, angularVelocity, color, .6f, scale);
+            return new Particle(ParticleEngine.Confetti_Red, position, velocity, angle, angularVelocity, color, .6f, lifeTime);
         }
     }
 
@@ -946,7 +946,7 @@ namespace PaperSky
         public BlackHyperBeam(Vector2 position) : base(position)
         {
             Textures.Add(ParticleEngine.Confetti_Black);
-            EmitRatePerSecond = 0.0f;
+            SecondsBetweenEmits = 0.0f;
             IsConstant = true;
             Emit = false;
         }
@@ -972,10 +972,10 @@ namespace PaperSky
             var angle = 0f;
             var angularVelocity = 2 * (float)(Global.GlobalRandom.NextDouble() * 2 - 1);
             var color = Color.White;
-            var scale = 50;
+            var lifeTime = 50;
 
             // Passes the black texture directly; the constructor also adds it as Textures[0].
-            return new Particle(ParticleEngine.Confetti_Black, position, velocity, angle, angularVelocity, color, 1f, scale);
+            return new Particle(ParticleEngine.Confetti_Black, position, velocity, angle, angularVelocity, color, 1f, lifeTime);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace PaperSky
         public static SoundEffectInstance PlayerLevelUpInstance;
         public static SoundEffectInstance PowerUpInstance;
         public static SoundEffectInstance PlayerHitInstance;
-        public static SoundEffectInstance PlayerDiesUpInstance;
+        public static SoundEffectInstance PlayerDiesInstance;
         public static SoundEffectInstance OutOfAmmoInstance;
         public static SoundEffectInstance MenuClickInstance;
 
@@ -30,7 +30,7 @@ namespace PaperSky
             PlayerLevelUpInstance = CreateInstance(content, @"Sounds\PlayerLevelUp");
             PowerUpInstance = CreateInstance(content, @"Sounds\PowerUp");
             PlayerHitInstance = CreateInstance(content, @"Sounds\PlayerHit");
-            PlayerDiesUpInstance = CreateInstance(content, @"Sounds\PlayerDies");
+            PlayerDiesInstance = CreateInstance(content, @"Sounds\PlayerDies");
             OutOfAmmoInstance = CreateInstance(content, @"Sounds\OutOfAmmo");
             MenuClickInstance = CreateInstance(content, @"Sounds\MenuClick");
         }

@@ -153,8 +153,8 @@ namespace PaperSky {
             for (int i = 0; i < MenuEntries.Count; i++) {
                 // Only the highlighted entry moves the airplane. While the screen is inactive the
                 // airplane stays where it was.
-                bool isActive = IsActive && (i == selectedEntry);
-                if (isActive) {
+                bool isSelected = IsActive && (i == selectedEntry);
+                if (isSelected) {
                     if (i == 0) {
                         MiniAirplanePosition = new Vector2(470, 380);
                         // The emitter sits 30 pixels right of the airplane, e.g. airplane X 470
@@ -296,7 +296,8 @@ namespace PaperSky {
                     }
                 }
                 else {
-                    ScreenManager.AddScreen(new UnableToPurchaseMessageBox(UnableToPurchaseTexture, signedIn.PlayerIndex), null);
+                    UnableToPurchaseMessageBox temp = new UnableToPurchaseMessageBox(UnableToPurchaseTexture, signedIn.PlayerIndex);
+                    ScreenManager.AddScreen(temp, null);
                 }
             }
         }

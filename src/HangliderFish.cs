@@ -16,7 +16,7 @@ namespace PaperSky
         public Rectangle FishRect;
         public float ShootInterval;
 
-        public bool Move;
+        public bool Rising;
         public bool GotBoundaries;
         public float TopY;
         public float BottomY;
@@ -81,19 +81,19 @@ namespace PaperSky
                 GotBoundaries = true;
             }
 
-            if (!Move)
+            if (!Rising)
             {
                 // Direction.Y changes by 0.03 each frame rather than flipping, so the fish eases
                 // into each turn and overshoots the band edge before reversing.
                 Direction.Y += 0.03f;
                 if (Position.Y > BottomY)
-                    Move = true;
+                    Rising = true;
             }
             else
             {
                 Direction.Y -= 0.03f;
                 if (Position.Y < TopY)
-                    Move = false;
+                    Rising = false;
             } 
 
             // Rotation follows the current heading so the sprite tilts with the bob.

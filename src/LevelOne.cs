@@ -86,7 +86,7 @@ namespace PaperSky
         Vector2 Star_0_Origin = Vector2.Zero;
         Vector2 Star_1_Origin = Vector2.Zero;
 
-        float Rotation00 = 0, Rotation01 = 0;
+        float SwingRotation = 0, SpinRotation = 0;
         bool Star0_OppositeDirection = false;
          
         Texture2D Rope_2;
@@ -1353,24 +1353,24 @@ namespace PaperSky
                 // swings between -0.3 and +0.3 radians in steps of 0.01, about 60 frames each way.
                 if (!Star0_OppositeDirection)
                 {
-                    if (Rotation00 > -0.3f)
-                        Rotation00 -= 0.01f;
+                    if (SwingRotation > -0.3f)
+                        SwingRotation -= 0.01f;
                     else
                         Star0_OppositeDirection = true;
                 }
                 else
                 {
-                    if (Rotation00 < 0.3f)
-                        Rotation00 += 0.01f;
+                    if (SwingRotation < 0.3f)
+                        SwingRotation += 0.01f;
                     else
                         Star0_OppositeDirection = false;
                 }
-                // Rotation01 keeps growing at 0.01 per frame; past 260 radians, about 26000
+                // SpinRotation keeps growing at 0.01 per frame; past 260 radians, about 26000
                 // frames, it drops one whole turn, so the stars and meteors don't jump.
-                if (Rotation01 > 260f)
-                    Rotation01 -= MathHelper.TwoPi;
+                if (SpinRotation > 260f)
+                    SpinRotation -= MathHelper.TwoPi;
                 else
-                    Rotation01 += 0.01f;
+                    SpinRotation += 0.01f;
 
                 // Decorations are drawn only for screens that SynchronizeScreens has marked
                 // active.
@@ -1384,10 +1384,10 @@ namespace PaperSky
                        1, SpriteEffects.None, 0.1f);
 
                     spriteBatch.Draw(Star_0, Camera.GetScreenPostion(new Vector2(680, 120)), null,
-                        Color.White, Rotation00, Star_0_Origin, 1, SpriteEffects.None, 0.11f);
+                        Color.White, SwingRotation, Star_0_Origin, 1, SpriteEffects.None, 0.11f);
 
                     spriteBatch.Draw(Star_1, Camera.GetScreenPostion(new Vector2(1100, 545)), null,
-                        Color.White, Rotation01, Star_1_Origin, 1, SpriteEffects.None, 0.11f);
+                        Color.White, SpinRotation, Star_1_Origin, 1, SpriteEffects.None, 0.11f);
                 }
 
                 #endregion
@@ -1401,15 +1401,15 @@ namespace PaperSky
                         1, SpriteEffects.None, 0.1f);
 
                     spriteBatch.Draw(Meteor_0, Camera.GetScreenPostion(new Vector2(1820, 280)), null,
-                            Color.White, Rotation00, new Vector2(Meteor_0.Width / 2, Meteor_0.Height / 2), 1, 
+                            Color.White, SwingRotation, new Vector2(Meteor_0.Width / 2, Meteor_0.Height / 2), 1, 
                             SpriteEffects.None, 0.11f);
 
                     spriteBatch.Draw(Meteor_1, Camera.GetScreenPostion(new Vector2(2010, 200)), null,
-                            Color.White, Rotation01, new Vector2(Meteor_1.Width / 2, Meteor_1.Height/2), 1, 
+                            Color.White, SpinRotation, new Vector2(Meteor_1.Width / 2, Meteor_1.Height/2), 1, 
                             SpriteEffects.None, 0.11f);
 
                     spriteBatch.Draw(Meteor_2, Camera.GetScreenPostion(new Vector2(2020, 400)), null,
-                            Color.White, Rotation00, new Vector2(Meteor_2.Width / 2, Meteor_2.Height / 2), 1, 
+                            Color.White, SwingRotation, new Vector2(Meteor_2.Width / 2, Meteor_2.Height / 2), 1, 
                             SpriteEffects.None, 0.11f);
                 }
                 #endregion
@@ -1427,7 +1427,7 @@ namespace PaperSky
 
 
                     spriteBatch.Draw(Star_2, Camera.GetScreenPostion(new Vector2(2865, 500)), null,
-                        Color.White, Rotation00, new Vector2(Star_2.Width / 2, Star_2.Height / 2), 1, SpriteEffects.None, 0.11f);
+                        Color.White, SwingRotation, new Vector2(Star_2.Width / 2, Star_2.Height / 2), 1, SpriteEffects.None, 0.11f);
 
                     spriteBatch.Draw(Planet_0, Camera.GetScreenPostion(new Vector2(3150, 200)), null,
                            Color.White,0, MarsOrigin, 1, 
@@ -1445,7 +1445,7 @@ namespace PaperSky
                         1, SpriteEffects.None, 0.1f);
 
                     spriteBatch.Draw(Star_3, Camera.GetScreenPostion(new Vector2(4480, 440)), null,
-                      Color.White, Rotation00, new Vector2(Star_3.Width / 2, Star_3.Height / 2), 1, SpriteEffects.None, 0.11f);
+                      Color.White, SwingRotation, new Vector2(Star_3.Width / 2, Star_3.Height / 2), 1, SpriteEffects.None, 0.11f);
 
                     spriteBatch.Draw(Planet_1, Camera.GetScreenPostion(new Vector2(5330, 250)), null,
                            Color.White, 0, JupiterOrigin, 1,

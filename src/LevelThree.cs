@@ -53,8 +53,8 @@ namespace PaperSky
         Flower10,
         Flower11,
         Flower12;
-        float Rotation00 = 0,
-        Rotation01 = 260f;
+        float ClockwiseRotation = 0,
+        CounterClockwiseRotation = 260f;
 
         /// <summary>
         /// EmitEnemyRate is the number of seconds between wave rolls. SpawnPowerUpRate is the
@@ -1407,14 +1407,14 @@ namespace PaperSky
 
             // The flowers spin with each drawn frame, not with elapsed time: 0.01 radians per
             // Draw. One counter counts up toward 260, the other counts down from 260.
-            if (Rotation00 < 260)
+            if (ClockwiseRotation < 260)
             {
-                Rotation00 += 0.01f;
+                ClockwiseRotation += 0.01f;
             }
 
-            if (Rotation01 > 0)
+            if (CounterClockwiseRotation > 0)
             {
-                Rotation01 -= 0.01f;
+                CounterClockwiseRotation -= 0.01f;
             }
 
             // Decorations are drawn only for screens that SynchronizeScreens marked active. Layer
@@ -1425,7 +1425,7 @@ namespace PaperSky
                 null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0.1f);
 
                 spriteBatch.Draw(Flower0, Camera.GetScreenPostion(new Vector2(833, 202)),
-                null, Color.White, Rotation00, new Vector2(Flower0.Width / 2, Flower0.Height / 2),
+                null, Color.White, ClockwiseRotation, new Vector2(Flower0.Width / 2, Flower0.Height / 2),
                 1, SpriteEffects.None, 0.11f);
             }
 
@@ -1435,15 +1435,15 @@ namespace PaperSky
                 null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0.1f);
 
                 spriteBatch.Draw(Flower1, Camera.GetScreenPostion(new Vector2(1717, 140)),
-                null, Color.White, Rotation01, new Vector2(Flower1.Width / 2, Flower1.Height / 2),
+                null, Color.White, CounterClockwiseRotation, new Vector2(Flower1.Width / 2, Flower1.Height / 2),
                 1, SpriteEffects.None, 0.11f);
 
                 spriteBatch.Draw(Flower2, Camera.GetScreenPostion(new Vector2(2245, 126)),
-                null, Color.White, Rotation00, new Vector2(Flower2.Width / 2, Flower2.Height / 2),
+                null, Color.White, ClockwiseRotation, new Vector2(Flower2.Width / 2, Flower2.Height / 2),
                 1, SpriteEffects.None, 0.11f);
 
                 spriteBatch.Draw(Flower3, Camera.GetScreenPostion(new Vector2(2397, 306)),
-                null, Color.White, Rotation01, new Vector2(Flower3.Width / 2, Flower3.Height / 2),
+                null, Color.White, CounterClockwiseRotation, new Vector2(Flower3.Width / 2, Flower3.Height / 2),
                 1, SpriteEffects.None, 0.11f);
             }
 
@@ -1453,7 +1453,7 @@ namespace PaperSky
                 Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0.1f);
 
                 spriteBatch.Draw(Flower4, Camera.GetScreenPostion(new Vector2(2856, 205)), null,
-                Color.White, Rotation00, new Vector2(Flower4.Width / 2, Flower4.Height / 2), 1,
+                Color.White, ClockwiseRotation, new Vector2(Flower4.Width / 2, Flower4.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
             }
 
@@ -1466,11 +1466,11 @@ namespace PaperSky
                 // range. Because they are drawn only while Screen3 is active, they can pop in and
                 // out.
                 spriteBatch.Draw(Flower5, Camera.GetScreenPostion(new Vector2(3585, 150)), null,
-                Color.White, Rotation01, new Vector2(Flower5.Width / 2, Flower5.Height / 2), 1,
+                Color.White, CounterClockwiseRotation, new Vector2(Flower5.Width / 2, Flower5.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
 
                 spriteBatch.Draw(Flower6, Camera.GetScreenPostion(new Vector2(4831, 182)), null,
-                Color.White, Rotation00, new Vector2(Flower6.Width / 2, Flower6.Height / 2), 1,
+                Color.White, ClockwiseRotation, new Vector2(Flower6.Width / 2, Flower6.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
             }
 
@@ -1480,15 +1480,15 @@ namespace PaperSky
                 Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0.1f);
 
                 spriteBatch.Draw(Flower7, Camera.GetScreenPostion(new Vector2(5600, 168)), null,
-                Color.White, Rotation01, new Vector2(Flower7.Width / 2, Flower7.Height / 2), 1,
+                Color.White, CounterClockwiseRotation, new Vector2(Flower7.Width / 2, Flower7.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
 
                 spriteBatch.Draw(Flower8, Camera.GetScreenPostion(new Vector2(5730, 60)), null,
-                Color.White, Rotation00, new Vector2(Flower8.Width / 2, Flower8.Height / 2), 1,
+                Color.White, ClockwiseRotation, new Vector2(Flower8.Width / 2, Flower8.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
 
                 spriteBatch.Draw(Flower9, Camera.GetScreenPostion(new Vector2(5962, 102)), null,
-                Color.White, Rotation01, new Vector2(Flower9.Width / 2, Flower9.Height / 2), 1,
+                Color.White, CounterClockwiseRotation, new Vector2(Flower9.Width / 2, Flower9.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
             }
 
@@ -1498,15 +1498,15 @@ namespace PaperSky
                 Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0.1f);
 
                 spriteBatch.Draw(Flower10, Camera.GetScreenPostion(new Vector2(6794, 77)), null,
-                Color.White, Rotation00, new Vector2(Flower10.Width / 2, Flower10.Height / 2), 1,
+                Color.White, ClockwiseRotation, new Vector2(Flower10.Width / 2, Flower10.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
 
                 spriteBatch.Draw(Flower11, Camera.GetScreenPostion(new Vector2(6953, 95)), null,
-                Color.White, Rotation01, new Vector2(Flower11.Width / 2, Flower11.Height / 2), 1,
+                Color.White, CounterClockwiseRotation, new Vector2(Flower11.Width / 2, Flower11.Height / 2), 1,
                 SpriteEffects.None, 0.11f);
 
                 spriteBatch.Draw(Flower12, Camera.GetScreenPostion(new Vector2(7247, 82)), null,
-                Color.White, Rotation00, new Vector2(Flower12.Width / 2, Flower12.Height / 2), 1,
+                Color.White, ClockwiseRotation, new Vector2(Flower12.Width / 2, Flower12.Height / 2), 1,
                 SpriteEffects.None, 0.08f);
             }
 

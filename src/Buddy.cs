@@ -89,10 +89,8 @@ namespace PaperSky {
                 } else {
                     this.Smoke.EmitterLocation = new Vector2(this.Position.X - 5, this.Position.Y);
                 }
-            } else if (Smoke != null) {
-                this.Smoke.IsActive = false;
-                this.Smoke.IsConstant = false;
-                this.Smoke = null;
+            } else {
+                ParticleEffect.Release(ref this.Smoke);
             }
 
             // Check if the Buddies LifeTime has run off
@@ -152,11 +150,7 @@ namespace PaperSky {
 
             // The smoke is switched off and released rather than removed from
             // ParticleEngine.Collection.
-            if (Smoke != null) {
-                this.Smoke.IsActive = false;
-                this.Smoke.IsConstant = false;
-                this.Smoke = null;
-            }
+            ParticleEffect.Release(ref this.Smoke);
 
             IsAlive = false;
             projectiles.Clear();

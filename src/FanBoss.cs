@@ -660,24 +660,9 @@ namespace PaperSky
 
                             // The smoke emitters are stopped and dropped so they do not outlive
                             // the boss.
-                            if (Smoke0 != null)
-                            {
-                                Smoke0.IsActive = false;
-                                Smoke0.IsConstant = false;
-                                Smoke0 = null;
-                            }
-                            if (Smoke1 != null)
-                            {
-                                Smoke1.IsActive = false;
-                                Smoke1.IsConstant = false;
-                                Smoke1 = null;
-                            }
-                            if (Smoke2 != null)
-                            {
-                                Smoke2.IsActive = false;
-                                Smoke2.IsConstant = false;
-                                Smoke2 = null;
-                            }
+                            ParticleEffect.Release(ref Smoke0);
+                            ParticleEffect.Release(ref Smoke1);
+                            ParticleEffect.Release(ref Smoke2);
 
                             // Frees the camera from the boss lock and marks the level over; the
                             // small X step sets it moving again.

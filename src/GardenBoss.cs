@@ -409,26 +409,9 @@ namespace PaperSky
 
                         // Each effect is stopped and its reference dropped, so the null checks on
                         // the smoke in Update skip it and the thresholds below never recreate it.
-                        if (this.Smoke0 != null)
-                        {
-                            this.Smoke0.IsActive = false;
-                            this.Smoke0.IsConstant = false;
-                            this.Smoke0 = null;
-                        }
-
-                        if (this.Smoke1 != null)
-                        {
-                            this.Smoke1.IsActive = false;
-                            this.Smoke1.IsConstant = false;
-                            this.Smoke1 = null;
-                        }
-
-                        if (this.Smoke2 != null)
-                        {
-                            this.Smoke2.IsActive = false;
-                            this.Smoke2.IsConstant = false;
-                            this.Smoke2 = null;
-                        }
+                        ParticleEffect.Release(ref this.Smoke0);
+                        ParticleEffect.Release(ref this.Smoke1);
+                        ParticleEffect.Release(ref this.Smoke2);
 
                         if (this.Spout0 != null)
                         {

@@ -473,26 +473,9 @@ namespace PaperSky
 
                         // Every smoke and beam emitter is stopped before being dropped so the
                         // particle engine ends them.
-                        if (Smoke0 != null)
-                        {
-                            Smoke0.IsActive = false;
-                            Smoke0.IsConstant = false;
-                            Smoke0 = null;
-                        }
-
-                        if (Smoke1 != null)
-                        {
-                            Smoke1.IsActive = false;
-                            Smoke1.IsConstant = false;
-                            Smoke1 = null;
-                        }
-
-                        if (Smoke2 != null)
-                        {
-                            Smoke2.IsActive = false;
-                            Smoke2.IsConstant = false;
-                            Smoke2 = null;
-                        }
+                        ParticleEffect.Release(ref Smoke0);
+                        ParticleEffect.Release(ref Smoke1);
+                        ParticleEffect.Release(ref Smoke2);
 
                         Beam0.IsActive = false;
                         Beam0.IsConstant = false;

@@ -396,12 +396,7 @@ namespace PaperSky
 
                     ExpPoints = 0;
 
-                    if(Smoke != null)
-                    {
-                        Smoke.IsActive = false;
-                        Smoke.IsConstant = false;
-                        Smoke = null;
-                    }
+                    ParticleEffect.Release(ref Smoke);
                 }
             }
 
@@ -609,12 +604,7 @@ namespace PaperSky
             SoundManager.PlayerLevelUpInstance.Play();
 
             //Reset stuff:
-            if (Smoke != null)
-            {
-                Smoke.IsActive = false;
-                Smoke.IsConstant = false;
-                Smoke = null;
-            }
+            ParticleEffect.Release(ref Smoke);
 
             switch (Level)
             {
@@ -764,12 +754,7 @@ namespace PaperSky
                 }
                 this.Die(this, false);
 
-                if (Smoke != null)
-                {
-                    Smoke.IsActive = false;
-                    Smoke.IsConstant = false;
-                    Smoke = null;
-                }
+                ParticleEffect.Release(ref Smoke);
 
                 PlayerLives--;
                 if (PlayerLives >= 0)
@@ -790,12 +775,7 @@ namespace PaperSky
             }
             this.Die(this, cleanUpOnly);
 
-            if (Smoke != null)
-            {
-                Smoke.IsActive = false;
-                Smoke.IsConstant = false;
-                Smoke = null;
-            }
+            ParticleEffect.Release(ref Smoke);
 
             PlayerLives--;
             if (PlayerLives >= 0)

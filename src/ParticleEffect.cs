@@ -95,6 +95,20 @@ namespace PaperSky
             for (int i = 0; i < Particles.Count; i++)
                 Particles[i].Draw(spriteBatch);
         }
+
+        /// <summary>
+        /// Switches off an emitter and clears the field that held it, so its owner holds none of
+        /// it. A field that holds no emitter is left as it is.
+        /// </summary>
+        public static void Release<T>(ref T effect) where T : ParticleEffect
+        {
+            if (effect != null)
+            {
+                effect.IsActive = false;
+                effect.IsConstant = false;
+                effect = null;
+            }
+        }
     }
 
     /// <summary>

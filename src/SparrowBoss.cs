@@ -831,24 +831,9 @@ namespace PaperSky
                         
                             // The smoke emitters are switched off and released so they stop
                             // emitting once the boss is gone.
-                            if (smoke0 != null)
-                            {
-                                smoke0.IsActive = false;
-                                smoke0.IsConstant = false;
-                                smoke0 = null;
-                            }
-                            if (smoke1 != null)
-                            {
-                                smoke1.IsActive = false;
-                                smoke1.IsConstant = false;
-                                smoke1 = null;
-                            }
-                            if (smoke2 != null)
-                            {
-                                smoke2.IsActive = false;
-                                smoke2.IsConstant = false;
-                                smoke2 = null;
-                            }
+                            ParticleEffect.Release(ref smoke0);
+                            ParticleEffect.Release(ref smoke1);
+                            ParticleEffect.Release(ref smoke2);
 
                             // Releasing the camera hands control back to the level. LevelOver
                             // marks the stage as finished, and the 1-unit nudge sets the camera

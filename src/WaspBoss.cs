@@ -486,26 +486,9 @@ namespace PaperSky
                         projectile.Die(target, true);
                         Die(this, false);
 
-                        if (Smoke0 != null)
-                        {
-                            Smoke0.IsActive = false;
-                            Smoke0.IsConstant = false;
-                            Smoke0 = null;
-                        }
-
-                        if (Smoke1 != null)
-                        {
-                            Smoke1.IsActive = false;
-                            Smoke1.IsConstant = false;
-                            Smoke1 = null;
-                        }
-
-                        if (Smoke2 != null)
-                        {
-                            Smoke2.IsActive = false;
-                            Smoke2.IsConstant = false;
-                            Smoke2 = null;
-                        }
+                        ParticleEffect.Release(ref Smoke0);
+                        ParticleEffect.Release(ref Smoke1);
+                        ParticleEffect.Release(ref Smoke2);
                     }
                     else
                     {

@@ -12,23 +12,12 @@ namespace PaperSky.Tests
 
         public CoOpTests(GameFixture game) { this.game = game; }
 
-        /// <summary>Two players as player select leaves them when the game is bought.</summary>
-        static void TwoPlayers()
-        {
-            Global.Players.Clear();
-            PaperAirplane.Red_PaperAirplane_InUse = false;
-            Global.Players.Add(new Player("Player 1", PlayerIndex.One));
-            Global.Players.Add(new Player("Player 2", PlayerIndex.Two));
-            Global.IsTwoPlayers = true;
-        }
-
         [Fact]
         public void TwoPlayersFlyLevelOneEachWithOwnAirplaneHudAndLives()
         {
-            TwoPlayers();
             try
             {
-                LevelOne level = game.Open(new LevelOne());
+                LevelOne level = game.StartLevel(new LevelOne(), 2);
 
                 PaperAirplane one = Global.Players[0].PaperAirPlane, two = Global.Players[1].PaperAirPlane;
                 Assert.Equal(PaperAirplane.ShipColor.Red, one.AirPlaneColor);
@@ -63,16 +52,9 @@ namespace PaperSky.Tests
         [Fact]
         public void InCoOpEveryLeafStreamOfTheSparrowStartsAtAScreenCorner()
         {
-            TwoPlayers();
-            foreach (Player player in Global.Players)
-            {
-                // As Level One leaves the planes.
-                player.PaperAirPlane.Initialize();
-                player.PaperAirPlane.Die(player.PaperAirPlane, true);
-            }
             try
             {
-                game.Open(new LevelTwo());
+                game.StartLevel(new LevelTwo(), 2);
                 Camera.Position = new Vector2(6400, 0);
                 SparrowBoss boss = new SparrowBoss(5);
                 boss.Initialize();

@@ -74,16 +74,22 @@ namespace PaperSky.Tests
             return screen;
         }
 
-        /// <summary>One player, whose plane is set up as an earlier level leaves it, in this level.</summary>
-        public T StartLevel<T>(T level) where T : GameScreen
+        /// <summary>
+        /// One player, or two in co-op, whose planes are set up as an earlier level leaves them, in
+        /// this level.
+        /// </summary>
+        public T StartLevel<T>(T level, int players = 1) where T : GameScreen
         {
             Global.Players.Clear();
-            Global.IsTwoPlayers = false;
+            Global.IsTwoPlayers = players == 2;
             PaperAirplane.Red_PaperAirplane_InUse = false;
-            Global.Players.Add(new Player("Player 1", PlayerIndex.One));
-            PaperAirplane plane = Global.Players[0].PaperAirPlane;
-            plane.Initialize();
-            plane.Die(plane, true);
+            for (int i = 0; i < players; i++)
+            {
+                Global.Players.Add(new Player("Player " + (i + 1), (PlayerIndex)i));
+                PaperAirplane plane = Global.Players[i].PaperAirPlane;
+                plane.Initialize();
+                plane.Die(plane, true);
+            }
             return Open(level);
         }
 

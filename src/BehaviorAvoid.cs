@@ -23,7 +23,8 @@ namespace PaperSky
 
                 // Only objects inside Radius are pushed. At zero distance there is no way to push,
                 // and normalising a zero vector would give NaN.
-                if (direction.Length() < Radius && direction.Length() > 0)
+                float distance = direction.Length();
+                if (distance < Radius && distance > 0)
                 {
                     direction.Normalize();
                     gameObject.Direction += direction * Weight;
